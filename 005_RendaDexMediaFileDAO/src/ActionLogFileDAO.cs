@@ -43,11 +43,10 @@ namespace RendaDex.Media.FileDAO
         {
             try
             {
-                // Only files directly in the ActionLog folder are listed, not those in its per-day
-                // subfolders. Files that fail to read are skipped, and the user name match is
-                // exact and case-sensitive.
+                // Files in the per-day subfolders are listed too. Files that fail to read are
+                // skipped, and the user name match is exact and case-sensitive.
                 var tablerDirectory = GetTableDirectory();;
-                var logFiles = Directory.GetFiles(tablerDirectory);
+                var logFiles = Directory.GetFiles(tablerDirectory, "*", SearchOption.AllDirectories);
 
                 var logList = new List<ActionLogModel>();
                 foreach (var file in logFiles)

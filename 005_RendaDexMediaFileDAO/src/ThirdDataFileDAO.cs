@@ -6,7 +6,7 @@ namespace RendaDex.Media.FileDAO
     /// <summary>
     /// 第三方数据文件DAO类
     /// </summary>
-    internal class ThirdDataFileDAO : BaseFileDAO, IThirdDataDAO
+    public class ThirdDataFileDAO : BaseFileDAO, IThirdDataDAO
     {
         protected override string TableName => "ThirdDatas";
 
