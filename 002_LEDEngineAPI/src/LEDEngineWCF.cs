@@ -45,11 +45,6 @@ namespace LEDEngineAPI
             b.HostNameComparisonMode = HostNameComparisonMode.StrongWildcard;
             b.ListenBacklog = 10;
             b.MaxConnections = 10;
-            b.ReliableSession.Ordered = true;
-            b.ReliableSession.InactivityTimeout = new TimeSpan(0, 10, 0);
-            // With reliable sessions disabled, the Ordered and InactivityTimeout settings above
-            // have no effect.
-            b.ReliableSession.Enabled = false;
 
             SvcClient = new ServiceReference1.LEDEngineContractClient(b,new EndpointAddress(svcAddress));
             SvcClient.Open();

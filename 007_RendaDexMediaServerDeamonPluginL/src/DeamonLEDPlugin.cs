@@ -113,7 +113,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED
             {
                 if (attributem.Name.ToString() == "model")
                 {
-                    attributem.Value = LedFirm.SHIZHAN_VS.ToString();//为使用雨诚板直接强制改厂商
+                    attributem.Value = RendaDex.Media.LED.LedFirm.shizhan_vs.ToString();//为使用雨诚板直接强制改厂商
                     break;
                 }
             }

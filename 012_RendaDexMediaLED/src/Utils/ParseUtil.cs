@@ -28,6 +28,7 @@ namespace RendaDex.Media.LED.Utils
             if (value.Length == IPCOUNT)
             {
                 result = value[0] + "." + value[1] + "." + value[2] + "." + value[3];
+                isSucc = true;
             }
 
             return isSucc;
@@ -79,6 +80,7 @@ namespace RendaDex.Media.LED.Utils
                 result = FormatInt(value[0], 16, 2) + "-" + FormatInt(value[1], 16, 2) + "-" +
                     FormatInt(value[2], 16, 2) + "-" + FormatInt(value[3], 16, 2) + "-" +
                     FormatInt(value[4], 16, 2) + "-" + FormatInt(value[5], 16, 2);
+                isSucc = true;
             }
             return isSucc;
         }

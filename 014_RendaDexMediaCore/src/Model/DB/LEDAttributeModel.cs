@@ -1,0 +1,17 @@
+using System;
+
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// LED显示屏属性 (a row of the led_attribute table)
+    /// </summary>
+    [Serializable]
+    public class LEDAttributeModel
+    {
+        public string Id { get; set; }
+        public string LEDId { get; set; }
+        public string Name { get; set; }
+        public string Value { get; set; }
+        public string Remark { get; set; }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.ServiceModel;
+using LEDEngineAPI;
+using RendaDex.Stubs.LEDEngine;
+using Xunit;
+
+namespace RendaDex.Tests.LED
+{
+    [Collection(LEDEngineFixture.Name)]
+    public class LEDEngineWCFTests
+    {
+        private readonly LEDEngineFixture fixture;
+
+        public LEDEngineWCFTests(LEDEngineFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void EmptyAddressThrows()
+        {
+            Assert.Throws<Exception>(() => new LEDEngineWCF(""));
+        }
+
+        [Fact]
+        public void CallsReachTheEngineAndDisposeClosesTheClient()
+        {
+            var engine = new LEDEngineWCF(LEDEngineService.Address);
+            var client = engine.Client;
+            string message;
+
+            Assert.True(client.PowerOn(out message, "<root><led><name>wcf</name></led></root>"), message);
+            Assert.False(client.GetScreenStatus(out message, "<root><led><name>unknown</name></led></root>"));
+            Assert.Contains("unknown", message);
+            engine.Dispose();
+
+            Assert.True(fixture.Engine.Screens["wcf"].Power);
+            Assert.Equal(CommunicationState.Closed, client.State);
+            Assert.Null(engine.Client);
+        }
+    }
+}
