@@ -45,6 +45,7 @@ namespace LEDEngineAPI
             b.HostNameComparisonMode = HostNameComparisonMode.StrongWildcard;
             b.ListenBacklog = 10;
             b.MaxConnections = 10;
+            // Reliable sessions keep their default (off); Mono's NetTcpBinding has no ReliableSession.
 
             SvcClient = new ServiceReference1.LEDEngineContractClient(b,new EndpointAddress(svcAddress));
             SvcClient.Open();
