@@ -45,11 +45,7 @@ namespace LEDEngineAPI
             b.HostNameComparisonMode = HostNameComparisonMode.StrongWildcard;
             b.ListenBacklog = 10;
             b.MaxConnections = 10;
-            b.ReliableSession.Ordered = true;
-            b.ReliableSession.InactivityTimeout = new TimeSpan(0, 10, 0);
-            // With reliable sessions disabled, the Ordered and InactivityTimeout settings above
-            // have no effect.
-            b.ReliableSession.Enabled = false;
+            // Reliable sessions keep their default (off); Mono's NetTcpBinding has no ReliableSession.
 
             SvcClient = new ServiceReference1.LEDEngineContractClient(b,new EndpointAddress(svcAddress));
             SvcClient.Open();
