@@ -18,4 +18,17 @@ fi
 
 export MONO_IOMAP=all
 dotnet build RendaDex.sln
+
+# The database: start MariaDB, make the user that DbHelper's ConnectionString setting names, then
+# drop the database and load the schema afresh, so that each run starts clean.
+connection=$(sed -n 's/.*key="ConnectionString" value="\([^"]*\)".*/\1/p' 013_RendaDexDBUtility/RendaDex.DBUtility.dll.config)
+setting() { tr ';' '\n' <<<"$connection" | sed -n "s/^$1=//Ip"; }
+database=$(setting database) user=$(setting 'user id') password=$(setting password)
+# The server is started without the caller's other descriptors, so it keeps no lock they hold.
+$SUDO service mariadb status >/dev/null || $SUDO service mariadb start 3>&- 4>&- 5>&- 6>&- 7>&- 8>&- 9>&-
+$SUDO mysql -e "DROP DATABASE IF EXISTS \`$database\`;
+  CREATE USER IF NOT EXISTS '$user'@'localhost' IDENTIFIED BY '$password';
+  CREATE USER IF NOT EXISTS '$user'@'127.0.0.1' IDENTIFIED BY '$password';
+  GRANT ALL ON \`$database\`.* TO '$user'@'localhost', '$user'@'127.0.0.1';"
+$SUDO mysql <009_RendaDexMediaDBDAO/src/Schema.sql
 xvfb-run -a dotnet test tests/RendaDex.Tests.csproj --no-build
