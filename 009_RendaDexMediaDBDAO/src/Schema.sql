@@ -39,6 +39,276 @@ USE `rendadex`;
 
 -- ==== issue 15: system settings, database upkeep, statistics, areas, weather, cache servers ====
 
+-- Tables of issue 15 are MyISAM: DatabaseDAO repairs and optimizes tables, which InnoDB does not do.
+-- sysconfig has no key of its own: its DAO matches rows by tagkey, value and name in any mix. Its
+-- readers take createTime and modifyTime at ordinals 7 and 8 of select *, so they stand there.
+CREATE TABLE sysconfig (
+  `tagkey` VARCHAR(50),
+  `value` VARCHAR(200),
+  `name` VARCHAR(200),
+  `state` VARCHAR(2),
+  `remark` VARCHAR(4000),
+  `createUserId` VARCHAR(64),
+  `modifyUserId` VARCHAR(64),
+  `createTime` DATETIME,
+  `modifyTime` DATETIME,
+  KEY (`tagkey`)
+) ENGINE=MyISAM;
+
+-- shouldCollect holds 'y' or 'n'; url is the city id that weather and currentWeather rows carry.
+CREATE TABLE area (
+  `id` VARCHAR(64) PRIMARY KEY,
+  `parentId` VARCHAR(64),
+  `name` VARCHAR(64),
+  `displayName` VARCHAR(64),
+  `url` VARCHAR(64),
+  `level` INT NOT NULL DEFAULT 0,
+  `cityX` VARCHAR(64),
+  `cityY` VARCHAR(64),
+  `shouldCollect` VARCHAR(2) NOT NULL DEFAULT 'n'
+) ENGINE=MyISAM;
+-- AreaDAO.FindById names the table `Area`; table names are case-sensitive here.
+CREATE VIEW `Area` AS SELECT * FROM area;
+
+CREATE TABLE weather (
+  `id` VARCHAR(64) PRIMARY KEY,
+  `cityId` VARCHAR(64),
+  `date` DATETIME,
+  `dayWeather` VARCHAR(64),
+  `nightWeather` VARCHAR(64),
+  `maxTemperature` INT,
+  `minTemperature` INT,
+  `wind` VARCHAR(64),
+  `windDescription` VARCHAR(64),
+  `collectTime` DATETIME,
+  `issueTime` DATETIME,
+  `displayName` VARCHAR(64),
+  KEY (`cityId`)
+) ENGINE=MyISAM;
+
+CREATE TABLE `currentWeather` (
+  `id` VARCHAR(64) PRIMARY KEY,
+  `cityId` VARCHAR(64),
+  `windDirection` VARCHAR(20),
+  `windLevel` INT,
+  `humidity` VARCHAR(64),
+  `temperature` VARCHAR(10),
+  `collectTime` DATETIME,
+  `issueTime` DATETIME,
+  `displayName` VARCHAR(64),
+  KEY (`cityId`)
+) ENGINE=MyISAM;
+
+-- The key is given by the caller (CacheServerModel.dbID).
+CREATE TABLE cache_server (
+  `id` BIGINT PRIMARY KEY,
+  `ip` VARCHAR(64),
+  `port` INT NOT NULL DEFAULT 0,
+  `name` VARCHAR(200),
+  `remark` VARCHAR(1000),
+  `lastModifiedUser` VARCHAR(200),
+  `lastModifiedTime` DATETIME
+) ENGINE=MyISAM;
+
+CREATE TABLE cacheserver_resource (
+  `rsid` BIGINT NOT NULL,
+  `csid` BIGINT NOT NULL,
+  `status` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`rsid`, `csid`)
+) ENGINE=MyISAM;
+
+-- Play statistics: the rows of logs summed per device, program, item and day (or hour); len sums
+-- the play lengths and times counts the plays. proc_statistic_day and proc_statistic_hour fill them.
+CREATE TABLE logs_day (
+  `deviceId` VARCHAR(64) NOT NULL,
+  `programId` VARCHAR(64) NOT NULL DEFAULT '',
+  `logdate` DATE NOT NULL,
+  `item` VARCHAR(500) NOT NULL DEFAULT '',
+  `itemtype` VARCHAR(20) NOT NULL DEFAULT '',
+  `len` BIGINT NOT NULL DEFAULT 0,
+  `times` BIGINT NOT NULL DEFAULT 0,
+  KEY (`deviceId`, `logdate`)
+) ENGINE=MyISAM;
+
+CREATE TABLE logs_hour (
+  `deviceId` VARCHAR(64) NOT NULL,
+  `programId` VARCHAR(64) NOT NULL DEFAULT '',
+  `logdate` DATE NOT NULL,
+  `loghour` INT NOT NULL,
+  `item` VARCHAR(500) NOT NULL DEFAULT '',
+  `itemtype` VARCHAR(20) NOT NULL DEFAULT '',
+  `len` BIGINT NOT NULL DEFAULT 0,
+  `times` BIGINT NOT NULL DEFAULT 0,
+  KEY (`deviceId`, `logdate`)
+) ENGINE=MyISAM;
+
+DELIMITER $$
+
+-- Sums anew every hour from the hour of begin_time to the hour of end_time, replacing what
+-- logs_hour held for those hours, so a second run over the same time changes nothing.
+-- effect_count: the rows written.
+CREATE PROCEDURE proc_statistic_hour(IN begin_time DATETIME, IN end_time DATETIME, OUT effect_count INT)
+BEGIN
+  DECLARE from_time DATETIME DEFAULT DATE_FORMAT(begin_time, '%Y-%m-%d %H:00:00');
+  DECLARE to_time DATETIME DEFAULT DATE_FORMAT(end_time, '%Y-%m-%d %H:00:00') + INTERVAL 1 HOUR;
+  DELETE FROM logs_hour
+    WHERE TIMESTAMP(logdate) + INTERVAL loghour HOUR >= from_time AND TIMESTAMP(logdate) + INTERVAL loghour HOUR < to_time;
+  INSERT INTO logs_hour (deviceId, programId, logdate, loghour, item, itemtype, len, times)
+    SELECT deviceID, IFNULL(programID, ''), DATE(logdate), HOUR(logdate), IFNULL(item, ''), IFNULL(itemtype, ''), SUM(IFNULL(len, 0)), COUNT(*)
+    FROM logs WHERE logdate >= from_time AND logdate < to_time
+    GROUP BY deviceID, IFNULL(programID, ''), DATE(logdate), HOUR(logdate), IFNULL(item, ''), IFNULL(itemtype, '');
+  SET effect_count = ROW_COUNT();
+END$$
+
+-- The same for whole days, from the day of begin_time to the day of end_time, into logs_day.
+CREATE PROCEDURE proc_statistic_day(IN begin_time DATETIME, IN end_time DATETIME, OUT effect_count INT)
+BEGIN
+  DECLARE from_date DATE DEFAULT DATE(begin_time);
+  DECLARE to_date DATE DEFAULT DATE(end_time) + INTERVAL 1 DAY;
+  DELETE FROM logs_day WHERE logdate >= from_date AND logdate < to_date;
+  INSERT INTO logs_day (deviceId, programId, logdate, item, itemtype, len, times)
+    SELECT deviceID, IFNULL(programID, ''), DATE(logdate), IFNULL(item, ''), IFNULL(itemtype, ''), SUM(IFNULL(len, 0)), COUNT(*)
+    FROM logs WHERE logdate >= from_date AND logdate < to_date
+    GROUP BY deviceID, IFNULL(programID, ''), DATE(logdate), IFNULL(item, ''), IFNULL(itemtype, '');
+  SET effect_count = ROW_COUNT();
+END$$
+
+-- Face logs per item type over the daily face_logs_yyyyMMdd tables of the days asked for: the item
+-- type, then the viewers (distinct batchNo), the men (gender 1) and the women (gender 0), most
+-- viewers first. deviceIds is a list of quoted ids, such as 'a','b'. totalCount: the item types.
+CREATE PROCEDURE proc_face_stat_itemType(IN deviceIds TEXT, IN beginDate DATETIME, IN endDate DATETIME,
+  IN startIndex INT, IN limitSize INT, OUT totalCount INT)
+BEGIN
+  DECLARE on_day DATE DEFAULT DATE(beginDate);
+  DECLARE sources TEXT DEFAULT 'SELECT NULL itemType, NULL gender, NULL batchNo, NULL deviceId, NULL logDate FROM DUAL WHERE FALSE';
+  WHILE on_day <= DATE(endDate) DO
+    IF EXISTS (SELECT 1 FROM information_schema.tables WHERE table_schema = DATABASE()
+        AND table_name = CONCAT('face_logs_', DATE_FORMAT(on_day, '%Y%m%d'))) THEN
+      SET sources = CONCAT(sources, ' UNION ALL SELECT itemType, gender, batchNo, deviceId, logDate FROM face_logs_', DATE_FORMAT(on_day, '%Y%m%d'));
+    END IF;
+    SET on_day = on_day + INTERVAL 1 DAY;
+  END WHILE;
+  SET @face_stat = CONCAT('SELECT itemType, COUNT(DISTINCT batchNo) total,',
+    ' COUNT(DISTINCT CASE WHEN gender = 1 THEN batchNo END) man, COUNT(DISTINCT CASE WHEN gender = 0 THEN batchNo END) woman',
+    ' FROM (', sources, ') f WHERE FIND_IN_SET(CONCAT(CHAR(39 USING utf8), deviceId, CHAR(39 USING utf8)), ?) AND logDate BETWEEN ? AND ? GROUP BY itemType');
+  SET @face_count = CONCAT('SELECT COUNT(*) INTO @face_total FROM (', @face_stat, ') g');
+  PREPARE face_statement FROM @face_count;
+  EXECUTE face_statement USING deviceIds, beginDate, endDate;
+  SET totalCount = @face_total;
+  SET @face_stat = CONCAT(@face_stat, ' ORDER BY total DESC LIMIT ?, ?');
+  PREPARE face_statement FROM @face_stat;
+  EXECUTE face_statement USING deviceIds, beginDate, endDate, startIndex, limitSize;
+  DEALLOCATE PREPARE face_statement;
+END$$
+
+-- Action logs between the dates, of one account when i_Account is given and of user names holding
+-- i_likeUserName when that is given. i_dataType '0': how often each account did each action;
+-- '1': each action, latest first.
+CREATE PROCEDURE proc_stat_actionlog(IN i_beginDate DATETIME, IN i_endDate DATETIME, IN i_dataType VARCHAR(10),
+  IN i_Account VARCHAR(100), IN i_likeUserName VARCHAR(100))
+BEGIN
+  IF i_dataType = '0' THEN
+    SELECT actions AS Actions, COUNT(*) AS loginCount, account AS Account, userName AS UserName FROM actionlog
+    WHERE `time` BETWEEN i_beginDate AND i_endDate AND (IFNULL(i_Account, '') = '' OR account = i_Account)
+      AND (IFNULL(i_likeUserName, '') = '' OR userName LIKE CONCAT('%', i_likeUserName, '%'))
+    GROUP BY account, userName, actions ORDER BY loginCount DESC;
+  ELSE
+    SELECT userName AS UserName, actions AS Actions, `time` AS `Time`, account AS Account FROM actionlog
+    WHERE `time` BETWEEN i_beginDate AND i_endDate AND (IFNULL(i_Account, '') = '' OR account = i_Account)
+      AND (IFNULL(i_likeUserName, '') = '' OR userName LIKE CONCAT('%', i_likeUserName, '%'))
+    ORDER BY `time` DESC;
+  END IF;
+END$$
+
+-- Player actions (clicks) of the devices between the dates, limited to the contents listed in
+-- i_actionContents and to contents holding i_likeActionContent when those are given.
+-- i_dataType '0': the clicks per content; '1': each click with its player's name, latest first.
+CREATE PROCEDURE proc_stat_player_action(IN i_deviceIds TEXT, IN i_actionContents TEXT, IN i_beginDate DATETIME,
+  IN i_endDate DATETIME, IN i_dataType VARCHAR(10), IN i_likeActionContent VARCHAR(100))
+BEGIN
+  IF i_dataType = '0' THEN
+    SELECT a.Content AS content, COUNT(*) AS clickCount FROM player_action a
+    WHERE FIND_IN_SET(a.DeviceId, i_deviceIds) AND a.ActionTime BETWEEN i_beginDate AND i_endDate
+      AND (IFNULL(i_actionContents, '') = '' OR FIND_IN_SET(a.Content, i_actionContents))
+      AND (IFNULL(i_likeActionContent, '') = '' OR a.Content LIKE CONCAT('%', i_likeActionContent, '%'))
+    GROUP BY a.Content ORDER BY clickCount DESC;
+  ELSE
+    SELECT a.DeviceId AS deviceId, p.name AS name, a.Content AS content, a.ActionTime AS ActionTime, a.Ip AS ip
+    FROM player_action a LEFT JOIN player p ON p.deviceId = a.DeviceId
+    WHERE FIND_IN_SET(a.DeviceId, i_deviceIds) AND a.ActionTime BETWEEN i_beginDate AND i_endDate
+      AND (IFNULL(i_actionContents, '') = '' OR FIND_IN_SET(a.Content, i_actionContents))
+      AND (IFNULL(i_likeActionContent, '') = '' OR a.Content LIKE CONCAT('%', i_likeActionContent, '%'))
+    ORDER BY a.ActionTime DESC;
+  END IF;
+END$$
+
+-- Programs sent to the devices between the dates, by the accounts of i_accounts when given.
+-- i_dataType '0': how many programs each account sent; '1': each program sent, latest first.
+CREATE PROCEDURE proc_stat_program_send_log(IN i_deviceIds TEXT, IN i_accounts TEXT, IN i_beginDate DATETIME,
+  IN i_endDate DATETIME, IN i_dataType VARCHAR(10))
+BEGIN
+  IF i_dataType = '0' THEN
+    SELECT account AS sendUserAccount, userName AS sendUserName, COUNT(DISTINCT programId) AS updateProgramCount
+    FROM program_send_log
+    WHERE FIND_IN_SET(deviceId, i_deviceIds) AND sendTime BETWEEN i_beginDate AND i_endDate
+      AND (IFNULL(i_accounts, '') = '' OR FIND_IN_SET(account, i_accounts))
+    GROUP BY account, userName ORDER BY updateProgramCount DESC;
+  ELSE
+    SELECT DISTINCT account AS sendUserAccount, userName AS sendUserName, `name` AS programName, sendTime
+    FROM program_send_log
+    WHERE FIND_IN_SET(deviceId, i_deviceIds) AND sendTime BETWEEN i_beginDate AND i_endDate
+      AND (IFNULL(i_accounts, '') = '' OR FIND_IN_SET(account, i_accounts))
+    ORDER BY sendTime DESC;
+  END IF;
+END$$
+
+-- The groups and the players as one flat list: a group's ParentId is its parent group, a player's
+-- (its id is the device id) the group it is in, or '' when it is in none.
+CREATE PROCEDURE proc_stat_player_group()
+BEGIN
+  SELECT g.id AS id, IFNULL(g.parentId, '') AS ParentId, g.name AS Name, '1' AS IsGroup, '0' AS IsChecked, IFNULL(g.code, '') AS Code
+  FROM `group` g
+  UNION ALL
+  SELECT p.deviceId, IFNULL(r.groupId, ''), p.name, '0', '0', IFNULL(g.code, '')
+  FROM player p LEFT JOIN group_player_ref r ON r.playerId = p.id LEFT JOIN `group` g ON g.id = r.groupId;
+END$$
+
+-- One row per group and player of that group or of a group below it: the group (its level is 1 at
+-- the top), the group below that holds the player (downGroupId), and the player.
+CREATE PROCEDURE proc_stat_player_group2()
+BEGIN
+  WITH RECURSIVE levels AS (
+    SELECT id, 1 AS lvl FROM `group` WHERE IFNULL(parentId, '') = ''
+    UNION ALL
+    SELECT g.id, l.lvl + 1 FROM `group` g JOIN levels l ON g.parentId = l.id
+  ), below AS (
+    SELECT id AS mainId, id AS downId FROM `group`
+    UNION ALL
+    SELECT b.mainId, g.id FROM `group` g JOIN below b ON g.parentId = b.downId
+  )
+  SELECT m.id AS mainGroupId, m.name AS mainGroupName, m.code AS mainGroupCode, l.lvl AS mainGroupLevel,
+    b.downId AS downGroupId, p.deviceId AS deviceId, p.name AS deviceName
+  FROM below b JOIN `group` m ON m.id = b.mainId JOIN levels l ON l.id = m.id
+    JOIN group_player_ref r ON r.groupId = b.downId JOIN player p ON p.id = r.playerId
+  ORDER BY l.lvl, m.id, p.deviceId;
+END$$
+
+-- The players of the devices with their time online on i_day, in whole minutes (player_online keeps
+-- milliseconds). isQualified is '1' when the player was online that day, else '0'; onlineTime and
+-- logDate are NULL for a player with no record of that day.
+CREATE PROCEDURE proc_stat_player_online_offline(IN i_deviceIds TEXT, IN i_day DATETIME)
+BEGIN
+  SELECT p.deviceId AS deviceId, p.name AS name, o.onlineTime AS onlineTime,
+    IF(IFNULL(o.onlineTime, 0) > 0, '1', '0') AS isQualified, DATE_FORMAT(o.logDate, '%Y-%m-%d') AS logDate
+  FROM player p LEFT JOIN (
+    SELECT deviceId, MIN(logdate) AS logDate, FLOOR(SUM(onlineTime) / 60000) AS onlineTime FROM player_online
+    WHERE logdate >= DATE(i_day) AND logdate < DATE(i_day) + INTERVAL 1 DAY GROUP BY deviceId
+  ) o ON o.deviceId = p.deviceId
+  WHERE FIND_IN_SET(p.deviceId, i_deviceIds)
+  ORDER BY p.name;
+END$$
+
+DELIMITER ;
 
 
 
@@ -78,3 +348,48 @@ USE `rendadex`;
 
 
 -- ==== borrowed by issue 15: tables of other issues that its SQL uses (CREATE TABLE IF NOT EXISTS, then ADD COLUMN IF NOT EXISTS) ====
+
+-- players, their attributes, groups (issues 9, 13): weather lookups by device and the statistics
+CREATE TABLE IF NOT EXISTS player (id VARCHAR(64) PRIMARY KEY);
+ALTER TABLE player ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
+ALTER TABLE player ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
+CREATE TABLE IF NOT EXISTS player_attribute (id VARCHAR(64) PRIMARY KEY);
+ALTER TABLE player_attribute ADD COLUMN IF NOT EXISTS playerId VARCHAR(64);
+ALTER TABLE player_attribute ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
+ALTER TABLE player_attribute ADD COLUMN IF NOT EXISTS `value` VARCHAR(1000);
+CREATE TABLE IF NOT EXISTS `group` (id VARCHAR(64) PRIMARY KEY);
+ALTER TABLE `group` ADD COLUMN IF NOT EXISTS parentId VARCHAR(64);
+ALTER TABLE `group` ADD COLUMN IF NOT EXISTS code VARCHAR(200);
+ALTER TABLE `group` ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
+CREATE TABLE IF NOT EXISTS group_player_ref (groupId VARCHAR(64));
+ALTER TABLE group_player_ref ADD COLUMN IF NOT EXISTS playerId VARCHAR(64);
+CREATE TABLE IF NOT EXISTS player_online (id VARCHAR(64) PRIMARY KEY);
+ALTER TABLE player_online ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
+ALTER TABLE player_online ADD COLUMN IF NOT EXISTS logdate DATETIME;
+ALTER TABLE player_online ADD COLUMN IF NOT EXISTS onlineTime BIGINT;
+-- programs and their sending (issue 11), player actions (issue 10), logs and action logs (issue 13)
+CREATE TABLE IF NOT EXISTS program (id VARCHAR(64) PRIMARY KEY);
+ALTER TABLE program ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
+CREATE TABLE IF NOT EXISTS program_send_log (id VARCHAR(64) PRIMARY KEY);
+ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS programId VARCHAR(64);
+ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
+ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
+ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS sendTime DATETIME;
+ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS account VARCHAR(100);
+ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS userName VARCHAR(100);
+CREATE TABLE IF NOT EXISTS player_action (Id VARCHAR(255) PRIMARY KEY);
+ALTER TABLE player_action ADD COLUMN IF NOT EXISTS DeviceId VARCHAR(80);
+ALTER TABLE player_action ADD COLUMN IF NOT EXISTS ActionTime DATETIME;
+ALTER TABLE player_action ADD COLUMN IF NOT EXISTS Content VARCHAR(255);
+ALTER TABLE player_action ADD COLUMN IF NOT EXISTS Ip VARCHAR(20);
+CREATE TABLE IF NOT EXISTS logs (deviceID VARCHAR(64) NOT NULL);
+ALTER TABLE logs ADD COLUMN IF NOT EXISTS logdate DATETIME NOT NULL;
+ALTER TABLE logs ADD COLUMN IF NOT EXISTS programID VARCHAR(64);
+ALTER TABLE logs ADD COLUMN IF NOT EXISTS itemtype VARCHAR(20);
+ALTER TABLE logs ADD COLUMN IF NOT EXISTS item VARCHAR(500);
+ALTER TABLE logs ADD COLUMN IF NOT EXISTS len BIGINT UNSIGNED DEFAULT 0;
+CREATE TABLE IF NOT EXISTS actionlog (id VARCHAR(100) PRIMARY KEY);
+ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS account VARCHAR(100);
+ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS userName VARCHAR(100);
+ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS actions VARCHAR(100);
+ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS `time` DATETIME;

@@ -1,0 +1,15 @@
+using System;
+
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// 缓存服务器上的资源 (a row of the cacheserver_resource table)
+    /// </summary>
+    [Serializable]
+    public class cacheserver_resource
+    {
+        public long rsID { get; set; }
+        public long csID { get; set; }
+        public int Status { get; set; }
+    }
+}
