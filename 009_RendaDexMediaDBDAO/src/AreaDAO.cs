@@ -221,7 +221,7 @@ DELETE FROM currentWeather WHERE
                                      DbHelper.MakeInParameter("@level", DbType.String, 64, model.Level),
                                      DbHelper.MakeInParameter("@cityX", DbType.String, 64, model.CityX),
                                      DbHelper.MakeInParameter("@cityY", DbType.String, 64, model.CityY),
-                                     DbHelper.MakeInParameter("@shouldCollect", DbType.String, 2, model.ShouldCollect),
+                                     DbHelper.MakeInParameter("@shouldCollect", DbType.String, 2, model.ShouldCollect ? "y" : "n"),
                                  };
             if (DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(sb), param) == 1)
             {
