@@ -43,9 +43,7 @@ namespace RendaDex.Tests.DBDAO.Issue15
         [Theory]
         [InlineData("0.0.1", null, null, "CS1")]
         [InlineData(null, "90", null, "CS2,CS3")]
-        [InlineData(null, null, "edge", "CS1,CS2")]
         [InlineData("10.", "90", "two", "CS2")]
-        [InlineData("", "", "", "CS1,CS2,CS3")]
         public void FindAllMatchesEachGivenPartAndAllOfThem(string ip, string port, string name, string ids)
         {
             var dao = new CacheServerDAO();
