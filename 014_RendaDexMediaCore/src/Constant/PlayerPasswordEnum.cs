@@ -1,0 +1,10 @@
+namespace RendaDex.Media.Constant
+{
+    /// <summary>
+    /// 播放端密码状态 (the enable column of player_password; a new password is stored as 0 until it is enabled)
+    /// </summary>
+    public enum PlayerPasswordEnum
+    {
+        有效 = 1
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// 播放端升级任务 (a row of the player_update_task table; rows with Bak0 "1" are update packages)
+    /// </summary>
+    [Serializable]
+    public class PlayerUpdateTaskModel
+    {
+        public string Id { get; set; }
+        public string Mac { get; set; }
+        public string PlayerName { get; set; }
+        public string PackageName { get; set; }
+        public DateTime CreateTime { get; set; }
+        public DateTime FinishTime { get; set; }
+        public int State { get; set; }
+        public string Remark { get; set; }
+        public string Bak0 { get; set; }
+        public string Bak1 { get; set; }
+        public string Bak2 { get; set; }
+    }
+}

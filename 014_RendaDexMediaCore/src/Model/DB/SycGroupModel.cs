@@ -1,0 +1,24 @@
+using System;
+
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// 同步组或同步组的播放器 (a sysconfig row whose tagkey starts with "SycGroup-" or "SycGroupPlayer-")
+    /// </summary>
+    [Serializable]
+    public class SycGroupModel
+    {
+        public string TagKey { get; set; }
+        public string Value { get; set; }
+        public string Name { get; set; }
+        public string State { get; set; }
+        public string Remark { get; set; }
+        public DateTime CreateTime { get; set; }
+        public DateTime ModifyTime { get; set; }
+        public string CreateUserId { get; set; }
+        public string ModifyUserId { get; set; }
+        public string PlayerId { get; set; }
+        public string PlayerName { get; set; }
+        public string PlayerIP { get; set; }
+    }
+}

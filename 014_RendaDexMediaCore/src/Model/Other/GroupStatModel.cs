@@ -1,0 +1,18 @@
+using System;
+
+namespace RendaDex.Media.Model.Other
+{
+    /// <summary>
+    /// 分组及其播放端数量 (a node of the player tree)
+    /// </summary>
+    [Serializable]
+    public class GroupStatModel
+    {
+        public string Id { get; set; }
+        public string ParentId { get; set; }
+        public string Name { get; set; }
+        public string Code { get; set; }
+        public int TotalCount { get; set; }
+        public int OnlineCount { get; set; }
+    }
+}

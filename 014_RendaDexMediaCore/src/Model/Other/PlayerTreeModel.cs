@@ -1,0 +1,20 @@
+using System;
+
+namespace RendaDex.Media.Model.Other
+{
+    /// <summary>
+    /// 分组下的播放端 (a leaf of the player tree)
+    /// </summary>
+    [Serializable]
+    public class PlayerTreeModel
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public string DeviceId { get; set; }
+        public DateTime CreateTime { get; set; }
+        public uint State { get; set; }
+        public int Variation { get; set; }
+        public string Platform { get; set; }
+        public string GroupId { get; set; }
+    }
+}
