@@ -366,7 +366,7 @@ namespace RendaDex.Media.DBDAO
         public List<SycGroupModel> FindSyncMedicalPlayersByGroupId(string groupId, DbConnection connection)
         {
             StringBuilder sql = new StringBuilder();
-            sql.Append("select s.*,(select `value` from player_attribute where playerId=p.id and name=@PlayerLocalIP limit 1 union select `value` from player_attribute where playerId=p.id and name=@IP limit 1) as playerIP from sysconfig as s left join player as p on s.value=p.deviceId where `tagkey` like concat(@_SYCGROUPPLAYERPREFIX,'%') and s.`name`=@name");
+            sql.Append("select s.*,((select `value` from player_attribute where playerId=p.id and name=@PlayerLocalIP limit 1) union select `value` from player_attribute where playerId=p.id and name=@IP limit 1) as playerIP from sysconfig as s left join player as p on s.value=p.deviceId where `tagkey` like concat(@_SYCGROUPPLAYERPREFIX,'%') and s.`name`=@name");
             DbParameter[] parameters = new DbParameter[] {
                     DbHelper.MakeInParameter("@name",DbType.String,200,groupId),
                     DbHelper.MakeInParameter("@PlayerLocalIP",DbType.String,200,"player_local_ip"),
