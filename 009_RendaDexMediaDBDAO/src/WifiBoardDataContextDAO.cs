@@ -41,11 +41,11 @@ namespace RendaDex.Media.DBDAO
             foreach (WifiBoardDataContext item in list)
             {
                 // Parameter names are prefixed with the item index so every tuple has distinct
-                // names. For example, the second item uses 1_name, 1_content and 1_catalog.
-                DbParameter nameP = DbHelper.MakeInParameter(string.Format("{0}_name",count), DbType.String, 255, item.name);
-                DbParameter contentP = DbHelper.MakeInParameter(string.Format("{0}_content", count), DbType.String, 10000, item.content);
-                DbParameter catalogP = DbHelper.MakeInParameter(string.Format("{0}_catalog", count), DbType.String, 255, item.catalog);
-                sb.AppendFormat("(@{0},@{1},@{2}),",nameP.ParameterName,contentP.ParameterName,catalogP.ParameterName);
+                // names. For example, the second item uses @1_name, @1_content and @1_catalog.
+                DbParameter nameP = DbHelper.MakeInParameter(string.Format("@{0}_name",count), DbType.String, 255, item.name);
+                DbParameter contentP = DbHelper.MakeInParameter(string.Format("@{0}_content", count), DbType.String, 10000, item.content);
+                DbParameter catalogP = DbHelper.MakeInParameter(string.Format("@{0}_catalog", count), DbType.String, 255, item.catalog);
+                sb.AppendFormat("({0},{1},{2}),",nameP.ParameterName,contentP.ParameterName,catalogP.ParameterName);
                 prms.Add(nameP);
                 prms.Add(contentP);
                 prms.Add(catalogP);
@@ -96,7 +96,7 @@ namespace RendaDex.Media.DBDAO
             StringBuilder sb = new StringBuilder("UPDATE wifiboarddatacontext SET ");
             // modifytime comes from this process's local clock, not from the database server.
             sb.AppendFormat("name=@name, catalog=@catalog, content=@content, modifytime='{0}' WHERE id=@id",
-                DateTime.Now);
+                DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             DbParameter[] prms = new DbParameter[]{
                 RendaDex.DBUtility.DbHelper.MakeInParameter("@id", DbType.Int32, 11, m.id),
                 DbHelper.MakeInParameter("@name", DbType.String, 255, m.name),
@@ -119,7 +119,7 @@ namespace RendaDex.Media.DBDAO
 
             StringBuilder sb = new StringBuilder("UPDATE wifiboarddatacontext SET ");
             // Only name and modifytime change; content and catalog keep their stored values.
-            sb.AppendFormat("name=@name, modifytime='{0}' WHERE id=@id", DateTime.Now);
+            sb.AppendFormat("name=@name, modifytime='{0}' WHERE id=@id", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             DbParameter[] prms = new DbParameter[]{
                 RendaDex.DBUtility.DbHelper.MakeInParameter("@id", DbType.Int32, 11, m.id.Value),
                 DbHelper.MakeInParameter("@name", DbType.String, 255, m.name),
@@ -255,7 +255,7 @@ WHERE
 
         public void CreateOrReplaceVIEW(DbConnection conn, string sql, string name)
         {
-            string tmp = @"CREATE OR REPLACE VIEW @sql AS @name WITH CHECK OPTION";
+            string tmp = string.Format("CREATE OR REPLACE VIEW {0} AS {1} WITH CHECK OPTION", name, sql);
             DbParameter sqlP= DbHelper.MakeInParameter("@sql", DbType.String, 10000, sql);
             DbParameter nameP = DbHelper.MakeInParameter("@name", DbType.String, 255, name);
             DbHelper.ExecuteScalar(conn, CommandType.Text, tmp, sqlP, nameP);
@@ -263,7 +263,7 @@ WHERE
 
         public void DropView(DbConnection conn, string name)
         {
-            string tmp = @"DROP VIEW @name";
+            string tmp = string.Format("DROP VIEW {0}", name);
             DbHelper.ExecuteNonQuery(conn, CommandType.Text, tmp,DbHelper.MakeInParameter("@name", DbType.String, 255, name));
         }
         #endregion

@@ -63,7 +63,7 @@ namespace RendaDex.Media.DBDAO
         {
             if (string.IsNullOrEmpty(id)) return null;
             string sql = "SELECT * FROM wifiboard_program WHERE id=@id LIMIT 1";
-            DbParameter d_param = DbHelper.MakeInParameter("id", System.Data.DbType.String, 255, id);
+            DbParameter d_param = DbHelper.MakeInParameter("@id", System.Data.DbType.String, 255, id);
             using (DbDataReader reader = DbHelper.ExecuteReader(conn, CommandType.Text, PrepareSql(sql), d_param))
             {
                 RendaDex.Media.Model.DB.WifiBoardProgram model = null;

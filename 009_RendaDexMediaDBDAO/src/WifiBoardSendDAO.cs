@@ -87,8 +87,8 @@ DELETE FROM wifiboardsend WHERE mac=@mac AND createtime < @updatetime;";
                 DbParameter p_updateTime = DbHelper.MakeInParameter("@updatetime", DbType.DateTime, 0, model.updatetime);
                 DbParameter p_sender = DbHelper.MakeInParameter("@sender", DbType.String, 0, model.sender);
                 DbParameter p_state = DbHelper.MakeInParameter("@state", DbType.Int32, 0, model.state);
-                DbParameter p_remark = DbHelper.MakeInParameter("@remark", DbType.DateTime, 0, model.remark);
-                DbParameter p_sync = DbHelper.MakeInParameter("@synchronizecontents", DbType.DateTime, 0, model.synchronizecontents);
+                DbParameter p_remark = DbHelper.MakeInParameter("@remark", DbType.String, 0, model.remark);
+                DbParameter p_sync = DbHelper.MakeInParameter("@synchronizecontents", DbType.Int32, 0, model.synchronizecontents);
                 DbParameter p_side = DbHelper.MakeInParameter("@side", DbType.String,10,model.refreshside);
                 cmd.CommandText = sql;
                 cmd.CommandType = CommandType.Text;
@@ -133,8 +133,8 @@ INSERT INTO wifiboardsendhis(mac,name,programid,programname,snapshot,sendtime,up
             DbParameter p_updateTime = DbHelper.MakeInParameter("@updatetime", DbType.DateTime, 0, model.updatetime);
             DbParameter p_sender = DbHelper.MakeInParameter("@sender", DbType.String, 0, model.sender);
             DbParameter p_state = DbHelper.MakeInParameter("@state", DbType.Int32, 0, model.state);
-            DbParameter p_remark = DbHelper.MakeInParameter("@remark", DbType.DateTime, 0, model.remark);
-            DbParameter p_sync = DbHelper.MakeInParameter("@synchronizecontents", DbType.DateTime, 0, model.synchronizecontents);
+            DbParameter p_remark = DbHelper.MakeInParameter("@remark", DbType.String, 0, model.remark);
+            DbParameter p_sync = DbHelper.MakeInParameter("@synchronizecontents", DbType.Int32, 0, model.synchronizecontents);
             return DbHelper.ExecuteNonQuery(conn, CommandType.Text, sql, p_mac, p_name, p_programid, p_programname, p_snaphot, p_sendTime, p_updateTime, p_sender, p_state, p_remark,p_sync);
         }
         /// <summary>

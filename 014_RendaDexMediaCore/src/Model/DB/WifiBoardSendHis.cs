@@ -1,0 +1,25 @@
+using System;
+
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// WiFi画板发送历史 (a row of the wifiboardsendhis table)
+    /// </summary>
+    [Serializable]
+    public class WifiBoardSendHis
+    {
+        public int id { get; set; }
+        public string mac { get; set; }
+        public string name { get; set; }
+        public string programid { get; set; }
+        public string programname { get; set; }
+        public byte[] snapshot { get; set; }
+        public DateTime? sendtime { get; set; }
+        public DateTime updatetime { get; set; }
+        public string sender { get; set; }
+        public int state { get; set; }
+        public string remark { get; set; }
+        public int synchronizecontents { get; set; }
+        public string refreshside { get; set; }
+    }
+}
