@@ -113,13 +113,13 @@ namespace RendaDex.Tests.DBDAO.Issue14
         public void SeedsAddsRenamesAndRemovesBoardGroups()
         {
             var dao = new WifiBoardGroupDAO();
-            var root = new WifiBoardGroup { id = new Random().Next(1000000, int.MaxValue), name = "root" };
+            var root = new WifiBoardGroup { id = -new Random().Next(1, int.MaxValue), name = "root" };
             string name = Guid.NewGuid().ToString();
             using (var connection = Db.Open())
             {
                 Assert.Equal(1, dao.Initialize(connection, root));
                 Assert.Equal(0, dao.Initialize(connection, root));
-                Assert.Equal(-1, dao.Initialize(connection, new WifiBoardGroup { id = root.id + 1, name = new string('n', 300) }));
+                Assert.Equal(-1, dao.Initialize(connection, new WifiBoardGroup { id = root.id - 1, name = new string('n', 300) }));
                 Assert.Equal(1, dao.Add(connection, new WifiBoardGroup { name = name, parentid = root.id, modifytime = Day, modifyuser = "u" }));
                 var added = dao.GetAll(connection).Single(g => g.name == name);
                 added.name = "renamed";
