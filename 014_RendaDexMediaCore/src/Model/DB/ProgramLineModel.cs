@@ -1,0 +1,20 @@
+using System;
+
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// 节目上下线单 (a row of the program_line table)
+    /// </summary>
+    [Serializable]
+    public class ProgramLineModel
+    {
+        public string ID { get; set; }
+        public string ProgramId { get; set; }
+        public string ProgramName { get; set; }
+        public DateTime BeginTime { get; set; }
+        public DateTime EndTime { get; set; }
+        public string Weeks { get; set; }
+        public string DeviceIds { get; set; }
+        public string PlayerIds { get; set; }
+    }
+}
