@@ -51,6 +51,7 @@ namespace RendaDex.Tests.DBDAO.Issue11
                 Assert.Equal("", new ProgramContentDAO().Find(id, connection));
                 Assert.Equal(0L, DbHelper.ExecuteScalar(connection, CommandType.Text, "select count(*) from program_send where programId='" + id + "'"));
                 Assert.Equal("", dao.GetProgramLockById(id, connection));
+                DbHelper.ExecuteNonQuery(connection, CommandType.Text, "delete from program_send_log where programId='" + id + "'");
                 Assert.True(new CategoryDAO().Delete(category, connection));
             }
         }
@@ -81,19 +82,21 @@ namespace RendaDex.Tests.DBDAO.Issue11
             var dao = new ProgramDAO();
             using (var connection = Db.Open())
             {
-                DbHelper.ExecuteNonQuery(connection, CommandType.Text, "delete from program");
-                foreach (var name in new[] { "b", "d", "a", "c" }) dao.Add(Program(name, "n", "u", "old"), connection);
-                string kept = dao.AddForSubServer(new ProgramModel { Id = "sub-" + Guid.NewGuid(), Name = "e" }, connection);
+                string old = Guid.NewGuid().ToString(), moved = Guid.NewGuid().ToString();
+                int count = dao.Count(connection);
+                // Creation times far ahead put these programs first, newest first.
+                var ids = new[] { "a", "b", "c", "d" }.Select((name, i) => { var p = Program(name, "n", "u", old); p.CreateTime = new DateTime(9000 + i, 1, 1); return dao.Add(p, connection); }).ToList();
+                ids.Add(dao.AddForSubServer(new ProgramModel { Id = "sub-" + old, Name = "e" }, connection));
 
-                Assert.Equal(5, dao.Count(connection));
-                Assert.True(dao.IsExist(connection, kept));
-                Assert.Equal("d,c", string.Join(",", dao.PageFind(1, 2, "name", "DESC", connection).Select(p => p.Name)));
+                Assert.Equal(count + 5, dao.Count(connection));
+                Assert.True(dao.IsExist(connection, "sub-" + old));
+                Assert.Equal("c,b", string.Join(",", dao.PageFind(1, 2, "createTime", "DESC", connection).Select(p => p.Name)));
                 Assert.Equal(2, dao.PageFind(0, 2, "name; drop table program", "", connection).Count);
 
-                Assert.True(dao.UpdateCategoryId(kept, "old", connection));
-                dao.ModifyCategory("new", "old", connection);
-                Assert.Equal(5, dao.FindByCategoryId("new", connection).Count);
-                DbHelper.ExecuteNonQuery(connection, CommandType.Text, "delete from program");
+                Assert.True(dao.UpdateCategoryId(ids[4], old, connection));
+                dao.ModifyCategory(moved, old, connection);
+                Assert.Equal(5, dao.FindByCategoryId(moved, connection).Count);
+                foreach (var id in ids) dao.Delete(id, connection);
             }
         }
     }
