@@ -43,27 +43,7 @@ CREATE TABLE `program` (
   `categoryId` VARCHAR(64)
 );
 
-CREATE TABLE `template` (
-  `id` VARCHAR(64) NOT NULL PRIMARY KEY,
-  `name` VARCHAR(255),
-  `state` VARCHAR(50),
-  `bak0` VARCHAR(255),
-  `bak1` VARCHAR(255),
-  `bak2` VARCHAR(255),
-  `bak3` VARCHAR(255),
-  `bak4` VARCHAR(255),
-  `bak5` VARCHAR(255),
-  `bak6` VARCHAR(255),
-  `bak7` VARCHAR(255),
-  `bak8` VARCHAR(255),
-  `bak9` VARCHAR(255),
-  `remark` VARCHAR(255),
-  `createTime` DATETIME,
-  `modifyTime` DATETIME,
-  `createUserId` VARCHAR(64),
-  `modifyUserId` VARCHAR(64),
-  `categoryId` VARCHAR(64)
-);
+CREATE TABLE `template` LIKE `program`;
 
 -- The content of a program or template, stored in chunks numbered by `order`.
 CREATE TABLE `program_content` (
@@ -82,7 +62,8 @@ CREATE TABLE `template_content` (
   `remark` VARCHAR(255)
 );
 
--- A program sent to a player (ProgramSendDAO); each one is also logged in program_send_log.
+-- A program sent to a player (ProgramSendDAO); each one is also logged in program_send_log, with
+-- who sent it and whether the program had been sent before.
 CREATE TABLE `program_send` (
   `id` VARCHAR(64) NOT NULL PRIMARY KEY,
   `programId` VARCHAR(64),
@@ -109,33 +90,8 @@ CREATE TABLE `program_send` (
   `downloadStatus` VARCHAR(16)
 );
 
-CREATE TABLE `program_send_log` (
-  `id` VARCHAR(64) NOT NULL PRIMARY KEY,
-  `programId` VARCHAR(64),
-  `name` VARCHAR(255),
-  `deviceId` VARCHAR(64),
-  `type` VARCHAR(50),
-  `sendState` VARCHAR(50),
-  `checkState` VARCHAR(50),
-  `len` INT,
-  `beginTime` DATETIME,
-  `endTime` DATETIME,
-  `sendUserId` VARCHAR(64),
-  `checkUserId` VARCHAR(64),
-  `uncheckUserId` VARCHAR(64),
-  `cancelUserId` VARCHAR(64),
-  `sendTime` DATETIME,
-  `checkTime` DATETIME,
-  `uncheckTime` DATETIME,
-  `cancelTime` DATETIME,
-  `data` TEXT,
-  `priority` INT,
-  `order` INT,
-  `batch` VARCHAR(64),
-  `account` VARCHAR(64),
-  `userName` VARCHAR(255),
-  `isProgramAlreadySend` VARCHAR(8)
-);
+CREATE TABLE `program_send_log` LIKE `program_send`;
+ALTER TABLE `program_send_log` ADD COLUMN `account` VARCHAR(64), ADD COLUMN `userName` VARCHAR(255), ADD COLUMN `isProgramAlreadySend` VARCHAR(8);
 
 -- When a program goes on and off line, on which weekdays and players (ProgramLineDAO).
 CREATE TABLE `program_line` (
