@@ -1,6 +1,5 @@
 using System;
 using RendaDex.Media.DBDAO;
-using RendaDex.Media.IDAO;
 using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue11
