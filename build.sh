@@ -24,6 +24,12 @@ dotnet build RendaDex.sln
 connection=$(sed -n 's/.*key="ConnectionString" value="\([^"]*\)".*/\1/p' 013_RendaDexDBUtility/RendaDex.DBUtility.dll.config)
 setting() { tr ';' '\n' <<<"$connection" | sed -n "s/^$1=//Ip"; }
 database=$(setting database) user=$(setting 'user id') password=$(setting password)
+# The DAOs' SQL was written for MySQL on Windows, where table names and aliases are not case-sensitive.
+conf=/etc/mysql/mariadb.conf.d/60-rendadex.cnf
+if [ ! -f $conf ]; then
+  printf '[mysqld]\nlower_case_table_names=1\n' | $SUDO tee $conf >/dev/null
+  $SUDO service mariadb stop >/dev/null 2>&1 || true
+fi
 # The server is started without the caller's other descriptors, so it keeps no lock they hold.
 $SUDO service mariadb status >/dev/null || $SUDO service mariadb start 3>&- 4>&- 5>&- 6>&- 7>&- 8>&- 9>&-
 $SUDO mysql -e "DROP DATABASE IF EXISTS \`$database\`;

@@ -84,7 +84,7 @@ namespace RendaDex.Media.DBDAO
         {
             if (!string.IsNullOrEmpty(devideId))
             {
-                string sql = "SELECT A.`value` FROM player_attribute A,player B WHERE A.playerId=B.id AND B.deviceId=@deviceId AND A.`name`='weatherArea' ";
+                string sql = "SELECT A.`value` FROM player_attribute A,player B WHERE A.playerId=b.id AND B.deviceId=@deviceId AND A.`name`='weatherArea' ";
                 DbParameter[] dbParameters ={
                     DbHelper.MakeInParameter("@deviceId", DbType.String,64, devideId),
                 };

@@ -434,8 +434,6 @@ CREATE TABLE area (
   `cityY` VARCHAR(64),
   `shouldCollect` VARCHAR(2) NOT NULL DEFAULT 'n'
 ) ENGINE=MyISAM;
--- AreaDAO.FindById names the table `Area`; table names are case-sensitive here.
-CREATE VIEW `Area` AS SELECT * FROM area;
 
 CREATE TABLE weather (
   `id` VARCHAR(64) PRIMARY KEY,

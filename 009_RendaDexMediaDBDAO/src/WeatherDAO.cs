@@ -145,7 +145,7 @@ namespace RendaDex.Media.DBDAO
             // override the city id passed in.
             if (!string.IsNullOrEmpty(devideId))
             {
-                string strSql1 = "SELECT A.`value` FROM player_attribute A,player B WHERE A.playerId=B.id AND B.deviceId=@deviceId AND A.`name`='weatherArea' ";
+                string strSql1 = "SELECT A.`value` FROM player_attribute A,player B WHERE A.playerId=b.id AND B.deviceId=@deviceId AND A.`name`='weatherArea' ";
                 DbParameter[] parameters = {
 					DbHelper.MakeInParameter("@deviceId", DbType.String,64 , devideId)
 			};

@@ -9,7 +9,7 @@ namespace RendaDex.Tests.DBDAO.Issue15
     [Collection(Sql.Collection)]
     public class DatabaseDAOTests
     {
-        static readonly string[] Tables = { "sysconfig", "area", "weather", "currentWeather", "cache_server", "cacheserver_resource", "logs_day", "logs_hour" };
+        static readonly string[] Tables = { "sysconfig", "area", "weather", "currentweather", "cache_server", "cacheserver_resource", "logs_day", "logs_hour" };
 
         [Fact]
         public void ChecksRepairsAndOptimizesTheTablesOfTheDatabaseInEachMode()

@@ -134,7 +134,7 @@ namespace RendaDex.Tests.DBDAO.Issue15
 
                 Assert.Equal("2 home,1 menu", text(dao.StatPlayerAction(devices, Day, end, "0", new List<string>(), "", connection)));
                 Assert.Equal("1 menu", text(dao.StatPlayerAction(devices, Day, end, "0", new List<string> { "menu", "x" }, "", connection)));
-                Assert.Equal("0 IDd hall home " + Day.AddHours(2) + " 10.1.1.1", text(dao.StatPlayerAction(devices, Day, end, "1", new List<string>(), "om", connection)).Split(',')[0]);
+                Assert.Equal("0 IDd hall home " + Day.AddHours(2).ToString("yyyy-MM-dd HH:mm:ss") + " 10.1.1.1", text(dao.StatPlayerAction(devices, Day, end, "1", new List<string>(), "om", connection)).Split(',')[0]);
 
                 Assert.Equal("2 ID Ann Lee,1 other Ann Lee", text(dao.StatProgramSendLog(devices, Day, end, "0", new List<string>(), connection)));
                 Assert.Equal("0 ID Ann Lee program 1 " + Day.AddHours(1) + ",0 ID Ann Lee program 0 " + Day,
@@ -157,7 +157,7 @@ namespace RendaDex.Tests.DBDAO.Issue15
                 Sql.Run(connection, "INSERT INTO `group` (id, parentId, code, name) VALUES (@p0, NULL, '1', 'top'), (@p1, @p0, '1.1', 'sub')", id + "g1", id + "g2");
                 for (int i = 1; i <= 3; i++)
                     Sql.Run(connection, "INSERT INTO player (id, deviceId, name) VALUES (@p0, @p0, @p1)", id + i, "player " + i);
-                Sql.Run(connection, "INSERT INTO group_player_ref (groupId, playerId) VALUES (@p0, @p1), (@p2, @p3)", id + "g2", id + 1, id + "g1", id + 2);
+                Sql.Run(connection, "INSERT INTO group_player_ref (id, groupId, playerId) VALUES (@p1, @p0, @p1), (@p3, @p2, @p3)", id + "g2", id + 1, id + "g1", id + 2);
                 Sql.Run(connection, "INSERT INTO player_online (id, deviceId, logdate, onlineTime) VALUES (@p0, @p1, @p2, 3600000), (@p3, @p1, @p4, 1830000), (@p5, @p6, @p7, 60000)",
                     id + "o1", id + 1, Day.AddHours(8), id + "o2", Day.AddHours(20), id + "o3", id + 3, Day.AddDays(1));
 
