@@ -1,0 +1,15 @@
+using System;
+
+namespace RendaDex.Media.Model.SecondaryDB
+{
+    /// <summary>
+    /// RSS 源 (a row of the Rss table)
+    /// </summary>
+    public class RssModel
+    {
+        public int RssID { get; set; }
+        public string RssName { get; set; }
+        public string RssValue { get; set; }
+        public DateTime UpdateTime { get; set; }
+    }
+}
