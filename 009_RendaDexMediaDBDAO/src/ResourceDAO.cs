@@ -106,7 +106,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@state", DbType.Int32,4,state)
 				};
             return DbHelper.ExecuteNonQuery(connection, CommandType.Text,
-                strSql, parameters);
+                PrepareSql(strSql), parameters);
         }
 
         public int UpdateState(string path, int state, DbConnection connection)
@@ -117,7 +117,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@state", DbType.Int32,4,state)
 				};
             return DbHelper.ExecuteNonQuery(connection, CommandType.Text,
-                strSql, parameters);
+                PrepareSql(strSql), parameters);
         }
 		
 		public int Delete(long id, DbConnection connection)
