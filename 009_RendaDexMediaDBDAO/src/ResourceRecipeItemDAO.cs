@@ -152,8 +152,10 @@ namespace RendaDex.Media.DBDAO
             DbParameter[] parameters = { 
 				DbHelper.MakeInParameter("@idSet", DbType.String, 1000,string.Join(",", idSet.ToArray()))  
 			};
+            // The recipe is looked up before the delete, while its first item still exists.
+            string rid = FindRecipeId(idSet[0], connection);
             int rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql.ToString(), parameters);
-            if (rows > 0 && RefreshParentState(idSet[0], connection))
+            if (rows > 0 && RefreshParentStateByRid(rid, connection))
             {
                 return rows;
             }
