@@ -471,7 +471,7 @@ namespace RendaDex.Media.DBDAO
         {
             string sql = "select * from ad where FIND_IN_SET(id, @adIds)";
             DbParameter[] parameters = {
-				DbHelper.MakeInParameter("adIds", DbType.String, 1000, String.Join(",", adIds.ToArray()))
+				DbHelper.MakeInParameter("@adIds", DbType.String, 1000, String.Join(",", adIds.ToArray()))
 			};
             List<AdModel> list = new List<AdModel>();
             using (DbDataReader reader = DbHelper.ExecuteReader(connection, CommandType.Text, sql, parameters))
