@@ -1,0 +1,15 @@
+using System;
+
+namespace RendaDex.Media.Model.NetWork
+{
+    /// <summary>
+    /// 转发应答: Flag is ResponseFlag.YES on success, Remark the message, Data the serialized result.
+    /// </summary>
+    [Serializable]
+    public class TransitResponseModel
+    {
+        public int Flag { get; set; }
+        public string Remark { get; set; }
+        public string Data { get; set; }
+    }
+}
