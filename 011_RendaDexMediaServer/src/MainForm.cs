@@ -20,6 +20,8 @@ namespace RendaDex.Media.Server
     {
         private readonly List<IPlugin> plugins = new List<IPlugin>();
 
+        private static readonly MessageService service = new MessageService();
+
         public MainForm()
         {
             InitializeComponent();
@@ -31,18 +33,20 @@ namespace RendaDex.Media.Server
         public static bool ServiceStarted { get; private set; }
 
         /// <summary>
-        /// Starts the message service; the TCP message service starts here.
+        /// Starts the TCP message service.
         /// </summary>
         public static void StartService()
         {
+            service.Start();
             ServiceStarted = true;
         }
 
         /// <summary>
-        /// Stops the message service; the TCP message service stops here.
+        /// Stops the TCP message service.
         /// </summary>
         public static void StopService()
         {
+            service.Stop();
             ServiceStarted = false;
         }
 
@@ -87,6 +91,8 @@ namespace RendaDex.Media.Server
                 Server = ServerSetting.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServerSetting.xml")),
                 MainForm = this
             };
+            service.ListenPort = pluginCore.Server.ListenPort;
+            service.Plugins = plugins;
             StartService();
             foreach (var plugin in FindPlugins())
             {
