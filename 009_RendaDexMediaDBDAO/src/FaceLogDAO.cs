@@ -166,7 +166,7 @@ namespace RendaDex.Media.DBDAO
             List<LogModel> result = new List<LogModel>();
             string tableName = TableName(startDate);
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select count(*) from (select item from @tableName ");
+            strSql.AppendFormat("select count(*) from (select item from {0} ", tableName);
             // deviceIds are joined with commas for FIND_IN_SET. An id that itself contains a comma
             // can never match, and an empty list matches no rows.
             strSql.Append(" where FIND_IN_SET(deviceId, @deviceIds) ");
@@ -202,7 +202,7 @@ namespace RendaDex.Media.DBDAO
             StringBuilder strSql = new StringBuilder();
             // Counts raw log rows with the same filters as FindDetail. It gives the total for
             // FindDetailPage.
-            strSql.Append("select count(*) from @tableName");
+            strSql.AppendFormat("select count(*) from {0}", tableName);
             strSql.Append(" where FIND_IN_SET(deviceId, @deviceIds) ");
             strSql.Append(" and ageString between @minAge and @maxAge");
             strSql.Append(" and logdate between @begin and @end");
@@ -233,7 +233,7 @@ namespace RendaDex.Media.DBDAO
             string tableName = TableName(startDate);
             StringBuilder strSql = new StringBuilder();
 
-            strSql.AppendFormat("select count(*) from (select deviceId,programId,item from tableName ");
+            strSql.AppendFormat("select count(*) from (select deviceId,programId,item from {0} ", tableName);
             strSql.Append(" where FIND_IN_SET(deviceId, @deviceIds) ");
             strSql.Append(" and ageString between @minAge and @maxAge");
             strSql.Append(" and logdate between @begin and @end");

@@ -1,0 +1,15 @@
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// 分组 (a row of the group table; parentId makes the tree)
+    /// </summary>
+    public class GroupModel
+    {
+        public string Id { get; set; }
+        public string ParentId { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+        public string Desc { get; set; }
+        public string Remark { get; set; }
+    }
+}

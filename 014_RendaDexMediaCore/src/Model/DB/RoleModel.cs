@@ -1,0 +1,12 @@
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// 角色 (a row of the role table)
+    /// </summary>
+    public class RoleModel
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public string State { get; set; }
+    }
+}

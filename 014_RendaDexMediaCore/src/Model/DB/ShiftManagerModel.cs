@@ -1,0 +1,17 @@
+using System;
+
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// 排班 (a row of the shiftmanager table)
+    /// </summary>
+    public class ShiftManagerModel
+    {
+        public string ID { get; set; }
+        public string Week { get; set; }
+        public string TerminalName { get; set; }
+        public string Name { get; set; }
+        public string Photo { get; set; }
+        public DateTime CreateTime { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// 用户属性 (a row of the user_attr table)
+    /// </summary>
+    public class UserAttrModel
+    {
+        public string Id { get; set; }
+        public string UserId { get; set; }
+        public string Name { get; set; }
+        public string Value { get; set; }
+        public string NameDesc { get; set; }
+        public string ValueDesc { get; set; }
+    }
+}
