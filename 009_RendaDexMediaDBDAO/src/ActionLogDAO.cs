@@ -35,7 +35,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@userName", DbType.String, 100, model.UserName),
                 DbHelper.MakeInParameter("@ip", DbType.String, 100, model.Ip),
                 DbHelper.MakeInParameter("@actions", DbType.String, 100, model.Actions),
-                DbHelper.MakeInParameter("@time", DbType.String, 100, model.Time)
+                DbHelper.MakeInParameter("@time", DbType.DateTime, 100, model.Time)
             };
             // Only exactly one affected row counts as stored; any other count returns an empty
             // string instead of the id.

@@ -146,7 +146,7 @@ namespace RendaDex.Media.DBDAO
                 // case-sensitive. This is why @type is lowercased before comparison.
                 builder.Append(") DEFAULT CHARSET=utf8 COLLATE=utf8_bin");
 
-                return DbHelper.ExecuteNonQuery(connection, CommandType.Text, builder.ToString()) > 0;
+                return DbHelper.ExecuteNonQuery(connection, CommandType.Text, builder.ToString()) >= 0;
             }
             return true;
         }

@@ -136,7 +136,7 @@ namespace RendaDex.Media.DBDAO
 				// name.
 				sb.AppendFormat(",KEY `idx_{0}` (`deviceID`,`logdate`) USING BTREE", name);
 				sb.Append(") DEFAULT CHARSET=utf8 COLLATE=utf8_bin");
-				return DbHelper.ExecuteNonQuery(connection, CommandType.Text, sb.ToString()) > 0;
+				return DbHelper.ExecuteNonQuery(connection, CommandType.Text, sb.ToString()) >= 0;
 			}
 			else
 				return true;
@@ -284,7 +284,7 @@ namespace RendaDex.Media.DBDAO
             // every name from TableName.
             sb.Append("SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA=@dbName and TABLE_NAME REGEXP 'logs_[0-9]';");
             DbParameter dbPar = DbHelper.MakeInParameter("@dbName", DbType.String, 64, dbName);
-            using (var reader = DbHelper.ExecuteReader(connection, CommandType.Text, PrepareSql(sb), dbPar))
+            using (var reader = DbHelper.ExecuteReader(connection, CommandType.Text, sb.ToString(), dbPar))
             {
                 // The builder is reused. It is emptied here so it holds only the UNION of the
                 // per-table counts.
