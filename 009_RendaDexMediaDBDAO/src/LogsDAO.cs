@@ -280,9 +280,9 @@ namespace RendaDex.Media.DBDAO
             // database() limits the search to the schema of this connection.
             string dbName = DbHelper.ExecuteScalar(connection, CommandType.Text, sb.ToString()).ToString();
             sb.Clear();
-            // The pattern matches any name containing "logs_" followed by a digit, which covers
-            // every name from TableName.
-            sb.Append("SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA=@dbName and TABLE_NAME REGEXP 'logs_[0-9]';");
+            // The pattern matches any name starting with "logs_" and a digit, which covers every
+            // name from TableName and leaves out the face log tables (face_logs_yyyyMMdd).
+            sb.Append("SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA=@dbName and TABLE_NAME REGEXP '^logs_[0-9]';");
             DbParameter dbPar = DbHelper.MakeInParameter("@dbName", DbType.String, 64, dbName);
             using (var reader = DbHelper.ExecuteReader(connection, CommandType.Text, sb.ToString(), dbPar))
             {
