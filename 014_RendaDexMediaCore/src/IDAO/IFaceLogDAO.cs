@@ -1,3 +1,4 @@
+using RendaDex.Media.Model;
 using RendaDex.Media.Model.DB;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,11 @@
-namespace RendaDex.Media.Model.DB
+using System;
+
+namespace RendaDex.Media.Model
 {
     /// <summary>
-    /// 统计结果 (one row of a statistic: a label, a name, counts and other values)
+    /// 统计结果 (a row of a statistics procedure: a type, a name, counts and free text columns)
     /// </summary>
+    [Serializable]
     public class StatModel
     {
         public string Type { get; set; }
@@ -15,5 +18,7 @@ namespace RendaDex.Media.Model.DB
         public string Bk3 { get; set; }
         public string Bk4 { get; set; }
         public string Bk5 { get; set; }
+        public string Bk6 { get; set; }
+        public string Bk7 { get; set; }
     }
 }
