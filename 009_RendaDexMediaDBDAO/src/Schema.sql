@@ -154,28 +154,38 @@ BEGIN
   PREPARE statement FROM @play_sql; EXECUTE statement USING @play_start, @play_limit; DEALLOCATE PREPARE statement;
 END;;
 
--- The face statistics (FaceLogDAO.FaceStat*) over the daily table of beginDate's day: the rows of
--- the devices in deviceIds (quoted ids joined by commas, e.g. 'd1','d2') between beginDate and
--- endDate, grouped by the expression label, each group with its label, its name (the expression
--- name, when given), its viewers (distinct batchNo), the men among them (gender 1) and the women
--- (gender 0); one page in the order of the labels. totalCount is the number of groups.
+-- The face statistics of FaceLogDAO.FaceStatAge, FaceStatPlayer and FaceStatTimeGroup (its
+-- FaceStatItemType calls issue 15's proc_face_stat_itemType, which this follows) over the daily
+-- tables face_logs_yyyyMMdd of the days from beginDate to endDate: the rows of the devices in
+-- deviceIds (quoted ids joined by commas, e.g. 'd1','d2') between the two times, grouped by the
+-- expression label, each group with its label, its name (the expression name, when given), its
+-- viewers (distinct batchNo), the men among them (gender 1) and the women (gender 0); one page in
+-- the order of the labels. totalCount is the number of groups.
 CREATE PROCEDURE `proc_face_stat`(IN label TEXT, IN name TEXT, IN deviceIds TEXT, IN beginDate DATETIME,
   IN endDate DATETIME, IN startIndex INT, IN limitSize INT, OUT totalCount INT)
 BEGIN
-  DECLARE source VARCHAR(100) DEFAULT CONCAT('face_logs_', DATE_FORMAT(beginDate, '%Y%m%d'));
-  SET source = IF(EXISTS (SELECT 1 FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name = source),
-    CONCAT('`', source, '`'), '(SELECT * FROM face_logs WHERE FALSE)');
-  SET @face_begin = beginDate, @face_end = endDate, @face_start = startIndex, @face_limit = limitSize;
+  DECLARE on_day DATE DEFAULT DATE(beginDate);
+  DECLARE sources TEXT DEFAULT 'SELECT NULL deviceId, NULL logDate, NULL gender, NULL ageString, NULL batchNo FROM DUAL WHERE FALSE';
+  WHILE on_day <= DATE(endDate) DO
+    IF EXISTS (SELECT 1 FROM information_schema.tables WHERE table_schema = DATABASE()
+        AND table_name = CONCAT('face_logs_', DATE_FORMAT(on_day, '%Y%m%d'))) THEN
+      SET sources = CONCAT(sources, ' UNION ALL SELECT deviceId, logDate, gender, ageString, batchNo FROM face_logs_', DATE_FORMAT(on_day, '%Y%m%d'));
+    END IF;
+    SET on_day = on_day + INTERVAL 1 DAY;
+  END WHILE;
   SET @face_groups = CONCAT('SELECT ', label, ' AS label', IFNULL(CONCAT(', ', name, ' AS name'), ''),
     ', COUNT(DISTINCT batchNo) AS total, COUNT(DISTINCT CASE WHEN gender = 1 THEN batchNo END) AS man,',
-    ' COUNT(DISTINCT CASE WHEN gender = 0 THEN batchNo END) AS woman FROM ', source, ' a',
-    ' WHERE a.deviceId IN (', IF(deviceIds = '', 'NULL', deviceIds), ') AND a.logDate BETWEEN @face_begin AND @face_end',
+    ' COUNT(DISTINCT CASE WHEN gender = 0 THEN batchNo END) AS woman FROM (', sources, ') a',
+    ' WHERE FIND_IN_SET(CONCAT(CHAR(39 USING utf8), deviceId, CHAR(39 USING utf8)), ?) AND logDate BETWEEN ? AND ?',
     ' GROUP BY label');
   SET @face_sql = CONCAT('SELECT COUNT(*) INTO @face_total FROM (', @face_groups, ') t');
-  PREPARE statement FROM @face_sql; EXECUTE statement; DEALLOCATE PREPARE statement;
+  PREPARE face_groups FROM @face_sql;
+  EXECUTE face_groups USING deviceIds, beginDate, endDate;
   SET totalCount = @face_total;
   SET @face_sql = CONCAT(@face_groups, ' ORDER BY label LIMIT ?, ?');
-  PREPARE statement FROM @face_sql; EXECUTE statement USING @face_start, @face_limit; DEALLOCATE PREPARE statement;
+  PREPARE face_groups FROM @face_sql;
+  EXECUTE face_groups USING deviceIds, beginDate, endDate, startIndex, limitSize;
+  DEALLOCATE PREPARE face_groups;
 END;;
 
 -- By age in tens of years (ageString holds the age): labels 0-9, 10-19, ...
@@ -195,11 +205,6 @@ CREATE PROCEDURE `proc_face_stat_timeGroup`(IN deviceIds TEXT, IN beginDate DATE
   IN startIndex INT, IN limitSize INT, OUT totalCount INT)
   CALL proc_face_stat('DATE_FORMAT(a.logDate, ''%H:00'')', NULL,
     deviceIds, beginDate, endDate, startIndex, limitSize, totalCount);;
-
--- By item type.
-CREATE PROCEDURE `proc_face_stat_itemType`(IN deviceIds TEXT, IN beginDate DATETIME, IN endDate DATETIME,
-  IN startIndex INT, IN limitSize INT, OUT totalCount INT)
-  CALL proc_face_stat('a.itemType', NULL, deviceIds, beginDate, endDate, startIndex, limitSize, totalCount);;
 DELIMITER ;
 
 

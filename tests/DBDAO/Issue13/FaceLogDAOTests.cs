@@ -81,17 +81,16 @@ namespace RendaDex.Tests.DBDAO.Issue13
         }
 
         [Fact]
-        public void FaceStatProceduresGroupTheDaysViewersByAgeDeviceHourAndItemType()
+        public void FaceStatProceduresGroupTheViewersOfTheDaysByAgeDeviceAndHour()
         {
             int before;
             using (var connection = OpenWithRows(out before))
             {
                 Func<List<RendaDex.Media.Model.StatModel>, string> text = stats => string.Join(", ", stats.Select(s => (s.Type + " " + s.Name).Trim() + " " + s.Count1 + " " + s.Count2 + " " + s.Count3));
-                Assert.Equal("20-29 1 1 0, 30-39 1 0 1, 40-49 1 0 1, 70-79 1 1 0", text(dao.FaceStatAge(Devices(), Day, Day.AddDays(1), connection)));
+                Assert.Equal("20-29 1 1 0, 30-39 1 0 1, 40-49 1 0 1, 70-79 1 1 0", text(dao.FaceStatAge(Devices(), Day.AddDays(-1), Day.AddDays(1), connection)));
                 Assert.Equal("face-d1 Player one 3 2 1, face-d2 1 0 1", text(dao.FaceStatPlayer(Devices(), Day, Day.AddDays(1), connection)));
                 Assert.Equal("09:00 1 1 0, 10:00 1 0 1, 11:00 1 0 1, 12:00 1 1 0", text(dao.FaceStatTimeGroup(Devices(), Day, Day.AddDays(1), connection)));
-                Assert.Equal("image 1 0 1, video 3 2 1", text(dao.FaceStatItemType(Devices(), Day, Day.AddDays(1), connection)));
-                Assert.Empty(dao.FaceStatItemType(Devices(), Day.AddDays(1), Day.AddDays(2), connection));
+                Assert.Empty(dao.FaceStatTimeGroup(Devices(), Day.AddDays(1), Day.AddDays(2), connection));
                 DbHelper.ExecuteNonQuery(connection, CommandType.Text, "DROP TABLE " + dao.TableName(Day));
             }
         }
