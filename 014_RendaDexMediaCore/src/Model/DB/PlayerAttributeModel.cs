@@ -1,0 +1,17 @@
+using System;
+
+namespace RendaDex.Media.Model.DB
+{
+    /// <summary>
+    /// 终端属性 (a row of the player_attribute table)
+    /// </summary>
+    [Serializable]
+    public class PlayerAttributeModel
+    {
+        public string Id { get; set; }
+        public string PlayerId { get; set; }
+        public string Name { get; set; }
+        public string Value { get; set; }
+        public string Remark { get; set; }
+    }
+}
