@@ -510,6 +510,7 @@ namespace RendaDex.Media.DBDAO
                 if (dr.Read())
                 {
                     string id = dr["id"].ToString();
+                    dr.Close();
                     return UpdateAttributesByPid(id, keys, values,connection);
                 }
             } 
@@ -529,7 +530,7 @@ namespace RendaDex.Media.DBDAO
             // order, with no joining or splitting of values. An unknown device gives an empty
             // list.
             sbSql.Append("select * from player_attribute left join player on player_attribute.playerid=player.id where");
-            sbSql.Append(" player.deviceid=@deviceid and name='switch'");
+            sbSql.Append(" player.deviceid=@deviceid and player_attribute.name='switch'");
             DbParameter[] parameters =
             {
 				DbHelper.MakeInParameter("@deviceid", DbType.String,50,deviceid)

@@ -37,6 +37,10 @@ CREATE TABLE player (
   KEY (deviceId)
 );
 
+-- PlayerDAO.Modify writes "UPDATE PLAYER": table names are case-sensitive here, so that name is
+-- this updatable view of player.
+CREATE VIEW PLAYER AS SELECT * FROM player;
+
 -- Named values of a player (lastonlinetime, registered, registercode, code, switch, uptime, reboot,
 -- platform, ...), several rows of one name allowed.
 CREATE TABLE player_attribute (
