@@ -13,9 +13,9 @@ USE `rendadex`;
 -- variation: 0 unchanged, other values mark a change the player has to take up.
 CREATE TABLE player (
   id VARCHAR(64) NOT NULL PRIMARY KEY,
-  name VARCHAR(100),
+  name VARCHAR(255),
   deviceId VARCHAR(64) NOT NULL,
-  createTime DATETIME,
+  createTime DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
   state INT UNSIGNED NOT NULL DEFAULT 0,
   refreshTime DATETIME,
   variation TINYINT NOT NULL DEFAULT 0,
@@ -49,7 +49,7 @@ DEALLOCATE PREPARE player_view;
 CREATE TABLE player_attribute (
   id VARCHAR(64) NOT NULL PRIMARY KEY,
   playerId VARCHAR(64),
-  name VARCHAR(100),
+  name VARCHAR(255),
   value TEXT,
   remark VARCHAR(100),
   KEY (playerId, name)
