@@ -99,9 +99,8 @@ namespace RendaDex.Tests.DBDAO.Issue9
                 string prefix = Rows.Unique("dev-");
                 var players = new[] { "n2", "n1", "n3" }.Select(n => Add(connection, n, prefix + n)).ToList();
                 Func<IEnumerable<PlayerModel>, string> mine = page => string.Join(",", page.Where(p => p.DeviceId.StartsWith(prefix)).Select(p => p.Name));
-                int all = dao.Count(connection);
-                Assert.Equal("n3,n2,n1", mine(dao.PageFind(0, all, "name", "DESC", connection)));
-                Assert.Equal(3, dao.PageFind(0, all, "name;drop table player", "", connection).Count(p => p.DeviceId.StartsWith(prefix)));
+                Assert.Equal("n3,n2,n1", mine(dao.PageFind(0, int.MaxValue, "name", "DESC", connection)));
+                Assert.Equal(3, dao.PageFind(0, int.MaxValue, "name;drop table player", "", connection).Count(p => p.DeviceId.StartsWith(prefix)));
                 var parameters = new[] { DbHelper.MakeInParameter("@mine", System.Data.DbType.String, 0, prefix + "%"),
                     DbHelper.MakeInParameter("@start", System.Data.DbType.Int32, 0, 1), DbHelper.MakeInParameter("@limit", System.Data.DbType.Int32, 0, 1) };
                 Assert.Equal("n2", mine(dao.FindPageByRoot(" and p.deviceId like @mine", 1, 1, parameters, connection)));
