@@ -37,13 +37,6 @@ CREATE TABLE player (
   KEY (deviceId)
 );
 
--- PlayerDAO.Modify writes "UPDATE PLAYER". Where table names are case-sensitive
--- (lower_case_table_names 0), that name is this updatable view of player.
-SET @player_view = IF(@@lower_case_table_names = 0, 'CREATE VIEW PLAYER AS SELECT * FROM player', 'DO 0');
-PREPARE player_view FROM @player_view;
-EXECUTE player_view;
-DEALLOCATE PREPARE player_view;
-
 -- Named values of a player (lastonlinetime, registered, registercode, code, switch, uptime, reboot,
 -- platform, ...), several rows of one name allowed.
 CREATE TABLE player_attribute (
