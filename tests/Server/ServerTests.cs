@@ -79,6 +79,8 @@ namespace RendaDex.Tests.Server
         {
             var regcode = Path.Combine(Path.GetTempPath(), "rendadex-" + Guid.NewGuid().ToString("N") + ".regcode");
             File.WriteAllText(regcode, "any code");
+            // Nothing is registered before the import (a failed run may have left the file).
+            File.Delete(ServerValidate.Instance().RegisterFile);
             string message = null;
             var mainForm = RunServer((main, form) =>
             {
@@ -134,6 +136,8 @@ namespace RendaDex.Tests.Server
         /// </summary>
         private static MainForm RunServer(Action<MainForm, Form> onForm)
         {
+            // The register dialog's file dialogs open on the desktop folder, as on Windows.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             MainForm mainForm = null;
             Exception error = null;
             var thread = new Thread(() =>
