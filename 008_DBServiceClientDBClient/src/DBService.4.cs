@@ -8,10 +8,6 @@ namespace DBServiceClient.DBClient {
     using System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.3761.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="DBServiceSoap", Namespace="http://www.evtezo.cn")]
     public partial class DBService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>

@@ -1,0 +1,37 @@
+namespace DBServiceClient.Properties {
+    using System.Configuration;
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8733/DBService.asmx")]
+        public string DBServiceClient_DBClient_DBService {
+            get {
+                return ((string)(this["DBServiceClient_DBClient_DBService"]));
+            }
+        }
+        
+        // The settings in DBServiceClient.dll.config beside this assembly take the place of the defaults
+        // above, as the other parts read theirs beside their assemblies.
+        protected override void OnSettingsLoaded(object sender, SettingsLoadedEventArgs e) {
+            base.OnSettingsLoaded(sender, e);
+            var group = ConfigurationManager.OpenExeConfiguration(typeof(Settings).Assembly.Location).GetSectionGroup("applicationSettings");
+            var section = group == null ? null : group.Sections[typeof(Settings).FullName] as ClientSettingsSection;
+            if (section != null)
+                foreach (SettingElement setting in section.Settings)
+                    this[setting.Name] = setting.Value.ValueXml.InnerText;
+        }
+    }
+}
