@@ -982,3 +982,11 @@ ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS account VARCHAR(100);
 ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS userName VARCHAR(100);
 ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS actions VARCHAR(100);
 ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS `time` DATETIME;
+
+-- ==== issue 16: the DB web service stand-in (stubs/DBService) ====
+
+-- Bank collect tables, which no DAO keeps: each as its XML, under its mode ('' for SaveBankCollect's).
+CREATE TABLE bank_collect (
+  `mode` VARCHAR(64) NOT NULL PRIMARY KEY,
+  `data` MEDIUMTEXT
+);
