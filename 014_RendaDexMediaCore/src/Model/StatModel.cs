@@ -3,12 +3,13 @@ using System;
 namespace RendaDex.Media.Model
 {
     /// <summary>
-    /// 统计结果 (a row of a statistics procedure: a type, counts and free text columns)
+    /// 统计结果 (a row of a statistics procedure: a type, a name, counts and free text columns)
     /// </summary>
     [Serializable]
     public class StatModel
     {
         public string Type { get; set; }
+        public string Name { get; set; }
         public int Count1 { get; set; }
         public int Count2 { get; set; }
         public int Count3 { get; set; }
