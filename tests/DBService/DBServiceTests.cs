@@ -21,6 +21,64 @@ namespace RendaDex.Tests.DBService
             return completed.Task.Result;
         }
 
+        /// <summary>A player of the database, with a platform attribute, for the test; removed after it.</summary>
+        sealed class StoredPlayer : IDisposable
+        {
+            public readonly string Id = Rows.Id(), DeviceId = "dbservice-" + Guid.NewGuid().ToString("N");
+
+            public StoredPlayer()
+            {
+                using (var c = Db.Open())
+                {
+                    Rows.Exec(c, "INSERT INTO player (id, deviceId, name, state, variation, createTime) VALUES (@p0, @p1, 'hall', 0, 0, NOW())", Id, DeviceId);
+                    Rows.Exec(c, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p1, 'platform', 'x86')", Rows.Id(), Id);
+                }
+            }
+
+            public void Dispose()
+            {
+                using (var c = Db.Open())
+                {
+                    Rows.Exec(c, "DELETE FROM player_attribute WHERE playerId = @p0", Id);
+                    Rows.Exec(c, "DELETE FROM player WHERE id = @p0", Id);
+                }
+            }
+        }
+
+        [Fact]
+        public void FindPlayerByDeviceId_returns_the_stored_player()
+        {
+            using (var stored = new StoredPlayer())
+            {
+                PlayerModel player = service.FindPlayerByDeviceId(stored.DeviceId);
+                Assert.Equal(new[] { stored.Id, "hall", "x86" }, new[] { player.Id, player.Name, player.playerplatform });
+                Assert.Equal("platform", player.Attributes.Single().Name);
+            }
+        }
+
+        [Fact]
+        public async Task GetAllPlayers_raises_Completed_with_the_players()
+        {
+            using (var stored = new StoredPlayer())
+            {
+                var completed = new TaskCompletionSource<GetAllPlayersCompletedEventArgs>();
+                service.GetAllPlayersCompleted += (sender, e) => completed.SetResult(e);
+                service.GetAllPlayersAsync();
+                Assert.Contains((await Raised(completed)).Result, player => player.DeviceId == stored.DeviceId);
+            }
+        }
+
+        [Fact]
+        public void Player_attributes_are_updated()
+        {
+            using (var stored = new StoredPlayer())
+            using (var c = Db.Open())
+            {
+                Assert.True(service.UpdateIP(stored.DeviceId, "10.1.2.3"));
+                Assert.Equal("10.1.2.3", Rows.Scalar(c, "SELECT value FROM player_attribute WHERE playerId = @p0 AND name = 'player_network_ip'", stored.Id));
+            }
+        }
+
         [Fact]
         public async Task A_message_call_raises_Completed_with_the_popped_messages()
         {
