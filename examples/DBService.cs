@@ -8,7 +8,7 @@ using DBServiceClient.DBClient;
 
 var service = new DBService();
 Console.WriteLine("DB web service at " + service.Url);
-service.SaveWeather(new CurrentWeatherModel { Id = "example", CityId = "101010100", DisplayName = "Beijing", Temperature = "21",
+bool saved = service.SaveWeather(new CurrentWeatherModel { Id = "example", CityId = "101010100", DisplayName = "Beijing", Temperature = "21",
     Humidity = "40%", WindDirection = "N", WindLevel = 2, CollectTime = DateTime.Now, IssueTime = DateTime.Now });
 var weather = service.FindCurrentWeatherByCityId("101010100", null);
 Console.WriteLine(weather.DisplayName + ": " + weather.Temperature + " C, humidity " + weather.Humidity);
@@ -23,5 +23,5 @@ service.PopMessagesCompleted += (sender, e) =>
     popped.Set();
 };
 service.PopMessagesAsync(10);
-popped.WaitOne();
+bool answered = popped.WaitOne(60000);
 Console.WriteLine(service.ny_UploadLoadProgramCount() + " programs; tables in error: " + service.CheckAllTable().Length);
