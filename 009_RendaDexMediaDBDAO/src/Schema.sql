@@ -1,13 +1,13 @@
 -- The database of the DAOs of 009 (RendaDex.Media.DBDAO) on MariaDB/MySQL: its tables, views and
 -- stored procedures. build.sh drops the database, then loads this script. Each section below holds
--- what the DAOs of one issue need.
+-- what one group of DAOs needs.
 CREATE DATABASE IF NOT EXISTS `rendadex` DEFAULT CHARACTER SET utf8;
 USE `rendadex`;
 
 
 
 
--- ==== issue 9: players ====
+-- ==== players ====
 
 -- Players (terminals). state: 1 online, 0 offline (2 playing and 3 stopped are also written);
 -- variation: 0 unchanged, other values mark a change the player has to take up.
@@ -90,7 +90,7 @@ DELIMITER ;
 
 
 
--- ==== issue 10: player passwords, player tree, player actions, player update tasks, queue, messages, sync groups ====
+-- ==== player passwords, player tree, player actions, player update tasks, queue, messages, sync groups ====
 
 -- PlayerPasswordDAO: one password per device; enable 1 once the password is in force.
 CREATE TABLE player_password (
@@ -166,7 +166,7 @@ CREATE TABLE messages (
 
 
 
--- ==== issue 11: programs, program contents, program sending, program lines, program templates, categories, scheduling ====
+-- ==== programs, program contents, program sending, program lines, program templates, categories, scheduling ====
 
 -- Programs (ProgramDAO) and program templates (ProgramTemplateDAO) have the same columns; both
 -- join category for its name.
@@ -285,7 +285,7 @@ CREATE TABLE `scheduling_content` (
 
 
 
--- ==== issue 12: time lines, time parts, timer shaft, resources, resource recipes, ads, RSS, data sources, data exchange ====
+-- ==== time lines, time parts, timer shaft, resources, resource recipes, ads, RSS, data sources, data exchange ====
 
 -- TimeLineDAO: the elements of a program line
 CREATE TABLE time_line (
@@ -460,7 +460,7 @@ CREATE TABLE DataExchangeLog (
 
 
 
--- ==== issue 13: users, user attributes, roles, groups, shift managers, action logs, logs, debug logs, face logs ====
+-- ==== users, user attributes, roles, groups, shift managers, action logs, logs, debug logs, face logs ====
 
 -- Users, their roles and groups (UserDAO, RoleDAO, GroupDAO, UserAttrDAO).
 CREATE TABLE `user` (
@@ -643,7 +643,7 @@ DELIMITER ;
 
 
 
--- ==== issue 14: LED screens and WiFi boards ====
+-- ==== LED screens and WiFi boards ====
 
 CREATE TABLE led (
   id VARCHAR(64) NOT NULL PRIMARY KEY,
@@ -830,7 +830,7 @@ CREATE TABLE wifiboardsendhis (
 
 
 
--- ==== issue 15: system settings, database upkeep, statistics, areas, weather, cache servers ====
+-- ==== system settings, database upkeep, statistics, areas, weather, cache servers ====
 
 -- Tables of issue 15 are MyISAM: DatabaseDAO repairs and optimizes tables, which InnoDB does not do.
 -- sysconfig has no key of its own: its DAO matches rows by tagkey, value and name in any mix. Its
@@ -1103,156 +1103,7 @@ DELIMITER ;
 
 
 
--- ==== tests of issue 8 (RendaDex.DBUtility and BaseDAO): none; the tests make and drop their own tables ====
-
-
-
-
--- ==== borrowed by issue 9: tables of other issues that its SQL uses (CREATE TABLE IF NOT EXISTS, then ADD COLUMN IF NOT EXISTS) ====
-
-CREATE TABLE IF NOT EXISTS `group` (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE `group` ADD COLUMN IF NOT EXISTS parentId VARCHAR(64);
-ALTER TABLE `group` ADD COLUMN IF NOT EXISTS name VARCHAR(100);
-CREATE TABLE IF NOT EXISTS group_player_ref (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE group_player_ref ADD COLUMN IF NOT EXISTS groupId VARCHAR(64);
-ALTER TABLE group_player_ref ADD COLUMN IF NOT EXISTS playerId VARCHAR(64);
-
-
-
-
--- ==== borrowed by issue 10: tables of other issues that its SQL uses (CREATE TABLE IF NOT EXISTS, then ADD COLUMN IF NOT EXISTS) ====
-
-CREATE TABLE IF NOT EXISTS player (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE player ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
-ALTER TABLE player ADD COLUMN IF NOT EXISTS name VARCHAR(200);
-ALTER TABLE player ADD COLUMN IF NOT EXISTS state INT UNSIGNED;
-ALTER TABLE player ADD COLUMN IF NOT EXISTS variation INT;
-ALTER TABLE player ADD COLUMN IF NOT EXISTS createTime DATETIME;
-CREATE TABLE IF NOT EXISTS player_attribute (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE player_attribute ADD COLUMN IF NOT EXISTS playerId VARCHAR(64);
-ALTER TABLE player_attribute ADD COLUMN IF NOT EXISTS name VARCHAR(200);
-ALTER TABLE player_attribute ADD COLUMN IF NOT EXISTS value VARCHAR(2000);
-CREATE TABLE IF NOT EXISTS `group` (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE `group` ADD COLUMN IF NOT EXISTS parentId VARCHAR(64);
-ALTER TABLE `group` ADD COLUMN IF NOT EXISTS code VARCHAR(200);
-ALTER TABLE `group` ADD COLUMN IF NOT EXISTS name VARCHAR(200);
-CREATE TABLE IF NOT EXISTS group_player_ref (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE group_player_ref ADD COLUMN IF NOT EXISTS groupId VARCHAR(64);
-ALTER TABLE group_player_ref ADD COLUMN IF NOT EXISTS playerId VARCHAR(64);
-CREATE TABLE IF NOT EXISTS program_send (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE program_send ADD COLUMN IF NOT EXISTS programId VARCHAR(64);
-ALTER TABLE program_send ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
-ALTER TABLE program_send ADD COLUMN IF NOT EXISTS sendTime DATETIME;
-CREATE TABLE IF NOT EXISTS sysconfig (tagkey VARCHAR(64) NOT NULL);
-ALTER TABLE sysconfig ADD COLUMN IF NOT EXISTS value VARCHAR(200);
-ALTER TABLE sysconfig ADD COLUMN IF NOT EXISTS name VARCHAR(200);
-ALTER TABLE sysconfig ADD COLUMN IF NOT EXISTS state VARCHAR(2);
-ALTER TABLE sysconfig ADD COLUMN IF NOT EXISTS remark VARCHAR(4000);
-ALTER TABLE sysconfig ADD COLUMN IF NOT EXISTS createTime DATETIME;
-ALTER TABLE sysconfig ADD COLUMN IF NOT EXISTS modifyTime DATETIME;
-ALTER TABLE sysconfig ADD COLUMN IF NOT EXISTS createUserId VARCHAR(64);
-ALTER TABLE sysconfig ADD COLUMN IF NOT EXISTS modifyUserId VARCHAR(64);
-
-
-
-
--- ==== borrowed by issue 11: tables of other issues that its SQL uses (CREATE TABLE IF NOT EXISTS, then ADD COLUMN IF NOT EXISTS) ====
-
-CREATE TABLE IF NOT EXISTS `player` (`id` VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE `player` ADD COLUMN IF NOT EXISTS `deviceId` VARCHAR(64);
-ALTER TABLE `player` ADD COLUMN IF NOT EXISTS `name` VARCHAR(255);
-ALTER TABLE `player` ADD COLUMN IF NOT EXISTS `state` INT;
-CREATE TABLE IF NOT EXISTS `player_attribute` (`id` VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE `player_attribute` ADD COLUMN IF NOT EXISTS `playerId` VARCHAR(64);
-ALTER TABLE `player_attribute` ADD COLUMN IF NOT EXISTS `name` VARCHAR(255);
-ALTER TABLE `player_attribute` ADD COLUMN IF NOT EXISTS `value` VARCHAR(255);
-
-
-
--- ==== borrowed by issue 12: tables of other issues that its SQL uses (CREATE TABLE IF NOT EXISTS, then ADD COLUMN IF NOT EXISTS) ====
-CREATE TABLE IF NOT EXISTS user (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE user ADD COLUMN IF NOT EXISTS name VARCHAR(128);
-CREATE TABLE IF NOT EXISTS program_line (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE program_line ADD COLUMN IF NOT EXISTS ProgramName VARCHAR(256);
-CREATE TABLE IF NOT EXISTS program_content (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE program_content ADD COLUMN IF NOT EXISTS programId VARCHAR(64);
-ALTER TABLE program_content ADD COLUMN IF NOT EXISTS content LONGTEXT;
-CREATE TABLE IF NOT EXISTS program_send (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE program_send ADD COLUMN IF NOT EXISTS programId VARCHAR(64);
-ALTER TABLE program_send ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
-ALTER TABLE program_send ADD COLUMN IF NOT EXISTS checkState VARCHAR(16);
-CREATE TABLE IF NOT EXISTS player (id VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE player ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
-
-
-
-
--- ==== borrowed by issue 13: tables of other issues that its SQL uses (CREATE TABLE IF NOT EXISTS, then ADD COLUMN IF NOT EXISTS) ====
-
-CREATE TABLE IF NOT EXISTS `player` (`id` VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE `player` ADD COLUMN IF NOT EXISTS `deviceId` VARCHAR(64);
-ALTER TABLE `player` ADD COLUMN IF NOT EXISTS `name` VARCHAR(128);
-CREATE TABLE IF NOT EXISTS `program` (`id` VARCHAR(64) NOT NULL PRIMARY KEY);
-ALTER TABLE `program` ADD COLUMN IF NOT EXISTS `name` VARCHAR(128);
-
-
-
-
--- ==== borrowed by issue 14: tables of other issues that its SQL uses (CREATE TABLE IF NOT EXISTS, then ADD COLUMN IF NOT EXISTS) ====
-
-CREATE TABLE IF NOT EXISTS `group` (id VARCHAR(64) NOT NULL PRIMARY KEY);
-
-
-
-
--- ==== borrowed by issue 15: tables of other issues that its SQL uses (CREATE TABLE IF NOT EXISTS, then ADD COLUMN IF NOT EXISTS) ====
-
--- players, their attributes, groups (issues 9, 13): weather lookups by device and the statistics
-CREATE TABLE IF NOT EXISTS player (id VARCHAR(64) PRIMARY KEY);
-ALTER TABLE player ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
-ALTER TABLE player ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
-CREATE TABLE IF NOT EXISTS player_attribute (id VARCHAR(64) PRIMARY KEY);
-ALTER TABLE player_attribute ADD COLUMN IF NOT EXISTS playerId VARCHAR(64);
-ALTER TABLE player_attribute ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
-ALTER TABLE player_attribute ADD COLUMN IF NOT EXISTS `value` VARCHAR(1000);
-CREATE TABLE IF NOT EXISTS `group` (id VARCHAR(64) PRIMARY KEY);
-ALTER TABLE `group` ADD COLUMN IF NOT EXISTS parentId VARCHAR(64);
-ALTER TABLE `group` ADD COLUMN IF NOT EXISTS code VARCHAR(200);
-ALTER TABLE `group` ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
-CREATE TABLE IF NOT EXISTS group_player_ref (groupId VARCHAR(64));
-ALTER TABLE group_player_ref ADD COLUMN IF NOT EXISTS playerId VARCHAR(64);
-CREATE TABLE IF NOT EXISTS player_online (id VARCHAR(64) PRIMARY KEY);
-ALTER TABLE player_online ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
-ALTER TABLE player_online ADD COLUMN IF NOT EXISTS logdate DATETIME;
-ALTER TABLE player_online ADD COLUMN IF NOT EXISTS onlineTime BIGINT;
--- programs and their sending (issue 11), player actions (issue 10), logs and action logs (issue 13)
-CREATE TABLE IF NOT EXISTS program (id VARCHAR(64) PRIMARY KEY);
-ALTER TABLE program ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
-CREATE TABLE IF NOT EXISTS program_send_log (id VARCHAR(64) PRIMARY KEY);
-ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS programId VARCHAR(64);
-ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS `name` VARCHAR(200);
-ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS deviceId VARCHAR(64);
-ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS sendTime DATETIME;
-ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS account VARCHAR(100);
-ALTER TABLE program_send_log ADD COLUMN IF NOT EXISTS userName VARCHAR(100);
-CREATE TABLE IF NOT EXISTS player_action (Id VARCHAR(255) PRIMARY KEY);
-ALTER TABLE player_action ADD COLUMN IF NOT EXISTS DeviceId VARCHAR(80);
-ALTER TABLE player_action ADD COLUMN IF NOT EXISTS ActionTime DATETIME;
-ALTER TABLE player_action ADD COLUMN IF NOT EXISTS Content VARCHAR(255);
-ALTER TABLE player_action ADD COLUMN IF NOT EXISTS Ip VARCHAR(20);
-CREATE TABLE IF NOT EXISTS logs (deviceID VARCHAR(64) NOT NULL);
-ALTER TABLE logs ADD COLUMN IF NOT EXISTS logdate DATETIME NOT NULL;
-ALTER TABLE logs ADD COLUMN IF NOT EXISTS programID VARCHAR(64);
-ALTER TABLE logs ADD COLUMN IF NOT EXISTS itemtype VARCHAR(20);
-ALTER TABLE logs ADD COLUMN IF NOT EXISTS item VARCHAR(500);
-ALTER TABLE logs ADD COLUMN IF NOT EXISTS len BIGINT UNSIGNED DEFAULT 0;
-CREATE TABLE IF NOT EXISTS actionlog (id VARCHAR(100) PRIMARY KEY);
-ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS account VARCHAR(100);
-ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS userName VARCHAR(100);
-ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS actions VARCHAR(100);
-ALTER TABLE actionlog ADD COLUMN IF NOT EXISTS `time` DATETIME;
-
--- ==== issue 16: the DB web service stand-in (stubs/DBService) ====
+-- ==== the DB web service stand-in (stubs/DBService) ====
 
 -- Bank collect tables, which no DAO keeps: each as its XML, under its mode ('' for SaveBankCollect's).
 CREATE TABLE bank_collect (
