@@ -10,7 +10,6 @@ need=()
 command -v mono >/dev/null || need+=(mono-complete)
 command -v xvfb-run >/dev/null || need+=(xvfb)
 command -v mysqld >/dev/null || need+=(mariadb-server)
-command -v xsp4 >/dev/null || need+=(mono-xsp4)
 if [ ${#need[@]} -gt 0 ]; then
   $SUDO apt-get update
   $SUDO env DEBIAN_FRONTEND=noninteractive apt-get install -y "${need[@]}"
