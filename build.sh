@@ -1,6 +1,6 @@
 #!/bin/bash
 # Builds every part and runs all the tests on a clean checkout. Installs what is missing
-# (Mono, Xvfb, MariaDB, xsp4), then builds the solution and runs the tests under Mono and Xvfb.
+# (Mono, Xvfb, MariaDB), then builds the solution and runs the tests under Mono and Xvfb.
 set -euo pipefail
 cd "$(dirname "$0")"
 SUDO=""
