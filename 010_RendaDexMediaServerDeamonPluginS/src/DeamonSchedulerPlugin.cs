@@ -19,7 +19,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
     /// Daemon plugin that calls the terminal-status batch at the configured times and repeatedly
     /// runs the "perDay" tasks it gets from the web service.
     /// </summary>
-    class DeamonSchedulerPlugin : IDaemonPlugin
+    class DeamonSchedulerPlugin : IDaemonPlugin, IMenuable
     {
         static Logger nlog = LogManager.GetCurrentClassLogger();
 
