@@ -1,9 +1,15 @@
 #!/bin/bash
 # Starts the server under Xvfb with what it needs from stubs/: the licence stand-ins
-# (stubs/Validate) are built next to it, and stubs/ is on PATH for host programs. Builds first
+# (stubs/Validate) are built next to it, and stubs/ is on PATH for host programs; the web
+# application stand-in (stubs/WebApplication) runs at the WebPort of the server's settings, with the
+# scheduler's tasks of stubs/WebApplication/Tasks.txt, until the server ends. Builds first
 # (dotnet build does only what is needed).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build RendaDex.sln -v q -nologo
 export MONO_IOMAP=all PATH="$PWD/stubs:$PATH"
-exec xvfb-run -a mono 011_RendaDexMediaServer/bin/Debug/net48/RendaDex.Media.Server.exe
+port=$(sed -n 's:.*<WebPort>\(.*\)</WebPort>.*:\1:p' 011_RendaDexMediaServer/ServerSetting.xml)
+mono stubs/WebApplication/bin/Debug/net48/WebApplication.exe "$port" stubs/WebApplication/Tasks.txt &
+web=$!
+trap 'kill $web' EXIT
+xvfb-run -a mono 011_RendaDexMediaServer/bin/Debug/net48/RendaDex.Media.Server.exe

@@ -18,6 +18,7 @@ namespace RendaDex.Tests.Server
     /// The server as Program.Main runs it, under Xvfb: its dialogs are driven from a timer on
     /// the UI thread, and a run that does not close within a minute fails.
     /// </summary>
+    [Collection(RendaDex.Tests.Plugins.WebApplicationFixture.Name)]
     public class ServerTests
     {
         [Fact]
@@ -132,7 +133,7 @@ namespace RendaDex.Tests.Server
         /// <summary>
         /// Runs the main form on its own thread and hands each other form, once, to onForm.
         /// </summary>
-        private static MainForm RunServer(Action<MainForm, Form> onForm)
+        internal static MainForm RunServer(Action<MainForm, Form> onForm)
         {
             MainForm mainForm = null;
             Exception error = null;
