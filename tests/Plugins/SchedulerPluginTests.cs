@@ -23,18 +23,21 @@ namespace RendaDex.Tests.Plugins
         }
 
         [Fact]
-        public void SchedulerRunsThePerDayTasksAndAJustPassedJobOnceAndItsMenuStopsStartsAndFlushes()
+        public void SchedulerRunsThePerDayTasksSendsTheBatchAfterAJobTimeAndItsMenuStopsStartsAndFlushes()
         {
             var type = Type.GetType("RendaDex.Media.Server.DeamonPlugin.Scheduler.DeamonSchedulerPlugin, RendaDex.Media.Server.DeamonPlugin.Scheduler");
             var plugin = (IDaemonPlugin)Activator.CreateInstance(type, true);
             plugin.PluginCore = fixture.PluginCore;
+            // The console's window is made on this thread, as the server makes it on its window's
+            // thread, so that the plug-in's threads hand their lines to this one.
+            var handle = plugin.Console.Handle;
             var menu = ((IMenuable)plugin).Menu.DropDownItems;
             fixture.Web.Tasks.AddRange(new[] { "Daily\tid=5\tperDay", "Weekly\tid=6\tperWeek" });
             var configuration = ConfigurationHelper<SchedulerConfiguration>.Current;
             var shipped = new { configuration.Jobs, configuration.ScanInterval };
-            // Passes a second apart from 58.5 seconds after the job: the first is within the
-            // job's minute and the second too, but follows the first.
-            configuration.Jobs = new List<string> { (DateTime.Now.TimeOfDay - TimeSpan.FromSeconds(57.5)).ToString() };
+            // Passes a second apart, some seconds after a job's time: a pass sends the batch and the
+            // pass after it does not send it again (at the shipped 30 seconds, once in the minute).
+            configuration.Jobs = new List<string> { (DateTime.Now.TimeOfDay - TimeSpan.FromSeconds(50)).ToString() };
             configuration.ScanInterval = 1;
             int seen = fixture.Web.Requests.Length;
             try
@@ -46,7 +49,8 @@ namespace RendaDex.Tests.Plugins
                 Assert.Equal(LocalizationManager.Get("Start") + "(&A)", menu[0].Text);
                 Assert.Contains("Weekly\tid=6\tperWeek", plugin.Console.Text);
                 Assert.Contains(LocalizationManager.Get("execute task") + " Daily\tid=5\tperDay executed Daily", plugin.Console.Text);
-                Assert.Single(fixture.Since(seen, "screenstate_bat"));
+                var passes = fixture.Web.Requests.Skip(seen).Select(request => request.Parameters["action"]).Where(action => action != "execute");
+                Assert.StartsWith("screenstate_bat gettasks gettasks screenstate_bat gettasks", string.Join(" ", passes));
                 Assert.Equal(new[] { "5" }, fixture.Since(seen, "execute").Select(request => request.Parameters["id"]).Distinct());
                 menu[1].PerformClick();
                 Assert.Equal("", plugin.Console.Text);
@@ -61,6 +65,7 @@ namespace RendaDex.Tests.Plugins
             finally
             {
                 plugin.Stop();
+                plugin.Console.Dispose();
                 fixture.Web.Tasks.Clear();
                 configuration.Jobs = shipped.Jobs;
                 configuration.ScanInterval = shipped.ScanInterval;

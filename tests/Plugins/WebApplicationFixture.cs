@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using RendaDex.Media.Server.PluginManager.Config;
 using RendaDex.Media.Server.PluginManager.Utilities;
 using RendaDex.Stubs.WebApplication;
@@ -34,9 +35,14 @@ namespace RendaDex.Tests.Plugins
             return Web.Requests.Skip(skip).Where(request => request.Parameters["action"] == action).ToArray();
         }
 
+        /// <summary>Waits for condition, handling meanwhile the lines that other threads hand to a console made on this thread.</summary>
         public static void WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(100);
+            for (int i = 0; i < 100 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
             Assert.True(condition(), "timed out");
         }
 
@@ -48,7 +54,7 @@ namespace RendaDex.Tests.Plugins
         /// <summary>Runs what the plug-in's timer runs, as its thread-pool thread would.</summary>
         public static void RunTimer(object plugin)
         {
-            var timer = (Timer)Field(plugin, "timer");
+            var timer = (System.Threading.Timer)Field(plugin, "timer");
             ((TimerCallback)Field(timer, "callback"))(null);
         }
 
