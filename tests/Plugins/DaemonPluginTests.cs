@@ -50,7 +50,7 @@ namespace RendaDex.Tests.Plugins
             Assert.Equal(end, configuration.LastRunTime);
             Assert.Contains(end, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RebootConfiguration.xml")));
 
-            // Nothing listens on the web application's port: the run fails and LastRunTime stays.
+            // Nothing listens on port 1: the run fails and LastRunTime stays as it was.
             configuration.LastRunTime = last.ToString("yyyy-MM-dd HH:mm:ss");
             plugin.PluginCore = new PluginCore { Server = new ServerSetting { WebProtocol = "http", WebIP4Server = "127.0.0.1", WebPort = 1, WebPage = "/" } };
             RunTimer(plugin);
