@@ -185,6 +185,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED
                         //输出：LED
                         transitResponseModel = new TransitResponseModel();
                         m = this.sender.OpenConnection(transitRequestModel);
+                        if (m != null) { transitResponseModel.Flag = (int)ResponseFlag.YES; }
                         transitResponseModel.Data = ObjectHelper.SerializeObject(m);
 
                         break;

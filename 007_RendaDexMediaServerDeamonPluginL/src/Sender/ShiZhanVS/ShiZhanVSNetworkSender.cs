@@ -58,7 +58,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
             string error = null;
             using (LedPlayer ledPlayer = new LedPlayer(this.ledModel))
             {
-                ledPlayer.SetLedPower(0, ref error);                
+                if (ledPlayer.SetLedPower(0, ref error)) { transitResponseModel.Flag = (int)ResponseFlag.YES; }                
             }
             transitResponseModel.Remark = error;            
             return transitResponseModel;            
@@ -74,7 +74,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
             string error = null;
             using (LedPlayer ledPlayer = new LedPlayer(this.ledModel))
             {
-                ledPlayer.SetLedPower(1, ref error);
+                if (ledPlayer.SetLedPower(1, ref error)) { transitResponseModel.Flag = (int)ResponseFlag.YES; }
             }
             transitResponseModel.Remark = error;
             return transitResponseModel;
@@ -90,7 +90,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
             string error = null;
             using (LedPlayer ledPlayer = new LedPlayer(this.ledModel))
             {
-                ledPlayer.AdjustTime(ref error);
+                if (ledPlayer.AdjustTime(ref error)) { transitResponseModel.Flag = (int)ResponseFlag.YES; }
             }
             transitResponseModel.Remark = error;
             return transitResponseModel;
@@ -143,7 +143,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
             int height = int.Parse(LEDModel.GetAttributeValueByName(AttributeType.HEIGHT.ToString().ToLower()));
             using (LedPlayer ledPlayer = new LedPlayer(this.ledModel))
             {
-                ledPlayer.SendDebugProgram("Hello Word!", width, height, ref msg);
+                if (ledPlayer.SendDebugProgram("Hello Word!", width, height, ref msg)) { transitResponseModel.Flag = (int)ResponseFlag.YES; }
             }
             return transitResponseModel;
         }
