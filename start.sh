@@ -2,8 +2,9 @@
 # Starts the server under Xvfb with what it needs from stubs/: the licence stand-ins
 # (stubs/Validate) are built next to it, and stubs/ is on PATH for host programs; the web
 # application stand-in (stubs/WebApplication) runs at the WebPort of the server's settings, with the
-# scheduler's tasks of stubs/WebApplication/Tasks.txt, until the server ends. Builds first
-# (dotnet build does only what is needed).
+# scheduler's tasks of stubs/WebApplication/Tasks.txt, until the server ends; so do the LED engine
+# stand-in (stubs/LEDEngine) and the terminal stand-in (stubs/Terminal, on port 5006) that the LED
+# plug-in sends to. Builds first (dotnet build does only what is needed).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build RendaDex.sln -v q -nologo
@@ -11,5 +12,9 @@ export MONO_IOMAP=all PATH="$PWD/stubs:$PATH"
 port=$(sed -n 's:.*<WebPort>\(.*\)</WebPort>.*:\1:p' 011_RendaDexMediaServer/ServerSetting.xml)
 mono stubs/WebApplication/bin/Debug/net48/WebApplication.exe "$port" stubs/WebApplication/Tasks.txt &
 web=$!
-trap 'kill $web' EXIT
+mono stubs/LEDEngine/bin/Debug/net48/LEDEngine.exe &
+engine=$!
+mono stubs/Terminal/bin/Debug/net48/Terminal.exe 5006 &
+terminal=$!
+trap 'kill $web $engine $terminal' EXIT
 xvfb-run -a mono 011_RendaDexMediaServer/bin/Debug/net48/RendaDex.Media.Server.exe

@@ -3,8 +3,10 @@
 // and prints each request it gets, and answers by the request's responderId and action (from the
 // query string or the posted form): the scheduler's gettasks with the task lines it was given, one
 // a line; its execute calls, naming the task whose parameters were given; the terminal-status batch
-// (screenstate_bat); the reboot query with its window and the send-retry query. Any other request
-// is answered 404.
+// (screenstate_bat); the reboot query with its window and the send-retry query; and the LED
+// plug-in's LEDService FindByDeviceId (its query posted in the field data, the device in guments)
+// with the LED model it holds for that device as JSON (null when none). Any other request is
+// answered 404.
 // Start: mono stubs/WebApplication/bin/Debug/net48/WebApplication.exe PORT [TASKS_FILE], the port
 // of WebPort in the server's ServerSetting.xml; it runs until stopped.
 using System;
@@ -32,7 +34,10 @@ namespace RendaDex.Stubs.WebApplication
         /// <summary>The scheduler's tasks: name, parameters of its execute call and type (such as perDay), tab-separated.</summary>
         public readonly List<string> Tasks = new List<string>();
 
-        /// <summary>The answers by "responderId.action", each computed from the request; null is answered 404.</summary>
+        /// <summary>The LED models, as JSON, by device id.</summary>
+        public readonly Dictionary<string, string> LEDs = new Dictionary<string, string>();
+
+        /// <summary>The answers by "responderId.action" (or "responderId.class.method"), each computed from the request; null is answered 404.</summary>
         public readonly Dictionary<string, Func<Request, string>> Answers;
 
         private readonly List<Request> requests = new List<Request>();
@@ -48,6 +53,11 @@ namespace RendaDex.Stubs.WebApplication
                 { "PlayerResponder.screenstate_bat", request => "screen state batch " + requests.Count(r => r.Url == request.Url) + " started" },
                 { "PlayerResponder.reboot", request => "reboot window " + request.Parameters["begin"] + " to " + request.Parameters["end"] },
                 { "PlayerResponder.sendretry", request => "send retry, interval " + request.Parameters["time"] + " seconds" },
+                { "common.LEDService.FindByDeviceId", request =>
+                    {
+                        string led;
+                        return LEDs.TryGetValue(request.Parameters["guments"].Trim('[', ']', '\''), out led) ? led : "null";
+                    } },
             };
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
@@ -85,12 +95,13 @@ namespace RendaDex.Stubs.WebApplication
                 using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                 {
                     request.Parameters.Add(HttpUtility.ParseQueryString(reader.ReadToEnd()));
+                    request.Parameters.Add(HttpUtility.ParseQueryString(request.Parameters["data"] ?? ""));
                 }
                 lock (requests) requests.Add(request);
                 Console.WriteLine(request.Method + " " + request.Url);
 
                 Func<Request, string> answer;
-                string text = Answers.TryGetValue(request.Parameters["responderId"] + "." + request.Parameters["action"], out answer) ? answer(request) : null;
+                string text = Answers.TryGetValue(request.Parameters["responderId"] + "." + (request.Parameters["action"] ?? request.Parameters["class"] + "." + request.Parameters["method"]), out answer) ? answer(request) : null;
                 context.Response.StatusCode = text == null ? 404 : 200;
                 byte[] bytes = Encoding.UTF8.GetBytes(text ?? "no answer to " + request.Url);
                 context.Response.ContentType = "text/plain; charset=utf-8";
