@@ -1,4 +1,7 @@
+using System;
+using System.Data;
 using System.Data.Common;
+using System.Linq;
 using RendaDex.DBUtility;
 
 namespace RendaDex.Tests
@@ -16,6 +19,22 @@ namespace RendaDex.Tests
             connection.ConnectionString = DbHelper.ConnectionString;
             connection.Open();
             return connection;
+        }
+
+        /// <summary>Runs sql with the values bound in order to @p0, @p1, ...</summary>
+        public static int Run(DbConnection connection, string sql, params object[] values)
+        {
+            return DbHelper.ExecuteNonQuery(connection, CommandType.Text, sql, Parameters(values));
+        }
+
+        public static object Scalar(DbConnection connection, string sql, params object[] values)
+        {
+            return DbHelper.ExecuteScalar(connection, CommandType.Text, sql, Parameters(values));
+        }
+
+        private static DbParameter[] Parameters(object[] values)
+        {
+            return values.Select((v, i) => DbHelper.MakeInParameter("@p" + i, v is int ? DbType.Int32 : v is DateTime ? DbType.DateTime : DbType.String, 0, v)).ToArray();
         }
     }
 }

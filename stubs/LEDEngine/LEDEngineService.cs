@@ -15,7 +15,7 @@ using LEDEngineAPI.ServiceReference1;
 
 namespace RendaDex.Stubs.LEDEngine
 {
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     public class LEDEngineService : ILEDEngineContract
     {
         /// <summary>The address that RendaDex.Media.LED.dll.config names.</summary>

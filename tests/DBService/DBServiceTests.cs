@@ -30,8 +30,8 @@ namespace RendaDex.Tests.DBService
             {
                 using (var c = Db.Open())
                 {
-                    Rows.Exec(c, "INSERT INTO player (id, deviceId, name, state, variation, createTime) VALUES (@p0, @p1, 'hall', 0, 0, NOW())", Id, DeviceId);
-                    Rows.Exec(c, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p1, 'platform', 'x86')", Rows.Id(), Id);
+                    Db.Run(c, "INSERT INTO player (id, deviceId, name, state, variation, createTime) VALUES (@p0, @p1, 'hall', 0, 0, NOW())", Id, DeviceId);
+                    Db.Run(c, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p1, 'platform', 'x86')", Rows.Id(), Id);
                 }
             }
 
@@ -39,8 +39,8 @@ namespace RendaDex.Tests.DBService
             {
                 using (var c = Db.Open())
                 {
-                    Rows.Exec(c, "DELETE FROM player_attribute WHERE playerId = @p0", Id);
-                    Rows.Exec(c, "DELETE FROM player WHERE id = @p0", Id);
+                    Db.Run(c, "DELETE FROM player_attribute WHERE playerId = @p0", Id);
+                    Db.Run(c, "DELETE FROM player WHERE id = @p0", Id);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace RendaDex.Tests.DBService
             using (var c = Db.Open())
             {
                 Assert.True(service.UpdateIP(stored.DeviceId, "10.1.2.3"));
-                Assert.Equal("10.1.2.3", Rows.Scalar(c, "SELECT value FROM player_attribute WHERE playerId = @p0 AND name = 'player_network_ip'", stored.Id));
+                Assert.Equal("10.1.2.3", Db.Scalar(c, "SELECT value FROM player_attribute WHERE playerId = @p0 AND name = 'player_network_ip'", stored.Id));
             }
         }
 
@@ -91,8 +91,8 @@ namespace RendaDex.Tests.DBService
             Assert.Equal(new byte[] { 1, 2 }, message.Fifth);
             using (var c = Db.Open())
             {
-                Assert.Equal(1, Convert.ToInt32(Rows.Scalar(c, "SELECT state FROM messages WHERE MessageId = @p0", message.First)));
-                Rows.Exec(c, "DELETE FROM messages WHERE TargetId = @p0", target);
+                Assert.Equal(1, Convert.ToInt32(Db.Scalar(c, "SELECT state FROM messages WHERE MessageId = @p0", message.First)));
+                Db.Run(c, "DELETE FROM messages WHERE TargetId = @p0", target);
             }
         }
 
@@ -116,12 +116,12 @@ namespace RendaDex.Tests.DBService
             using (var c = Db.Open())
             {
                 Assert.Equal(id, service.GetResouceID(path));
-                Assert.Equal("clip", Rows.Scalar(c, "SELECT name FROM resources WHERE path = @p0", path));
+                Assert.Equal("clip", Db.Scalar(c, "SELECT name FROM resources WHERE path = @p0", path));
                 Assert.Equal(0, service.GetSycStatus(id, 5));
-                Assert.Equal(1, Convert.ToInt32(Rows.Scalar(c, "SELECT COUNT(*) FROM cacheserver_resource WHERE rsid = @p0", id)));
-                Rows.Exec(c, "DELETE FROM cacheserver_resource WHERE rsid = @p0", id);
+                Assert.Equal(1, Convert.ToInt32(Db.Scalar(c, "SELECT COUNT(*) FROM cacheserver_resource WHERE rsid = @p0", id)));
+                Db.Run(c, "DELETE FROM cacheserver_resource WHERE rsid = @p0", id);
                 Assert.True(service.DeleteResource(id));
-                Assert.Null(Rows.Scalar(c, "SELECT name FROM resources WHERE path = @p0", path));
+                Assert.Null(Db.Scalar(c, "SELECT name FROM resources WHERE path = @p0", path));
             }
         }
 
@@ -133,9 +133,9 @@ namespace RendaDex.Tests.DBService
             Assert.True(service.SaveWeatherList(new[] { 1, 2 }.Select(day => new WeatherModel { Id = Rows.Id(), CityId = city, Date = issued.AddDays(day), IssueTime = issued, DayWeather = "sun" }).ToArray()));
             using (var c = Db.Open())
             {
-                Assert.Equal(2, Convert.ToInt32(Rows.Scalar(c, "SELECT COUNT(*) FROM weather WHERE cityId = @p0", city)));
+                Assert.Equal(2, Convert.ToInt32(Db.Scalar(c, "SELECT COUNT(*) FROM weather WHERE cityId = @p0", city)));
                 Assert.Equal(issued, service.FindIssueTimeListByCityId(city));
-                Rows.Exec(c, "DELETE FROM weather WHERE cityId = @p0", city);
+                Db.Run(c, "DELETE FROM weather WHERE cityId = @p0", city);
             }
         }
 
@@ -145,9 +145,9 @@ namespace RendaDex.Tests.DBService
             string tag = Rows.Id(), file = Path.GetTempFileName();
             using (var c = Db.Open())
             {
-                Rows.Exec(c, "INSERT INTO sysconfig (tagkey, value) VALUES (@p0, 'backup')", tag);
+                Db.Run(c, "INSERT INTO sysconfig (tagkey, value) VALUES (@p0, 'backup')", tag);
                 Assert.True(service.BackupDB(file));
-                Rows.Exec(c, "DELETE FROM sysconfig WHERE tagkey = @p0", tag);
+                Db.Run(c, "DELETE FROM sysconfig WHERE tagkey = @p0", tag);
             }
             Assert.Contains(tag, File.ReadAllText(file));
             File.Delete(file);
@@ -157,7 +157,7 @@ namespace RendaDex.Tests.DBService
         public void Counts_are_those_of_the_database()
         {
             using (var c = Db.Open())
-                Assert.Equal(Convert.ToInt32(Rows.Scalar(c, "SELECT COUNT(*) FROM program")), service.ny_UploadLoadProgramCount());
+                Assert.Equal(Convert.ToInt32(Db.Scalar(c, "SELECT COUNT(*) FROM program")), service.ny_UploadLoadProgramCount());
         }
     }
 }

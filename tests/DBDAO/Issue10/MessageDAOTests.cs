@@ -28,7 +28,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
         {
             using (var connection = Db.Open())
             {
-                Rows.Run(connection, "DELETE FROM messages");
+                Db.Run(connection, "DELETE FROM messages");
                 dao.StoreMessage(Message("m1", "t1", 2, 3, 0, new byte[] { 1, 2, 3 }), connection);
                 Assert.True(dao.Exist("t1", 2, 3, connection));
 
@@ -52,7 +52,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
         {
             using (var connection = Db.Open())
             {
-                Rows.Run(connection, "DELETE FROM messages");
+                Db.Run(connection, "DELETE FROM messages");
                 dao.StoreMessage(Message("m1", "t1", 2, 3, 0), connection);
                 dao.StoreMessage(Message("m2", "t1", 2, 3, 1), true, connection);
                 dao.StoreMessage(Message("m3", "t1", 2, 4, 2), true, connection);
@@ -70,7 +70,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
         {
             using (var connection = Db.Open())
             {
-                Rows.Run(connection, "DELETE FROM messages");
+                Db.Run(connection, "DELETE FROM messages");
                 int second = 0;
                 foreach (var id in new[] { "a1", "a2", "b1", "b2", "c1", "c2", "d1" })
                     dao.StoreMessage(Message(id, "t", id[0] == 'a' || id[0] == 'b' ? 1 : 2, id[0] == 'a' ? 1 : 2, second++), connection);

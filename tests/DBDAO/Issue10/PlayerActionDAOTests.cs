@@ -45,7 +45,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
         {
             using (var connection = Db.Open())
             {
-                Rows.Run(connection, "DELETE FROM player_action");
+                Db.Run(connection, "DELETE FROM player_action");
                 foreach (var time in new[] { "b", "a", "c" })
                     dao.Add(Action(Rows.NewTag(), time), connection);
                 var page = dao.FindAll(0, 2, sort, direction, connection);

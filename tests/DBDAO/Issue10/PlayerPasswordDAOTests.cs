@@ -34,7 +34,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
 
                 Assert.Null(dao.FindByDeviceID(tag + "none", connection));
                 Assert.Throws<InvalidOperationException>(() => dao.Find(new List<string>(), connection));
-                Rows.Run(connection, "DELETE FROM player_password WHERE deviceId = @p0", device);
+                Db.Run(connection, "DELETE FROM player_password WHERE deviceId = @p0", device);
                 Rows.Remove(connection, tag);
             }
         }
@@ -50,7 +50,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
                 Rows.Player(connection, tag, "a", 1);
                 Rows.Player(connection, tag, "b", 1);
                 Rows.Player(connection, tag, "c", 1);
-                Rows.Run(connection, "INSERT INTO `group` (id, name) VALUES (@p0, @p0)", tag + "g");
+                Db.Run(connection, "INSERT INTO `group` (id, name) VALUES (@p0, @p0)", tag + "g");
                 Rows.InGroup(connection, tag, "a", tag + "g");
                 foreach (var key in new[] { "a", "b" })
                     dao.CreatePassword(tag + "d" + key, "pw" + key, connection);
@@ -64,7 +64,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
                 var page = dao.FindPasswordPage(groupId, " and name like @name", 0, 10, parameters(), connection).Single();
                 Assert.Equal(tag + expected + " pw" + expected, page.PlayerName + " " + page.Password);
 
-                Rows.Run(connection, "DELETE FROM player_password WHERE deviceId LIKE @p0", tag + "%");
+                Db.Run(connection, "DELETE FROM player_password WHERE deviceId LIKE @p0", tag + "%");
                 Rows.Remove(connection, tag);
             }
         }

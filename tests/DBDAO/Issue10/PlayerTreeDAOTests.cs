@@ -16,13 +16,13 @@ namespace RendaDex.Tests.DBDAO.Issue10
             string tag = Rows.NewTag(), group = tag + "g";
             using (var connection = Db.Open())
             {
-                Rows.Run(connection, "INSERT INTO `group` (id, parentId, code, name) VALUES (@p0, '', 'c', 'n')", group);
+                Db.Run(connection, "INSERT INTO `group` (id, parentId, code, name) VALUES (@p0, '', 'c', 'n')", group);
                 Rows.Player(connection, tag, "a", 1);
                 Rows.Player(connection, tag, "b", 0);
                 Rows.Player(connection, tag, "c", 1);
                 Rows.InGroup(connection, tag, "a", group);
                 Rows.InGroup(connection, tag, "b", group);
-                Rows.Run(connection, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p1, 'platform', 'android')", tag + "t", tag + "a");
+                Db.Run(connection, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p1, 'platform', 'android')", tag + "t", tag + "a");
 
                 var node = dao.GetAllGroupTree("", connection).Single(g => g.Id == group);
                 Assert.Equal("n c 2 1", node.Name + " " + node.Code + " " + node.TotalCount + " " + node.OnlineCount);
@@ -52,10 +52,10 @@ namespace RendaDex.Tests.DBDAO.Issue10
                 Rows.InGroup(connection, tag, "a", group);
                 Rows.InGroup(connection, tag, "b", group);
                 string send = "INSERT INTO program_send (id, programId, deviceId, sendTime) VALUES (@p0, @p1, @p2, @p3)";
-                Rows.Run(connection, send, tag + "s1", tag + "one", tag + "da", new DateTime(2020, 1, 1));
-                Rows.Run(connection, send, tag + "s2", tag + "two", tag + "da", new DateTime(2020, 1, 2));
-                Rows.Run(connection, send, tag + "s3", tag + "one", tag + "db", new DateTime(2020, 1, 1));
-                Rows.Run(connection, send, tag + "s4", tag + "one", tag + "dc", new DateTime(2020, 1, 1));
+                Db.Run(connection, send, tag + "s1", tag + "one", tag + "da", new DateTime(2020, 1, 1));
+                Db.Run(connection, send, tag + "s2", tag + "two", tag + "da", new DateTime(2020, 1, 2));
+                Db.Run(connection, send, tag + "s3", tag + "one", tag + "db", new DateTime(2020, 1, 1));
+                Db.Run(connection, send, tag + "s4", tag + "one", tag + "dc", new DateTime(2020, 1, 1));
 
                 var players = dao.FindPlayersByGroupIds(new List<string> { group, "defaultGroup" }, connection, "", tag + "one");
                 Assert.Equal(new[] { tag + "b", tag + "c" }, players.Select(p => p.Id).OrderBy(s => s));

@@ -58,7 +58,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
             string tag = Rows.NewTag();
             using (var connection = Db.Open())
             {
-                Rows.Run(connection, "DELETE FROM player_update_task");
+                Db.Run(connection, "DELETE FROM player_update_task");
                 Rows.Player(connection, tag, "a", 1);
                 Rows.Player(connection, tag, "b", 1);
                 dao.Add(Task("", "v2.zip", "1", 1), connection);

@@ -58,7 +58,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
             string tag = Rows.NewTag();
             using (var connection = Db.Open())
             {
-                Rows.Run(connection, "DELETE FROM queue_send");
+                Db.Run(connection, "DELETE FROM queue_send");
                 Rows.Player(connection, tag, "a", 1);
                 foreach (var minute in new[] { 1, 3, 2 })
                     dao.Add(Number(tag + "da", "A00" + minute, minute), connection);

@@ -60,7 +60,7 @@ namespace RendaDex.Tests.DBDAO.Issue10
                 foreach (var attribute in new[] { "a ip 10.0.0.2", "a player_local_ip 192.168.0.2", "b ip 10.0.0.3" })
                 {
                     var parts = attribute.Split(' ');
-                    Rows.Run(connection, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p1, @p2, @p3)", tag + parts[1] + parts[0], tag + parts[0], parts[1], parts[2]);
+                    Db.Run(connection, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p1, @p2, @p3)", tag + parts[1] + parts[0], tag + parts[0], parts[1], parts[2]);
                 }
                 foreach (var key in new[] { "a", "b", "x" })
                     dao.SaveSycGroup(Row(tag + "d" + key, group, "0"), connection);

@@ -7,7 +7,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue11
 {
-    [Collection("Issue11")]
     public class CategoryAndSchedulingDAOTests
     {
         [Fact]

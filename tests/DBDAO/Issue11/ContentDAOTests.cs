@@ -4,7 +4,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue11
 {
-    [Collection("Issue11")]
     public class ContentDAOTests
     {
         /// <summary>

@@ -9,11 +9,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue11
 {
-    /// <summary>The tests of issue 11 share its tables, so they run one after another.</summary>
-    [CollectionDefinition("Issue11")]
-    public class Issue11Collection { }
-
-    [Collection("Issue11")]
     public class ProgramDAOTests
     {
         public static ProgramModel Program(string name, string state, string userId, string categoryId)

@@ -6,7 +6,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue11
 {
-    [Collection("Issue11")]
     public class ProgramLineAndTemplateDAOTests
     {
         [Fact]

@@ -11,7 +11,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue11
 {
-    [Collection("Issue11")]
     public class ProgramSendDAOTests
     {
         readonly ProgramSendDAO dao = new ProgramSendDAO();

@@ -78,14 +78,14 @@ namespace RendaDex.Tests.DBDAO.Issue12
             using (var connection = Db.Open())
             {
                 string ad = dao.Add(Ad(list, "a", 1, 2), connection);
-                Rows.Exec(connection, "insert into program_content(id,programId,content) values(@p0,@p1,@p2)", Rows.Id(), program, "<ad adListId=\"" + list + "\"/>");
-                Rows.Exec(connection, "insert into program_send(id,programId,deviceId,checkState) values(@p0,@p1,@p2,'checked'),(@p3,@p1,@p2,'checked'),(@p4,@p1,@p5,'unchecked')", Rows.Id(), program, device, Rows.Id(), Rows.Id(), other);
-                Rows.Exec(connection, "insert into player(id,deviceId) values(@p0,@p1),(@p2,@p3)", player, device, Rows.Id(), other);
+                Db.Run(connection, "insert into program_content(id,programId,content) values(@p0,@p1,@p2)", Rows.Id(), program, "<ad adListId=\"" + list + "\"/>");
+                Db.Run(connection, "insert into program_send(id,programId,deviceId,checkState) values(@p0,@p1,@p2,'checked'),(@p3,@p1,@p2,'checked'),(@p4,@p1,@p5,'unchecked')", Rows.Id(), program, device, Rows.Id(), Rows.Id(), other);
+                Db.Run(connection, "insert into player(id,deviceId) values(@p0,@p1),(@p2,@p3)", player, device, Rows.Id(), other);
                 Assert.Equal(new[] { player }, dao.FindPlayerIds(list, connection));
                 Assert.Equal(new[] { device }, dao.FindDeviceIds(new List<string> { ad, ad, Rows.Id() }, connection));
                 Assert.Empty(dao.FindDeviceIds(new List<string> { Rows.Id() }, connection));
 
-                Rows.Exec(connection, "insert into ad_player_ref(adId,playerId) values(@p0,@p1),(@p0,@p2)", ad, player, other);
+                Db.Run(connection, "insert into ad_player_ref(adId,playerId) values(@p0,@p1),(@p0,@p2)", ad, player, other);
                 Assert.True(dao.RemoveFromPlayer(ad, player, connection));
                 Assert.False(dao.RemoveFromPlayer(ad, player, connection));
                 Assert.True(dao.CleanPlayersByAdListId(list, connection));
@@ -101,7 +101,7 @@ namespace RendaDex.Tests.DBDAO.Issue12
             var made = new DateTime(2024, 1, 2, 3, 4, 5);
             using (var connection = Db.Open())
             {
-                Rows.Exec(connection, "insert into user(id,name) values(@p0,'ann')", user);
+                Db.Run(connection, "insert into user(id,name) values(@p0,'ann')", user);
                 var list = new AdListModel { Name = name, Type = "loop", Remark = "r", CreateUserId = user, CreateTime = made, AdModifyTime = made };
                 string id = dao.Add(list, connection);
                 Assert.Equal(list.Id, id);

@@ -15,7 +15,7 @@ namespace RendaDex.Tests.DBDAO.Issue12
 
         static string Logged(System.Data.Common.DbConnection connection, string id)
         {
-            return Convert.ToString(Rows.Scalar(connection, "select concat(State,' ',ifnull(OutTime,'none')) from DataExchangeLog where Id=@p0", id));
+            return Convert.ToString(Db.Scalar(connection, "select concat(State,' ',ifnull(OutTime,'none')) from DataExchangeLog where Id=@p0", id));
         }
 
         [Fact]

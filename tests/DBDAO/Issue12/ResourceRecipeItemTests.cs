@@ -12,13 +12,13 @@ namespace RendaDex.Tests.DBDAO.Issue12
         static string NewRecipe(System.Data.Common.DbConnection connection)
         {
             string recipe = Rows.Id();
-            Rows.Exec(connection, "insert into resource_recipe(id,state) values(@p0,'old')", recipe);
+            Db.Run(connection, "insert into resource_recipe(id,state) values(@p0,'old')", recipe);
             return recipe;
         }
 
         static string RecipeState(System.Data.Common.DbConnection connection, string recipe)
         {
-            return (string)Rows.Scalar(connection, "select state from resource_recipe where id=@p0", recipe);
+            return (string)Db.Scalar(connection, "select state from resource_recipe where id=@p0", recipe);
         }
 
         static ResourceRecipeItemModel Item(string recipe, string name, int priority)
@@ -101,7 +101,7 @@ namespace RendaDex.Tests.DBDAO.Issue12
             {
                 string recipe = NewRecipe(connection);
                 foreach (string state in itemStates.Split(',').Where(s => itemStates != ""))
-                    Rows.Exec(connection, "insert into resource_recipe_item(id,recipeId,state) values(@p0,@p1,nullif(@p2,''))", Rows.Id(), recipe, state);
+                    Db.Run(connection, "insert into resource_recipe_item(id,recipeId,state) values(@p0,@p1,nullif(@p2,''))", Rows.Id(), recipe, state);
                 Assert.Equal(result, new ResourceRecipeItemDAO().RefreshParentStateByRid(recipe, connection));
                 Assert.Equal(recipeState, RecipeState(connection, recipe));
             }

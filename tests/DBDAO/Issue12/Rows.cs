@@ -10,18 +10,5 @@ namespace RendaDex.Tests.DBDAO.Issue12
     static class Rows
     {
         public static string Id() { return Guid.NewGuid().ToString("D"); }
-
-        /// <summary>Runs sql with values bound in order to @p0, @p1, ...</summary>
-        public static int Exec(DbConnection connection, string sql, params object[] values)
-        {
-            return DbHelper.ExecuteNonQuery(connection, CommandType.Text, sql,
-                values.Select((v, i) => DbHelper.MakeInParameter("@p" + i, DbType.String, 0, v)).ToArray());
-        }
-
-        public static object Scalar(DbConnection connection, string sql, params object[] values)
-        {
-            return DbHelper.ExecuteScalar(connection, CommandType.Text, sql,
-                values.Select((v, i) => DbHelper.MakeInParameter("@p" + i, DbType.String, 0, v)).ToArray());
-        }
     }
 }

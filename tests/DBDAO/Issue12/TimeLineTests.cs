@@ -82,10 +82,10 @@ namespace RendaDex.Tests.DBDAO.Issue12
             var when = new DateTime(2024, 1, 2, 3, 4, 5);
             using (var connection = Db.Open())
             {
-                Rows.Exec(connection, "insert into user(id,name) values(@p0,'ann')", user);
-                Rows.Exec(connection, "insert into program_line(id,ProgramName) values(@p0,'news')", programLine);
-                Rows.Exec(connection, "insert into time_line(id,plineId) values(@p0,@p1)", timeLine, programLine);
-                Rows.Exec(connection, "insert into resource_recipe(id,createUserId,timePartId,state) values(@p0,@p1,@p2,'checked')", Rows.Id(), user, slot);
+                Db.Run(connection, "insert into user(id,name) values(@p0,'ann')", user);
+                Db.Run(connection, "insert into program_line(id,ProgramName) values(@p0,'news')", programLine);
+                Db.Run(connection, "insert into time_line(id,plineId) values(@p0,@p1)", timeLine, programLine);
+                Db.Run(connection, "insert into resource_recipe(id,createUserId,timePartId,state) values(@p0,@p1,@p2,'checked')", Rows.Id(), user, slot);
                 new TimePartDAO().Add(new TimePartModel { ID = slot, LineId = timeLine, Name = "evening" }, connection);
 
                 Assert.True(dao.AssociatedUsers(new TimeSlotUserModel { Id = link, UserId = user, ManagerUserId = "boss", TimeSlotId = slot, Order = 2, CreateTime = when, ModifyTime = when }, connection));

@@ -9,7 +9,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue13
 {
-    [Collection("Issue13")]
     public class FaceLogDAOTests
     {
         static readonly DateTime Day = new DateTime(2001, 2, 3);

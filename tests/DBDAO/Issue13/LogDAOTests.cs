@@ -9,7 +9,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue13
 {
-    [Collection("Issue13")]
     public class ActionLogDAOTests
     {
         [Fact]
@@ -36,7 +35,6 @@ namespace RendaDex.Tests.DBDAO.Issue13
         }
     }
 
-    [Collection("Issue13")]
     public class LogsDAOTests
     {
         static readonly DateTime Day = new DateTime(2001, 2, 3);
@@ -93,7 +91,6 @@ namespace RendaDex.Tests.DBDAO.Issue13
         }
     }
 
-    [Collection("Issue13")]
     public class DebugsDAOTests
     {
         [Fact]

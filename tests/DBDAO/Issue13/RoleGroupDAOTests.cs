@@ -9,7 +9,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue13
 {
-    [Collection("Issue13")]
     public class RoleDAOTests
     {
         [Fact]
@@ -64,7 +63,6 @@ namespace RendaDex.Tests.DBDAO.Issue13
         }
     }
 
-    [Collection("Issue13")]
     public class GroupDAOTests
     {
         [Fact]
@@ -131,7 +129,6 @@ namespace RendaDex.Tests.DBDAO.Issue13
         }
     }
 
-    [Collection("Issue13")]
     public class UserAttrDAOTests
     {
         [Fact]
@@ -154,7 +151,6 @@ namespace RendaDex.Tests.DBDAO.Issue13
         }
     }
 
-    [Collection("Issue13")]
     public class ShiftManagerDAOTests
     {
         [Fact]

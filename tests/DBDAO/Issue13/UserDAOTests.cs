@@ -9,14 +9,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue13
 {
-    /// <summary>
-    /// The tests of issue 13 share its tables and rows of player and program, so they run one after
-    /// another and apart from the other tests.
-    /// </summary>
-    [CollectionDefinition("Issue13", DisableParallelization = true)]
-    public class Issue13Collection { }
-
-    [Collection("Issue13")]
     public class UserDAOTests
     {
         static string NewId() { return Guid.NewGuid().ToString("N"); }

@@ -8,7 +8,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue15
 {
-    [Collection(Sql.Collection)]
     public class AreaDAOTests
     {
         static AreaModel Area(string id, int level, bool collect, params AreaModel[] children)

@@ -7,7 +7,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue15
 {
-    [Collection(Sql.Collection)]
     public class CacheServerDAOTests
     {
         static CacheServerModel Server(long id, string ip, int port, string name)
@@ -21,7 +20,7 @@ namespace RendaDex.Tests.DBDAO.Issue15
             var dao = new CacheServerDAO();
             using (var connection = Db.Open())
             {
-                Sql.Run(connection, "DELETE FROM cache_server");
+                Db.Run(connection, "DELETE FROM cache_server");
                 Assert.Null(dao.TryGetByID(1, connection));
                 Assert.Equal(1, dao.Insert(Server(1, "10.0.0.1", 8080, "edge one"), connection));
                 Assert.Equal(1, dao.Insert(Server(2, "10.0.0.2", 9090, "edge two"), connection));
@@ -49,12 +48,12 @@ namespace RendaDex.Tests.DBDAO.Issue15
             var dao = new CacheServerDAO();
             using (var connection = Db.Open())
             {
-                Sql.Run(connection, "DELETE FROM cache_server");
+                Db.Run(connection, "DELETE FROM cache_server");
                 dao.Insert(Server(1, "10.0.0.1", 8080, "edge one"), connection);
                 dao.Insert(Server(2, "10.0.0.2", 9090, "edge two"), connection);
                 dao.Insert(Server(3, "192.168.0.3", 90, "core"), connection);
                 Assert.Equal(ids, string.Join(",", dao.FindAll(ip, port, name, connection).Select(s => s.Id).OrderBy(s => s)));
-                Sql.Run(connection, "DELETE FROM cache_server");
+                Db.Run(connection, "DELETE FROM cache_server");
             }
         }
     }

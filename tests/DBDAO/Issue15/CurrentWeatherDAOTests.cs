@@ -7,7 +7,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue15
 {
-    [Collection(Sql.Collection)]
     public class CurrentWeatherDAOTests
     {
         static CurrentWeatherModel Now(string id, string city, string temperature)

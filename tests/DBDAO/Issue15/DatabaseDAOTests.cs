@@ -6,7 +6,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue15
 {
-    [Collection(Sql.Collection)]
     public class DatabaseDAOTests
     {
         static readonly string[] Tables = { "sysconfig", "area", "weather", "currentweather", "cache_server", "cacheserver_resource", "logs_day", "logs_hour" };

@@ -6,7 +6,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue15
 {
-    [Collection(Sql.Collection)]
     public class StatisticDAOTests
     {
         static readonly DateTime Day = new DateTime(2001, 1, 2);
@@ -23,7 +22,7 @@ namespace RendaDex.Tests.DBDAO.Issue15
                 {
                     foreach (var log in new[] { Tuple.Create(10.25, "video", "a.mp4", 10), Tuple.Create(10.75, "video", "a.mp4", 5), Tuple.Create(11.1, "image", "b.jpg", 3),
                         Tuple.Create(33.0, "video", "a.mp4", 7), Tuple.Create(34.0, "runapk", "c.apk", 1) })
-                        Sql.Run(connection, "INSERT INTO logs (deviceID, logdate, programID, itemtype, item, len) VALUES (@p0, @p1, 'p', @p2, @p3, @p4)",
+                        Db.Run(connection, "INSERT INTO logs (deviceID, logdate, programID, itemtype, item, len) VALUES (@p0, @p1, 'p', @p2, @p3, @p4)",
                             device, Day.AddHours(log.Item1), log.Item2, log.Item3, log.Item4.ToString());
 
                     Assert.Equal(2, dao.Statistic_Hour(Day.AddHours(10.5), Day.AddHours(11), connection));
@@ -41,9 +40,9 @@ namespace RendaDex.Tests.DBDAO.Issue15
                 }
                 finally
                 {
-                    Sql.Run(connection, "DELETE FROM logs WHERE deviceID = @p0", device);
-                    Sql.Run(connection, "DELETE FROM logs_day WHERE deviceId = @p0", device);
-                    Sql.Run(connection, "DELETE FROM logs_hour WHERE deviceId = @p0", device);
+                    Db.Run(connection, "DELETE FROM logs WHERE deviceID = @p0", device);
+                    Db.Run(connection, "DELETE FROM logs_day WHERE deviceId = @p0", device);
+                    Db.Run(connection, "DELETE FROM logs_hour WHERE deviceId = @p0", device);
                 }
             }
         }
@@ -61,10 +60,10 @@ namespace RendaDex.Tests.DBDAO.Issue15
             var devices = new List<string> { d1, d2 };
             using (var connection = Db.Open())
             {
-                Sql.Run(connection, "INSERT INTO player (id, deviceId, name) VALUES (@p0, @p0, 'first player')", d1);
-                Sql.Run(connection, "INSERT INTO program (id, name) VALUES (@p0, 'the program')", id);
+                Db.Run(connection, "INSERT INTO player (id, deviceId, name) VALUES (@p0, @p0, 'first player')", d1);
+                Db.Run(connection, "INSERT INTO program (id, name) VALUES (@p0, 'the program')", id);
                 foreach (var row in new[] { Tuple.Create(d1, "a", 0, 10), Tuple.Create(d1, "a", 1, 20), Tuple.Create(d1, "b", 0, 5), Tuple.Create(d2, "a", 1, 40), Tuple.Create(d2, "a", 3, 80) })
-                    Sql.Run(connection, "INSERT INTO logs_day (deviceId, programId, logdate, item, itemtype, len, times) VALUES (@p0, @p1, @p2, @p3, 'video', @p4, 1)",
+                    Db.Run(connection, "INSERT INTO logs_day (deviceId, programId, logdate, item, itemtype, len, times) VALUES (@p0, @p1, @p2, @p3, 'video', @p4, 1)",
                         row.Item1, id, Day.AddDays(row.Item3), row.Item2, row.Item4.ToString());
 
                 Assert.Equal(new[] { "1 a 30 2 first player the program", "1 b 5 1 first player the program", "2 a 40 1  the program" },
@@ -77,9 +76,9 @@ namespace RendaDex.Tests.DBDAO.Issue15
                 Assert.Equal(new[] { "1 a 30 2" }, dao.StatPage(devices, resources, Day, Day.AddDays(1), 1, 5, connection).Select(s =>
                     string.Join(" ", s.DeviceId.Substring(id.Length), s.Item, s.Len, s.Times)));
 
-                Sql.Run(connection, "DELETE FROM logs_day WHERE programId = @p0", id);
-                Sql.Run(connection, "DELETE FROM program WHERE id = @p0", id);
-                Sql.Run(connection, "DELETE FROM player WHERE id = @p0", d1);
+                Db.Run(connection, "DELETE FROM logs_day WHERE programId = @p0", id);
+                Db.Run(connection, "DELETE FROM program WHERE id = @p0", id);
+                Db.Run(connection, "DELETE FROM player WHERE id = @p0", d1);
             }
         }
 
@@ -91,9 +90,9 @@ namespace RendaDex.Tests.DBDAO.Issue15
             using (var connection = Db.Open())
             {
                 foreach (var day in new[] { "20010102", "20010103" })
-                    Sql.Run(connection, "CREATE TABLE IF NOT EXISTS face_logs_" + day + " (id VARCHAR(64) PRIMARY KEY, deviceId VARCHAR(64), logDate DATETIME, itemType VARCHAR(64), gender INT, batchNo VARCHAR(64))");
+                    Db.Run(connection, "CREATE TABLE IF NOT EXISTS face_logs_" + day + " (id VARCHAR(64) PRIMARY KEY, deviceId VARCHAR(64), logDate DATETIME, itemType VARCHAR(64), gender INT, batchNo VARCHAR(64))");
                 foreach (var face in new[] { Tuple.Create(0, "video", 1, "b1"), Tuple.Create(0, "video", 1, "b1"), Tuple.Create(1, "video", 0, "b2"), Tuple.Create(1, "image", 0, "b3") })
-                    Sql.Run(connection, "INSERT INTO face_logs_" + Day.AddDays(face.Item1).ToString("yyyyMMdd") + " VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                    Db.Run(connection, "INSERT INTO face_logs_" + Day.AddDays(face.Item1).ToString("yyyyMMdd") + " VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                         Guid.NewGuid().ToString(), device, Day.AddDays(face.Item1).AddHours(9), face.Item2, face.Item3.ToString(), face.Item4);
 
                 var devices = new List<string> { device, "other" };
@@ -101,7 +100,7 @@ namespace RendaDex.Tests.DBDAO.Issue15
                 Assert.Equal("'" + device + "'", devices[0]);
                 Assert.Equal("video 1 1 0", dao.StatItemType(new List<string> { device }, Day, Day.AddHours(12), connection).Select(s => string.Join(" ", s.Type, s.Count1, s.Count2, s.Count3)).Single());
 
-                Sql.Run(connection, "DROP TABLE face_logs_20010102, face_logs_20010103");
+                Db.Run(connection, "DROP TABLE face_logs_20010102, face_logs_20010103");
             }
         }
 
@@ -114,14 +113,14 @@ namespace RendaDex.Tests.DBDAO.Issue15
             var devices = new List<string> { device };
             using (var connection = Db.Open())
             {
-                Sql.Run(connection, "INSERT INTO player (id, deviceId, name) VALUES (@p0, @p0, 'hall')", device);
+                Db.Run(connection, "INSERT INTO player (id, deviceId, name) VALUES (@p0, @p0, 'hall')", device);
                 for (int i = 0; i < 4; i++)
                 {
                     DateTime time = Day.AddHours(i == 3 ? 48 : i);
                     string action = i == 1 ? "logout" : "login", content = i == 1 ? "menu" : "home";
-                    Sql.Run(connection, "INSERT INTO actionlog (id, account, userName, actions, time) VALUES (@p0, @p1, 'Ann Lee', @p2, @p3)", id + i, id, action, time);
-                    Sql.Run(connection, "INSERT INTO player_action (Id, DeviceId, ActionTime, Content, Ip) VALUES (@p0, @p1, @p2, @p3, '10.1.1.1')", id + i, device, time, content);
-                    Sql.Run(connection, "INSERT INTO program_send_log (id, programId, name, deviceId, sendTime, account, userName) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, 'Ann Lee')",
+                    Db.Run(connection, "INSERT INTO actionlog (id, account, userName, actions, time) VALUES (@p0, @p1, 'Ann Lee', @p2, @p3)", id + i, id, action, time);
+                    Db.Run(connection, "INSERT INTO player_action (Id, DeviceId, ActionTime, Content, Ip) VALUES (@p0, @p1, @p2, @p3, '10.1.1.1')", id + i, device, time, content);
+                    Db.Run(connection, "INSERT INTO program_send_log (id, programId, name, deviceId, sendTime, account, userName) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, 'Ann Lee')",
                         id + i, id + (i % 2), "program " + (i % 2), device, time, i == 2 ? "other" : id);
                 }
                 DateTime end = Day.AddDays(1);
@@ -141,8 +140,8 @@ namespace RendaDex.Tests.DBDAO.Issue15
                     text(dao.StatProgramSendLog(devices, Day, end, "1", new List<string> { id }, connection)));
 
                 foreach (var table in new[] { "actionlog", "player_action", "program_send_log" })
-                    Sql.Run(connection, "DELETE FROM " + table + " WHERE id LIKE CONCAT(@p0, '%')", id);
-                Sql.Run(connection, "DELETE FROM player WHERE id = @p0", device);
+                    Db.Run(connection, "DELETE FROM " + table + " WHERE id LIKE CONCAT(@p0, '%')", id);
+                Db.Run(connection, "DELETE FROM player WHERE id = @p0", device);
             }
         }
 
@@ -154,11 +153,11 @@ namespace RendaDex.Tests.DBDAO.Issue15
             using (var connection = Db.Open())
             {
                 // group g1 > g2; player 1 in g2, player 2 in g1, player 3 in none
-                Sql.Run(connection, "INSERT INTO `group` (id, parentId, code, name) VALUES (@p0, NULL, '1', 'top'), (@p1, @p0, '1.1', 'sub')", id + "g1", id + "g2");
+                Db.Run(connection, "INSERT INTO `group` (id, parentId, code, name) VALUES (@p0, NULL, '1', 'top'), (@p1, @p0, '1.1', 'sub')", id + "g1", id + "g2");
                 for (int i = 1; i <= 3; i++)
-                    Sql.Run(connection, "INSERT INTO player (id, deviceId, name) VALUES (@p0, @p0, @p1)", id + i, "player " + i);
-                Sql.Run(connection, "INSERT INTO group_player_ref (id, groupId, playerId) VALUES (@p1, @p0, @p1), (@p3, @p2, @p3)", id + "g2", id + 1, id + "g1", id + 2);
-                Sql.Run(connection, "INSERT INTO player_online (id, deviceId, logdate, onlineTime) VALUES (@p0, @p1, @p2, 3600000), (@p3, @p1, @p4, 1830000), (@p5, @p6, @p7, 60000)",
+                    Db.Run(connection, "INSERT INTO player (id, deviceId, name) VALUES (@p0, @p0, @p1)", id + i, "player " + i);
+                Db.Run(connection, "INSERT INTO group_player_ref (id, groupId, playerId) VALUES (@p1, @p0, @p1), (@p3, @p2, @p3)", id + "g2", id + 1, id + "g1", id + 2);
+                Db.Run(connection, "INSERT INTO player_online (id, deviceId, logdate, onlineTime) VALUES (@p0, @p1, @p2, 3600000), (@p3, @p1, @p4, 1830000), (@p5, @p6, @p7, 60000)",
                     id + "o1", id + 1, Day.AddHours(8), id + "o2", Day.AddHours(20), id + "o3", id + 3, Day.AddDays(1));
 
                 Assert.Equal(new[] { "1 0 0 player 1 1.1 g2", "2 0 0 player 2 1 g1", "3 0 0 player 3", "g1 1 0 top 1", "g2 1 0 sub 1.1 g1" },
@@ -171,10 +170,10 @@ namespace RendaDex.Tests.DBDAO.Issue15
                     dao.GetOnlineOffLineBaseData(new List<string> { id + 1, id + 3 }, Day.AddHours(12), connection).Select(s =>
                         string.Join(" ", s.Bk1, s.Bk2, s.Count1, s.Bk3, s.Bk4).Replace(id, "")));
 
-                Sql.Run(connection, "DELETE FROM player_online WHERE id LIKE CONCAT(@p0, '%')", id);
-                Sql.Run(connection, "DELETE FROM group_player_ref WHERE playerId LIKE CONCAT(@p0, '%')", id);
-                Sql.Run(connection, "DELETE FROM player WHERE id LIKE CONCAT(@p0, '%')", id);
-                Sql.Run(connection, "DELETE FROM `group` WHERE id LIKE CONCAT(@p0, '%')", id);
+                Db.Run(connection, "DELETE FROM player_online WHERE id LIKE CONCAT(@p0, '%')", id);
+                Db.Run(connection, "DELETE FROM group_player_ref WHERE playerId LIKE CONCAT(@p0, '%')", id);
+                Db.Run(connection, "DELETE FROM player WHERE id LIKE CONCAT(@p0, '%')", id);
+                Db.Run(connection, "DELETE FROM `group` WHERE id LIKE CONCAT(@p0, '%')", id);
             }
         }
     }

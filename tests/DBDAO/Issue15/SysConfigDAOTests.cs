@@ -7,7 +7,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue15
 {
-    [Collection(Sql.Collection)]
     public class SysConfigDAOTests
     {
         static SysConfigModel Config(string tagkey, string value, string name)

@@ -7,7 +7,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue15
 {
-    [Collection(Sql.Collection)]
     public class WeatherDAOTests
     {
         static WeatherModel Forecast(string city, int day)
@@ -61,15 +60,15 @@ namespace RendaDex.Tests.DBDAO.Issue15
                     weather.Add(Forecast(id, 1), connection);
                     current.Add(new CurrentWeatherModel { Id = Guid.NewGuid().ToString(), CityId = id, Temperature = "1", CollectTime = DateTime.Now, IssueTime = DateTime.Now }, connection);
                 }
-                Sql.Run(connection, "INSERT INTO player (id, deviceId, name) VALUES (@p0, @p1, 'p')", player, device);
-                Sql.Run(connection, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p0, 'weatherArea', @p1)", player, weatherArea);
+                Db.Run(connection, "INSERT INTO player (id, deviceId, name) VALUES (@p0, @p1, 'p')", player, device);
+                Db.Run(connection, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p0, 'weatherArea', @p1)", player, weatherArea);
 
                 Assert.Equal(city, weather.FindByCityId("a", connection, device).Single().CityId);
                 Assert.Equal(city, current.FindByCityId("a", connection, device).CityId);
                 Assert.Equal("a", weather.FindByCityId("a", connection, "").Single().CityId);
 
-                Sql.Run(connection, "DELETE FROM player_attribute WHERE playerId = @p0", player);
-                Sql.Run(connection, "DELETE FROM player WHERE id = @p0", player);
+                Db.Run(connection, "DELETE FROM player_attribute WHERE playerId = @p0", player);
+                Db.Run(connection, "DELETE FROM player WHERE id = @p0", player);
             }
         }
     }

@@ -5,7 +5,6 @@ using Xunit;
 
 namespace RendaDex.Tests.DBDAO.Issue15
 {
-    [Collection(Sql.Collection)]
     public class cacheserver_resourceDAOTests
     {
         [Fact]
@@ -14,7 +13,7 @@ namespace RendaDex.Tests.DBDAO.Issue15
             var dao = new cacheserver_resourceDAO();
             using (var connection = Db.Open())
             {
-                Sql.Run(connection, "DELETE FROM cacheserver_resource");
+                Db.Run(connection, "DELETE FROM cacheserver_resource");
                 Assert.Null(dao.TryGetBycsID_rsID(1, 10, connection));
                 foreach (var link in new[] { new[] { 1, 10 }, new[] { 1, 20 }, new[] { 2, 10 } })
                     Assert.Equal(1, dao.Insert(new cacheserver_resource { rsID = link[0], csID = link[1], Status = 0 }, connection));
