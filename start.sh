@@ -9,6 +9,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build RendaDex.sln -v q -nologo
 export MONO_IOMAP=all PATH="$PWD/stubs:$PATH"
+# The register dialog's file dialogs open on the desktop folder, as on Windows.
+mkdir -p "$HOME/Desktop"
 port=$(sed -n 's:.*<WebPort>\(.*\)</WebPort>.*:\1:p' 011_RendaDexMediaServer/ServerSetting.xml)
 mono stubs/WebApplication/bin/Debug/net48/WebApplication.exe "$port" stubs/WebApplication/Tasks.txt &
 web=$!
