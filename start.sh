@@ -1,14 +1,14 @@
 #!/bin/bash
 # Starts the server under Xvfb with what it needs from stubs/: the licence stand-ins
-# (stubs/Validate) are built next to it, and stubs/ is on PATH for host programs; the web
-# application stand-in (stubs/WebApplication) runs at the WebPort of the server's settings, with the
-# scheduler's tasks of stubs/WebApplication/Tasks.txt, until the server ends; so do the LED engine
-# stand-in (stubs/LEDEngine) and the terminal stand-in (stubs/Terminal, on port 5006) that the LED
-# plug-in sends to. Builds first (dotnet build does only what is needed).
+# (stubs/Validate) are built next to it; the web application stand-in (stubs/WebApplication) runs
+# at the WebPort of the server's settings, with the scheduler's tasks of
+# stubs/WebApplication/Tasks.txt, until the server ends; so do the LED engine stand-in
+# (stubs/LEDEngine) and the terminal stand-in (stubs/Terminal, on port 5006) that the LED plug-in
+# sends to. Builds first (dotnet build does only what is needed).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build RendaDex.sln -v q -nologo
-export MONO_IOMAP=all PATH="$PWD/stubs:$PATH"
+export MONO_IOMAP=all
 # The register dialog's file dialogs open on the desktop folder, as on Windows.
 mkdir -p "$HOME/Desktop"
 port=$(sed -n 's:.*<WebPort>\(.*\)</WebPort>.*:\1:p' 011_RendaDexMediaServer/ServerSetting.xml)

@@ -6,9 +6,7 @@ using RendaDex.DBUtility;
 using RendaDex.Media.DBDAO;
 using RendaDex.Media.Model.DB;
 
-var connection = DbHelper.Provider.Factory.CreateConnection();
-connection.ConnectionString = DbHelper.ConnectionString;
-connection.Open();
+var connection = DbHelper.OpenConnection();
 var players = new PlayerDAO();
 var player = new PlayerModel { Name = "Lobby screen", DeviceId = "example-" + System.Guid.NewGuid().ToString("N").Substring(0, 8) };
 System.Console.WriteLine("stored player " + players.Add(player, connection) + " for device " + player.DeviceId);

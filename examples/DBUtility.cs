@@ -5,9 +5,7 @@ LoadAssembly("System.Data");
 using System.Data;
 using RendaDex.DBUtility;
 
-var connection = DbHelper.Provider.Factory.CreateConnection();
-connection.ConnectionString = DbHelper.ConnectionString;
-connection.Open();
+var connection = DbHelper.OpenConnection();
 int rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, "CREATE TEMPORARY TABLE example (name VARCHAR(20), screens INT)");
 foreach (var player in new[] { "hall:3", "lift:1", "shop:2" })
     rows += DbHelper.ExecuteNonQuery(connection, CommandType.Text, "INSERT INTO example VALUES (?name, ?screens)",

@@ -15,10 +15,7 @@ namespace RendaDex.Tests
         /// <summary>An open connection; dispose of it when done.</summary>
         public static DbConnection Open()
         {
-            DbConnection connection = DbHelper.Provider.Factory.CreateConnection();
-            connection.ConnectionString = DbHelper.ConnectionString;
-            connection.Open();
-            return connection;
+            return DbHelper.OpenConnection();
         }
 
         /// <summary>Runs sql with the values bound in order to @p0, @p1, ...</summary>

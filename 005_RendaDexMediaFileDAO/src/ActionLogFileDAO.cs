@@ -43,10 +43,11 @@ namespace RendaDex.Media.FileDAO
         {
             try
             {
-                // Files in the per-day subfolders are listed too. Files that fail to read are
-                // skipped, and the user name match is exact and case-sensitive.
+                // The files of the per-day subfolders are listed, not those of LoginLog, the login
+                // records' folder inside this one. Files that fail to read are skipped, and the user
+                // name match is exact and case-sensitive.
                 var tablerDirectory = GetTableDirectory();;
-                var logFiles = Directory.GetFiles(tablerDirectory, "*", SearchOption.AllDirectories);
+                var logFiles = Directory.GetDirectories(tablerDirectory).Where(d => Path.GetFileName(d) != "LoginLog").SelectMany(Directory.GetFiles);
 
                 var logList = new List<ActionLogModel>();
                 foreach (var file in logFiles)

@@ -1,5 +1,5 @@
--- The database of the DAOs of 009 (RendaDex.Media.DBDAO) on MariaDB/MySQL: its tables, views and
--- stored procedures. build.sh drops the database, then loads this script. Each section below holds
+-- The database of the DAOs of 009 (RendaDex.Media.DBDAO) on MariaDB/MySQL: its tables and stored
+-- procedures. build.sh drops the database, then loads this script. Each section below holds
 -- what one group of DAOs needs.
 CREATE DATABASE IF NOT EXISTS `rendadex` DEFAULT CHARACTER SET utf8;
 USE `rendadex`;
@@ -588,7 +588,7 @@ BEGIN
 END;;
 
 -- The face statistics of FaceLogDAO.FaceStatAge, FaceStatPlayer and FaceStatTimeGroup (its
--- FaceStatItemType calls issue 15's proc_face_stat_itemType, which this follows) over the daily
+-- FaceStatItemType calls proc_face_stat_itemType, below, which this follows) over the daily
 -- tables face_logs_yyyyMMdd of the days from beginDate to endDate: the rows of the devices in
 -- deviceIds (quoted ids joined by commas, e.g. 'd1','d2') between the two times, grouped by the
 -- expression label, each group with its label, its name (the expression name, when given), its
@@ -832,7 +832,7 @@ CREATE TABLE wifiboardsendhis (
 
 -- ==== system settings, database upkeep, statistics, areas, weather, cache servers ====
 
--- Tables of issue 15 are MyISAM: DatabaseDAO repairs and optimizes tables, which InnoDB does not do.
+-- These tables are MyISAM: DatabaseDAO repairs and optimizes tables, which InnoDB does not do.
 -- sysconfig has no key of its own: its DAO matches rows by tagkey, value and name in any mix. Its
 -- readers take createTime and modifyTime at ordinals 7 and 8 of select *, so they stand there.
 CREATE TABLE sysconfig (

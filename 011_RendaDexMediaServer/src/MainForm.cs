@@ -93,7 +93,6 @@ namespace RendaDex.Media.Server
             };
             service.ListenPort = pluginCore.Server.ListenPort;
             service.Plugins = plugins;
-            StartService();
             foreach (var plugin in FindPlugins())
             {
                 plugins.Add(plugin);
@@ -122,6 +121,7 @@ namespace RendaDex.Media.Server
                     daemon.Start();
                 }
             }
+            StartService();
         }
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)

@@ -69,7 +69,7 @@ namespace RendaDex.Media.Server
                 {
                     int type;
                     byte[] data;
-                    while ((type = Read(accept, out data)) != (int)TransitionType.Close)
+                    while ((type = MessageHelper.Read(accept, out data)) != (int)TransitionType.Close)
                     {
                         Handle(accept, type, data);
                     }
@@ -128,18 +128,10 @@ namespace RendaDex.Media.Server
             {
                 byte[] answer;
                 TCPSafeOperator.Send(client.Client, MessageHelper.Pack(type, request));
-                Read(client.Client, out answer);
+                MessageHelper.Read(client.Client, out answer);
                 TCPSafeOperator.Send(client.Client, MessageHelper.Pack((int)TransitionType.Close));
                 return MessageHelper.Unpack<TransitResponseModel>(answer);
             }
-        }
-
-        private static int Read(Socket socket, out byte[] data)
-        {
-            int type = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(TCPSafeOperator.Receive(socket, 4), 0));
-            int length = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(TCPSafeOperator.Receive(socket, 4), 0));
-            data = TCPSafeOperator.Receive(socket, length);
-            return type;
         }
     }
 }

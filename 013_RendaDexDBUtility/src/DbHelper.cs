@@ -208,7 +208,8 @@ namespace RendaDex.DBUtility
             return command;
         }
 
-        static DbConnection OpenConnection()
+        /// <summary>An open connection of the provider, from the ConnectionString setting; dispose of it when done.</summary>
+        public static DbConnection OpenConnection()
         {
             DbConnection connection = Provider.Factory.CreateConnection();
             connection.ConnectionString = ConnectionString;

@@ -10,11 +10,7 @@ namespace RendaDex.DBUtility
     {
         DbProviderFactory Factory { get; }
 
-        void DeriveParameters(IDbCommand dbCommand);
-
         DbParameter MakeParameter(string parameterName, DbType dbType, int size);
-
-        string SqlForGetLastRecordID { get; }
 
         string TablePrefix { get; }
 

@@ -68,7 +68,7 @@ namespace RendaDex.Stubs.DBService
         [WebMethod]
         public bool UpdateLastOnlineTime(string deviceId)
         {
-            return UpdateAttribute(deviceId, "lastonlinetime", DateTime.Now.ToString());
+            return UpdateAttribute(deviceId, "lastonlinetime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         }
 
         [WebMethod]
@@ -142,26 +142,19 @@ namespace RendaDex.Stubs.DBService
         [WebMethod]
         public string GetDownloadInfoByDeviceId(string deviceId)
         {
-            return Player(deviceId, player => player.playerdownloadinfo);
+            return FindPlayerByDeviceId(deviceId)?.playerdownloadinfo;
         }
 
         [WebMethod]
         public int GetScreenStateByDeviceId(string deviceId)
         {
-            return Player(deviceId, player => player.ScreenState);
+            return FindPlayerByDeviceId(deviceId)?.ScreenState ?? 0;
         }
 
         [WebMethod]
         public string GetDeviceTimeByDeviceId(string deviceId)
         {
-            return Player(deviceId, player => player.SysDateTime);
-        }
-
-        /// <summary>A member of the player of the device, or its default when there is none.</summary>
-        static T Player<T>(string deviceId, Func<PlayerModel, T> read)
-        {
-            PlayerModel player = Run(c => WithAttributes(new PlayerDAO().FindByDeviceId(deviceId, c), c));
-            return player == null ? default(T) : read(player);
+            return FindPlayerByDeviceId(deviceId)?.SysDateTime;
         }
 
         [WebMethod]

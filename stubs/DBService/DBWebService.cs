@@ -408,12 +408,8 @@ namespace RendaDex.Stubs.DBService
         /// <summary>Runs work on a connection of its own, opened as the DAOs' callers open theirs.</summary>
         static T Run<T>(Func<DbConnection, T> work)
         {
-            using (DbConnection connection = DbHelper.Provider.Factory.CreateConnection())
-            {
-                connection.ConnectionString = DbHelper.ConnectionString;
-                connection.Open();
+            using (DbConnection connection = DbHelper.OpenConnection())
                 return work(connection);
-            }
         }
 
         static void Run(Action<DbConnection> work)

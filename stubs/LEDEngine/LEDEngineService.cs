@@ -86,7 +86,7 @@ namespace RendaDex.Stubs.LEDEngine
         {
             return Do(out msg, ledxml, true, screen =>
             {
-                lock (tasks)
+                lock (Screens)
                     tasks.Add(new XElement("task", new XAttribute("screen", Name(screen)), new XAttribute("time", time), XElement.Parse(programxml)));
                 return "program timed for " + time;
             });
@@ -97,7 +97,7 @@ namespace RendaDex.Stubs.LEDEngine
             try
             {
                 XElement parsed = XElement.Parse(xml);
-                lock (tasks)
+                lock (Screens)
                     tasks = parsed;
                 msg = parsed.Elements().Count() + " timing tasks";
                 return true;
@@ -111,7 +111,7 @@ namespace RendaDex.Stubs.LEDEngine
 
         public string GetTimingTasks()
         {
-            lock (tasks)
+            lock (Screens)
                 return tasks.ToString();
         }
 

@@ -75,8 +75,8 @@ namespace RendaDex.Stubs.Terminal
                 {
                     while (true)
                     {
-                        int type = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(TCPSafeOperator.Receive(socket, 4), 0));
-                        byte[] data = TCPSafeOperator.Receive(socket, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(TCPSafeOperator.Receive(socket, 4), 0)));
+                        byte[] data;
+                        int type = MessageHelper.Read(socket, out data);
                         if (type == (int)TransitionType.Close) return;
                         TransitResponseModel response = new TransitResponseModel();
                         try

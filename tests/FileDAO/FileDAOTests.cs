@@ -40,6 +40,7 @@ namespace RendaDex.Tests.FileDAO
             Assert.Equal(2, dao.Find("program", day, day.AddDays(2), "BOB").Count);
             Assert.Equal(2, dao.Find(null, "", day.Date, day.Date.AddDays(1)).Count);
             Assert.Equal(new[] { bob }, dao.Find(null, "", day.Date, day.Date.AddDays(1), "Bob").Select(l => l.Id));
+            new LoginLogFileDAO().Add(new LoginLogModel { UserName = "ann" });
             Assert.Equal("deleted program 7", dao.FindByUserName("ann").Single().Actions);
         }
 

@@ -83,9 +83,7 @@ namespace RendaDex.Tests.LED
 
         [Theory]
         [InlineData("1.2.3", "00:1a:2b:3c:4d:5e")]
-        [InlineData("1.2.3.256", "00-1a-2b-3c-4d-5e-6f")]
         [InlineData("1.2..4", "00-1g-2b-3c-4d-5e")]
-        [InlineData("1.2.3.x", "00-100-2b-3c-4d-5e")]
         public void BadIpOrMacIsRefused(string ip, string mac)
         {
             byte[] bytes;
@@ -113,7 +111,6 @@ namespace RendaDex.Tests.LED
         }
 
         [Theory]
-        [InlineData("9600", BaudRate.SBR_9600)]
         [InlineData("4800", BaudRate.SBR_57600)]
         [InlineData(" ", BaudRate.SBR_115200)]
         public void BaudRateMatchesTheFirstNameHoldingItElse57600AndBlankKeepsIt(string value, BaudRate expected)

@@ -68,8 +68,7 @@ namespace RendaDex.Tests.LEDPlugin
                 byte[] data;
                 do
                 {
-                    answer = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(TCPSafeOperator.Receive(client.Client, 4), 0));
-                    data = TCPSafeOperator.Receive(client.Client, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(TCPSafeOperator.Receive(client.Client, 4), 0)));
+                    answer = MessageHelper.Read(client.Client, out data);
                 } while (answer == (int)TransitionType.OperateAsyncStart || answer == (int)TransitionType.Processing);
                 TCPSafeOperator.Send(client.Client, MessageHelper.Pack((int)TransitionType.Close));
                 response = MessageHelper.Unpack<TransitResponseModel>(data);

@@ -11,6 +11,7 @@ using RendaDex.Media.Localization;
 using RendaDex.Media.Server;
 using RendaDex.Media.Validate;
 using Xunit;
+using static RendaDex.Tests.Plugins.WebApplicationFixture;
 
 namespace RendaDex.Tests.Server
 {
@@ -187,16 +188,6 @@ namespace RendaDex.Tests.Server
             ((ComboBox)Field(dialog, "fileNameComboBox")).Text = fileName;
             var button = (Button)Field(dialog, "openSaveButton");
             dialogForm.BeginInvoke(new MethodInvoker(button.PerformClick));
-        }
-
-        private static object Field(object target, string name)
-        {
-            for (var type = target.GetType(); type != null; type = type.BaseType)
-            {
-                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null) return field.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
         }
     }
 }

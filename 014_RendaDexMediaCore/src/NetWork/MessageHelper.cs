@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using RendaDex.Media.Serialization;
 
@@ -24,6 +25,17 @@ namespace RendaDex.Media.NetWork
             BitConverter.GetBytes(IPAddress.HostToNetworkOrder(payload.Length)).CopyTo(data, 4);
             payload.CopyTo(data, 8);
             return data;
+        }
+
+        /// <summary>
+        /// Reads one message from the socket: returns its type, with its payload in data.
+        /// </summary>
+        public static int Read(Socket socket, out byte[] data)
+        {
+            int type = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(TCPSafeOperator.Receive(socket, 4), 0));
+            int length = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(TCPSafeOperator.Receive(socket, 4), 0));
+            data = TCPSafeOperator.Receive(socket, length);
+            return type;
         }
 
         /// <summary>

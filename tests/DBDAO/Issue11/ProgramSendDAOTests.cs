@@ -21,16 +21,13 @@ namespace RendaDex.Tests.DBDAO.Issue11
         }
 
         /// <summary>
-        /// A player of issue 9's table, with only the columns these joins read; IGNORE lets the
-        /// owner's other columns take their defaults.
+        /// A player of issue 9's table, with only the columns these joins read.
         /// </summary>
         static void Player(DbConnection connection, string deviceId, int state, string downloadThreshold = null)
         {
-            DbHelper.ExecuteNonQuery(connection, CommandType.Text, "insert ignore into player (id,deviceId,name,state) values (?d,?d,?n,?s)",
-                DbHelper.MakeInParameter("@d", DbType.String, 64, deviceId), DbHelper.MakeInParameter("@n", DbType.String, 64, "Player " + deviceId), DbHelper.MakeInParameter("@s", DbType.Int32, 0, state));
+            Db.Run(connection, "insert ignore into player (id,deviceId,name,state) values (@p0,@p0,@p1,@p2)", deviceId, "Player " + deviceId, state);
             if (downloadThreshold != null)
-                DbHelper.ExecuteNonQuery(connection, CommandType.Text, "insert ignore into player_attribute (id,playerId,name,value) values (?d,?d,'downloadthreshold',?v)",
-                    DbHelper.MakeInParameter("@d", DbType.String, 64, deviceId), DbHelper.MakeInParameter("@v", DbType.String, 64, downloadThreshold));
+                Db.Run(connection, "insert ignore into player_attribute (id,playerId,name,value) values (@p0,@p0,'downloadthreshold',@p1)", deviceId, downloadThreshold);
         }
 
         static void Remove(DbConnection connection, params string[] deviceIds)

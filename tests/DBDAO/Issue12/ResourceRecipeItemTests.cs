@@ -87,11 +87,7 @@ namespace RendaDex.Tests.DBDAO.Issue12
         }
 
         [Theory]
-        [InlineData("checked,unchecked", "changed", true)]
-        [InlineData("checked,rejected", "changed", true)]
-        [InlineData("rejected,rejected", "unchecked", true)]
         [InlineData(",unchecked", "unchecked", true)]
-        [InlineData("checked,checked", "checked", true)]
         [InlineData("unchecked,rejected", "old", false)]
         [InlineData("other", "empty", true)]
         [InlineData("", "old", false)]

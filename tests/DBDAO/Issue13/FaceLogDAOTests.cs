@@ -18,7 +18,7 @@ namespace RendaDex.Tests.DBDAO.Issue13
 
         /// <summary>
         /// The day's table with five rows: batch b1 seen twice, b2 and b4 on face-d1, b3 on
-        /// face-d2; b4 is 70 years old, past the ages the tests ask for.
+        /// face-d2; b4 is 70 years old, outside the 0 to 60 that most finds ask for.
         /// </summary>
         DbConnection OpenWithRows(out int recordsBefore)
         {

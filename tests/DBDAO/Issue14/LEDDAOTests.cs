@@ -61,7 +61,7 @@ namespace RendaDex.Tests.DBDAO.Issue14
             string group = Guid.NewGuid().ToString();
             using (var connection = Db.Open())
             {
-                DbHelper.ExecuteNonQuery(connection, CommandType.Text, "INSERT IGNORE INTO `group` (id) VALUES (?id)", DbHelper.MakeInParameter("@id", DbType.String, 64, group));
+                Db.Run(connection, "INSERT IGNORE INTO `group` (id) VALUES (@p0)", group);
                 var ids = new[] { Led("a", null), Led("b", "no such group"), Led("c", group) }.Select(l => dao.Add(l, connection)).ToList();
                 try
                 {
@@ -72,7 +72,7 @@ namespace RendaDex.Tests.DBDAO.Issue14
                 finally
                 {
                     ids.ForEach(id => dao.DeleteLED(id, connection));
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, "DELETE FROM `group` WHERE id = ?id", DbHelper.MakeInParameter("@id", DbType.String, 64, group));
+                    Db.Run(connection, "DELETE FROM `group` WHERE id = @p0", group);
                 }
             }
         }

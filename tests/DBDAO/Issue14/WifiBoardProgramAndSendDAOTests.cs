@@ -108,7 +108,7 @@ namespace RendaDex.Tests.DBDAO.Issue14
 
                 Assert.Equal(1, dao.Delete(connection, mac));
                 Assert.Null(dao.GetScala(connection, mac));
-                DbHelper.ExecuteNonQuery(connection, CommandType.Text, "DELETE FROM wifiboardsendhis WHERE mac = ?mac", DbHelper.MakeInParameter("@mac", DbType.String, 50, mac));
+                Db.Run(connection, "DELETE FROM wifiboardsendhis WHERE mac = @p0", mac);
             }
         }
     }

@@ -64,7 +64,7 @@ namespace RendaDex.Tests.DBDAO.Issue9
             using (var connection = Db.Open())
             {
                 string parent = Rows.Unique("g-"), child = Rows.Unique("g-"), prefix = Rows.Unique("dev-");
-                Rows.Sql(connection, "INSERT INTO `group` (id, parentId, name) VALUES (@p0, NULL, 'Floor'), (@p1, @p0, 'Room')", parent, child);
+                Db.Scalar(connection, "INSERT INTO `group` (id, parentId, name) VALUES (@p0, NULL, 'Floor'), (@p1, @p0, 'Room')", parent, child);
                 var grouped = Add(connection, "a", prefix + "a");
                 var lost = Add(connection, "b", prefix + "b");
                 var loose = Add(connection, "c", prefix + "c");
@@ -87,7 +87,7 @@ namespace RendaDex.Tests.DBDAO.Issue9
 
                 Remove(connection, grouped, lost, loose);
                 Assert.Equal(0, dao.GetCountByGroupId(parent, null, connection));
-                Rows.Sql(connection, "DELETE FROM `group` WHERE id IN (@p0, @p1)", parent, child);
+                Db.Scalar(connection, "DELETE FROM `group` WHERE id IN (@p0, @p1)", parent, child);
             }
         }
 
@@ -116,7 +116,7 @@ namespace RendaDex.Tests.DBDAO.Issue9
             {
                 var player = Add(connection, "p");
                 DateTime added = dao.FindByDeviceId(player.DeviceId, connection).RefreshTime;
-                Rows.Sql(connection, "UPDATE player_attribute SET value = '2000-01-01' WHERE playerId = @p0", player.Id);
+                Db.Scalar(connection, "UPDATE player_attribute SET value = '2000-01-01' WHERE playerId = @p0", player.Id);
 
                 Assert.True(dao.SetState(player.DeviceId + "$3$0$x", connection));
                 var found = dao.FindByDeviceId(player.DeviceId, connection);
@@ -124,8 +124,8 @@ namespace RendaDex.Tests.DBDAO.Issue9
                 Assert.True(dao.SetState(player.DeviceId + "$1$-1$2024-01-02 03:04:05", connection));
                 found = dao.FindByDeviceId(player.DeviceId, connection);
                 Assert.Equal("1 -1 2024-01-02 03:04:05", found.State + " " + found.Variation + " " + found.RefreshTime.ToString("yyyy-MM-dd HH:mm:ss"));
-                Assert.Equal(1L, Rows.Sql(connection, "SELECT COUNT(*) FROM player_variation WHERE deviceId = @p0 AND variation = -1", player.DeviceId));
-                Assert.NotEqual("2000-01-01", Rows.Sql(connection, "SELECT value FROM player_attribute WHERE playerId = @p0", player.Id));
+                Assert.Equal(1L, Db.Scalar(connection, "SELECT COUNT(*) FROM player_variation WHERE deviceId = @p0 AND variation = -1", player.DeviceId));
+                Assert.NotEqual("2000-01-01", Db.Scalar(connection, "SELECT value FROM player_attribute WHERE playerId = @p0", player.Id));
                 Assert.Contains(player.Id, dao.FindVariation(-1, connection).Select(p => p.Id));
 
                 Assert.False(dao.SetState(player.DeviceId + "$1", connection));
@@ -134,7 +134,7 @@ namespace RendaDex.Tests.DBDAO.Issue9
                 Assert.Equal("2 0", dao.GetTerminalOnline(connection, player.DeviceId) + " " + dao.FindByDeviceId(player.DeviceId, connection).Variation);
                 Assert.Equal("", dao.GetTerminalOnline(connection, Rows.Unique("unknown")));
 
-                Rows.Sql(connection, "DELETE FROM player_variation WHERE deviceId = @p0", player.DeviceId);
+                Db.Scalar(connection, "DELETE FROM player_variation WHERE deviceId = @p0", player.DeviceId);
                 Remove(connection, player);
             }
         }
@@ -152,8 +152,8 @@ namespace RendaDex.Tests.DBDAO.Issue9
                 Assert.Equal(new[] { on.DeviceId, silent.DeviceId }, dao.GetPlayerIdsByState(1, dids, connection).OrderBy(d => d == silent.DeviceId));
                 Assert.Equal("0", dao.GetAllTerminalOnline(connection).Single(item => item["deviceId"] == off.DeviceId)["online"]);
 
-                Rows.Sql(connection, "UPDATE player_attribute SET value = @p1 WHERE playerId = @p0", silent.Id, DateTime.Now.AddMinutes(-30));
-                Rows.Sql(connection, "UPDATE player_attribute SET value = NOW() WHERE playerId = @p0", on.Id);
+                Db.Scalar(connection, "UPDATE player_attribute SET value = @p1 WHERE playerId = @p0", silent.Id, DateTime.Now.AddMinutes(-30));
+                Db.Scalar(connection, "UPDATE player_attribute SET value = NOW() WHERE playerId = @p0", on.Id);
                 Assert.Contains(silent.Id, dao.FindAbnormalPlayerIds(connection));
                 Assert.DoesNotContain(on.Id, dao.FindAbnormalPlayerIds(connection));
                 Assert.True(dao.RepairAbnormalPalyers(connection));
@@ -196,7 +196,7 @@ namespace RendaDex.Tests.DBDAO.Issue9
             using (var connection = Db.Open())
             {
                 string group = Rows.Unique("g-");
-                Rows.Sql(connection, "INSERT INTO `group` (id, name) VALUES (@p0, 'Floor')", group);
+                Db.Scalar(connection, "INSERT INTO `group` (id, name) VALUES (@p0, 'Floor')", group);
                 var grouped = Add(connection, "a");
                 var loose = Add(connection, "b");
                 dao.AllocationGroup(grouped.Id, group, connection);
@@ -207,7 +207,7 @@ namespace RendaDex.Tests.DBDAO.Issue9
                 Assert.Contains(loose.DeviceId + ",b,0,", lines);
 
                 Remove(connection, grouped, loose);
-                Rows.Sql(connection, "DELETE FROM `group` WHERE id = @p0", group);
+                Db.Scalar(connection, "DELETE FROM `group` WHERE id = @p0", group);
             }
         }
     }

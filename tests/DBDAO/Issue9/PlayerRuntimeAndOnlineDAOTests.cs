@@ -31,7 +31,7 @@ namespace RendaDex.Tests.DBDAO.Issue9
                 Assert.Equal("p " + Day.ToString("d") + " 01:00:02", string.Join(",", sums.Select(s => s.PlayerName + " " + s.LogDate + " " + s.Runtime)));
                 Assert.Empty(dao.Statistics(new List<string>(), Day, Day.AddDays(1), connection));
 
-                Rows.Sql(connection, "DELETE FROM player_runtime WHERE deviceId = @p0", player.DeviceId);
+                Db.Scalar(connection, "DELETE FROM player_runtime WHERE deviceId = @p0", player.DeviceId);
                 new PlayerAttributeDAO().DeleteByPlayerId(player.Id, connection);
                 new PlayerDAO().DeleteByID(player.Id, connection);
             }
@@ -46,14 +46,14 @@ namespace RendaDex.Tests.DBDAO.Issue9
                 var player = new PlayerModel { Name = "p", DeviceId = Rows.Unique("dev-") };
                 new PlayerDAO().Add(player, connection);
                 foreach (var row in new[] { Tuple.Create(Day.AddHours(1), "60000"), Tuple.Create(Day.AddHours(2), "1000"), Tuple.Create(Day.AddDays(1), "5") })
-                    Rows.Sql(connection, "INSERT INTO player_online (id, deviceId, logdate, onlineTime) VALUES (UUID(), @p0, @p1, @p2)", player.DeviceId, row.Item1, row.Item2);
+                    Db.Scalar(connection, "INSERT INTO player_online (id, deviceId, logdate, onlineTime) VALUES (UUID(), @p0, @p1, @p2)", player.DeviceId, row.Item1, row.Item2);
 
                 Assert.Equal(new[] { 60000L, 1000L }, dao.Find(player.DeviceId, Day, Day.AddHours(23), connection).OrderBy(m => m.LogDate).Select(m => m.OnlineTime));
                 var sums = dao.Statistics(new List<string> { player.DeviceId, "other" }, Day, Day.AddDays(2), connection);
                 Assert.Equal(new[] { "00:01:01", "00:00:00.0050000" }, sums.Select(s => s.OnlineTime));
                 Assert.Empty(dao.Statistics(new List<string>(), Day, Day.AddDays(2), connection));
 
-                Rows.Sql(connection, "DELETE FROM player_online WHERE deviceId = @p0", player.DeviceId);
+                Db.Scalar(connection, "DELETE FROM player_online WHERE deviceId = @p0", player.DeviceId);
                 new PlayerAttributeDAO().DeleteByPlayerId(player.Id, connection);
                 new PlayerDAO().DeleteByID(player.Id, connection);
             }

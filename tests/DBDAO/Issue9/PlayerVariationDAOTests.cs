@@ -35,7 +35,7 @@ namespace RendaDex.Tests.DBDAO.Issue9
 
                 foreach (var player in new[] { often, seldom })
                 {
-                    Rows.Sql(connection, "DELETE FROM player_variation WHERE deviceId = @p0", player.DeviceId);
+                    Db.Scalar(connection, "DELETE FROM player_variation WHERE deviceId = @p0", player.DeviceId);
                     new PlayerAttributeDAO().DeleteByPlayerId(player.Id, connection);
                     players.DeleteByID(player.Id, connection);
                 }
