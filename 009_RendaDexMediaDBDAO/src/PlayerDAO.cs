@@ -184,7 +184,7 @@ namespace RendaDex.Media.DBDAO
                 DbParameter[] att = new DbParameter[]{
                   DbHelper.MakeInParameter("@id",DbType.String,50,attid),
                   DbHelper.MakeInParameter("@name",DbType.String,50,"lastonlinetime"),
-                  DbHelper.MakeInParameter("@value",DbType.String,50,DateTime.Now.ToString()),
+                  DbHelper.MakeInParameter("@value",DbType.String,50,DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                   DbHelper.MakeInParameter("@remark",DbType.String,50,""),
                   DbHelper.MakeInParameter("@playerId",DbType.String,50,playerModel.Id),
                 };

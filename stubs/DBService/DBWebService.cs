@@ -195,7 +195,18 @@ namespace RendaDex.Stubs.DBService
         [WebMethod]
         public W.AreaModel[] FindAreaList()
         {
-            return Run(c => Map<W.AreaModel[]>(new AreaDAO().BuildTree(c)));
+            return Run(c => Map<W.AreaModel[]>(Collect(new AreaDAO().BuildTree(c))));
+        }
+
+        /// <summary>The DAO's tree nodes carry the collect flag in Checked; the client's model in ShouldCollect.</summary>
+        static List<AreaModel> Collect(List<AreaModel> areas)
+        {
+            foreach (var area in areas.OfType<RendaDex.Media.Model.Web.ExtAreaTreeNodeModel>())
+            {
+                area.ShouldCollect = area.Checked;
+                Collect(area.Children);
+            }
+            return areas;
         }
 
         [WebMethod]

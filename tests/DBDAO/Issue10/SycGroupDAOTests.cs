@@ -63,12 +63,16 @@ namespace RendaDex.Tests.DBDAO.Issue10
                     Db.Run(connection, "INSERT INTO player_attribute (id, playerId, name, value) VALUES (@p0, @p1, @p2, @p3)", tag + parts[1] + parts[0], tag + parts[0], parts[1], parts[2]);
                 }
                 foreach (var key in new[] { "a", "b", "x" })
-                    dao.SaveSycGroup(Row(tag + "d" + key, group, "0"), connection);
+                {
+                    var row = Row(tag + "d" + key, group, "0");
+                    row.CreateUserId = row.ModifyUserId = null;
+                    dao.SaveSycGroup(row, connection);
+                }
 
                 string filter = "and `value` <> '" + tag + "db'";
                 Assert.Equal(2, dao.GetCountByGroupId(group, filter, connection));
                 var page = dao.FindPlayerPageByGroupId(group, 1, 5, "s.`value`", "desc", filter, connection).Single();
-                Assert.Equal(tag + "a " + tag + "a", page.PlayerId + " " + page.PlayerName);
+                Assert.Equal(tag + "a " + tag + "a 2022-02-03 2022-02-04", page.PlayerId + " " + page.PlayerName + " " + page.CreateTime.ToString("yyyy-MM-dd") + " " + page.ModifyTime.ToString("yyyy-MM-dd"));
                 var addresses = dao.FindSyncMedicalPlayersByGroupId(group, connection).ToDictionary(p => p.Value.Substring(10), p => p.PlayerIP);
                 Assert.Equal("192.168.0.2 10.0.0.3 ", addresses["da"] + " " + addresses["db"] + " " + addresses["dx"]);
 

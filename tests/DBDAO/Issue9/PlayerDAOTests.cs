@@ -140,6 +140,18 @@ namespace RendaDex.Tests.DBDAO.Issue9
         }
 
         [Fact]
+        public void AnAddedPlayersLastOnlineTimeIsReadByTheOfflineCount()
+        {
+            using (var connection = Db.Open())
+            {
+                int before = dao.GetPlayerNotLoginManyDays(0, null, connection);
+                var player = Add(connection, "new");
+                Assert.Equal(before + 1, dao.GetPlayerNotLoginManyDays(0, null, connection));
+                Remove(connection, player);
+            }
+        }
+
+        [Fact]
         public void OnlinePlayersAreSetOnlineAndPlayersLongSilentOffline()
         {
             using (var connection = Db.Open())
