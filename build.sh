@@ -36,4 +36,5 @@ $SUDO mysql -e "DROP DATABASE IF EXISTS \`$database\`;
   CREATE USER IF NOT EXISTS '$user'@'127.0.0.1' IDENTIFIED BY '$password';
   GRANT ALL ON \`$database\`.* TO '$user'@'localhost', '$user'@'127.0.0.1';"
 $SUDO mysql <009_RendaDexMediaDBDAO/src/Schema.sql
+$SUDO mysql "$database" <stubs/DBService/BankCollect.sql
 xvfb-run -a dotnet test tests/RendaDex.Tests.csproj --no-build

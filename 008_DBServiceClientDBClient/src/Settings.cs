@@ -22,16 +22,5 @@ namespace DBServiceClient.Properties {
                 return ((string)(this["DBServiceClient_DBClient_DBService"]));
             }
         }
-        
-        // The settings in DBServiceClient.dll.config beside this assembly take the place of the defaults
-        // above, as the other parts read theirs beside their assemblies.
-        protected override void OnSettingsLoaded(object sender, SettingsLoadedEventArgs e) {
-            base.OnSettingsLoaded(sender, e);
-            var group = ConfigurationManager.OpenExeConfiguration(typeof(Settings).Assembly.Location).GetSectionGroup("applicationSettings");
-            var section = group == null ? null : group.Sections[typeof(Settings).FullName] as ClientSettingsSection;
-            if (section != null)
-                foreach (SettingElement setting in section.Settings)
-                    this[setting.Name] = setting.Value.ValueXml.InnerText;
-        }
     }
 }

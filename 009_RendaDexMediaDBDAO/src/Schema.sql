@@ -1100,13 +1100,3 @@ BEGIN
 END$$
 
 DELIMITER ;
-
-
-
--- ==== the DB web service stand-in (stubs/DBService) ====
-
--- Bank collect tables, which no DAO keeps: each as its XML, under its mode ('' for SaveBankCollect's).
-CREATE TABLE bank_collect (
-  `mode` VARCHAR(64) NOT NULL PRIMARY KEY,
-  `data` MEDIUMTEXT
-);

@@ -28,17 +28,11 @@ namespace RendaDex.Media.Server
         }
 
         /// <summary>
-        /// Whether the message service is started.
-        /// </summary>
-        public static bool ServiceStarted { get; private set; }
-
-        /// <summary>
         /// Starts the TCP message service.
         /// </summary>
         public static void StartService()
         {
             service.Start();
-            ServiceStarted = true;
         }
 
         /// <summary>
@@ -47,7 +41,6 @@ namespace RendaDex.Media.Server
         public static void StopService()
         {
             service.Stop();
-            ServiceStarted = false;
         }
 
         public static void DeleteRegisterFiles()

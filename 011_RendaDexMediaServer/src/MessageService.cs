@@ -116,7 +116,7 @@ namespace RendaDex.Media.Server
 
         private ITCPPlugin Plugin(int type)
         {
-            return (Plugins ?? new IPlugin[0]).OfType<ITCPPlugin>().FirstOrDefault(p => p.Type == type);
+            return Plugins.OfType<ITCPPlugin>().FirstOrDefault(p => p.Type == type);
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+// Stand-in for the DB web service (see DBWebService.cs): its operations on players (PlayerDAO,
+// PlayerAttributeDAO).
 using System;
 using System.Data.Common;
 using System.Linq;
@@ -8,7 +10,6 @@ using W = DBServiceClient.DBClient;
 
 namespace RendaDex.Stubs.DBService
 {
-    /// <summary>The operations on players (PlayerDAO, PlayerAttributeDAO).</summary>
     public partial class DBWebService
     {
         [WebMethod]

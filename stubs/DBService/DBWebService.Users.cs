@@ -1,3 +1,5 @@
+// Stand-in for the DB web service (see DBWebService.cs): its operations on groups, users, roles,
+// play logs and debug logs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +8,6 @@ using RendaDex.Media.DBDAO;
 
 namespace RendaDex.Stubs.DBService
 {
-    /// <summary>The operations on groups, users, roles, play logs and debug logs.</summary>
     public partial class DBWebService
     {
         [WebMethod]

@@ -1,3 +1,8 @@
+// Stand-in for the web server of the DB web service. Mono's xsp4 would serve this site, but the
+// xsp4 of this machine's Mono does not start (it asks Mono.Security for TLS types that Mono 6 no
+// longer has), so this program serves it the same way: through Mono's ASP.NET, which runs
+// DBService.asmx. It listens at the address of the client's setting (its default in 008's
+// Settings.cs) until it is stopped. Start it with `mono stubs/DBService/bin/DBService.dll`.
 using System;
 using System.IO;
 using System.Net;
@@ -7,13 +12,6 @@ using System.Web.Hosting;
 
 namespace RendaDex.Stubs.DBService
 {
-    /// <summary>
-    /// Stands in for the web server of the DB web service. Mono's xsp4 would serve this site, but the
-    /// xsp4 of this machine's Mono does not start (it asks Mono.Security for TLS types that Mono 6 no
-    /// longer has), so this program serves it the same way: through Mono's ASP.NET, which runs
-    /// DBService.asmx. It listens at the address of the client's setting (DBServiceClient.dll.config
-    /// in bin/) until it is stopped. Start it with `mono stubs/DBService/bin/DBService.dll`.
-    /// </summary>
     public static class Program
     {
         static void Main()

@@ -38,7 +38,7 @@ namespace RendaDex.Stubs.WebApplication
         public readonly Dictionary<string, string> LEDs = new Dictionary<string, string>();
 
         /// <summary>The answers by "responderId.action" (or "responderId.class.method"), each computed from the request; null is answered 404.</summary>
-        public readonly Dictionary<string, Func<Request, string>> Answers;
+        private readonly Dictionary<string, Func<Request, string>> Answers;
 
         private readonly List<Request> requests = new List<Request>();
         private readonly HttpListener listener = new HttpListener();

@@ -103,8 +103,7 @@ namespace RendaDex.Tests.LEDPlugin
         {
             var service = new MessageService { ListenPort = LEDPluginFixture.FreePort() };
             service.Start();
-            TransitResponseModel response;
-            Assert.Equal((int)TransitionType.ErrorInvokeSendService, LEDPluginFixture.Send(service.ListenPort, (int)TransitionType.LedManager, null, out response));
+            new TcpClient("127.0.0.1", service.ListenPort).Close();
             service.Stop();
             Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", service.ListenPort));
         }

@@ -3,12 +3,15 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using RendaDex.Media.Localization;
+using RendaDex.Media.Serialization;
 using RendaDex.Media.Server;
+using RendaDex.Media.Server.PluginManager.Config;
 using RendaDex.Media.Validate;
 using Xunit;
 using static RendaDex.Tests.Plugins.WebApplicationFixture;
@@ -23,40 +26,43 @@ namespace RendaDex.Tests.Server
     public class ServerTests
     {
         [Fact]
-        public void StartGivesEachPluginATabAndStartsIt()
+        public void StartGivesEachPluginATabAndStartsItAndShowsTheSchedulersMenu()
         {
-            string[] captions = null;
-            string console = null;
+            string[] consoles = null, menus = null;
             RunServer((main, form) =>
             {
                 if (!(form is RegisterForm)) return;
                 var pages = main.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>();
-                captions = pages.Select(page => page.Text).ToArray();
-                console = pages.Single(page => page.Text == LocalizationManager.Get("Validation")).Controls[0].Text;
+                consoles = new[] { "Validation", "Reboot", "Send Retry", "Scheduler" }
+                    .Select(caption => pages.Single(page => page.Text == LocalizationManager.Get(caption)).Controls[0].Text).ToArray();
+                menus = main.Controls.OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Select(item => item.Text).ToArray();
                 form.Close();
             });
 
-            Assert.Contains(LocalizationManager.Get("Validation"), captions);
-            Assert.Contains(LocalizationManager.Get("PluginValidationStart"), console);
+            Assert.Contains(LocalizationManager.Get("PluginValidationStart"), consoles[0]);
+            Assert.Contains(LocalizationManager.Get("Timing reboot has been launched. Scan interval:") + ConfigurationHelper<RebootConfiguration>.Current.Interval + LocalizationManager.Get("seconds"), consoles[1]);
+            Assert.Contains(LocalizationManager.Get("Send retry the task program has been launched. Scan interval:") + ConfigurationHelper<SendRetryConfiguration>.Current.Interval + LocalizationManager.Get("seconds"), consoles[2]);
+            Assert.Contains(LocalizationManager.Get("start scheduler"), consoles[3]);
+            Assert.Contains(LocalizationManager.Get("Scheduler") + "(&B)", menus);
         }
 
         [Fact]
         public void FailedLicenceCheckStopsTheServiceAndClosingTheDialogClosesTheServer()
         {
             string message = null;
-            bool serviceStarted = true;
+            bool serviceAnswers = true;
             Form owner = null;
             var mainForm = RunServer((main, form) =>
             {
                 if (!(form is RegisterForm)) return;
                 message = form.Controls.Find("lblMessage", true).Single().Text;
-                serviceStarted = MainForm.ServiceStarted;
+                serviceAnswers = Answers(ServerSetting.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServerSetting.xml")).ListenPort);
                 owner = form.Owner;
                 form.Close();
             });
 
             Assert.Equal(LocalizationManager.Get("PluginValidationFailed"), message);
-            Assert.False(serviceStarted);
+            Assert.False(serviceAnswers);
             Assert.Same(mainForm, owner);
             Assert.True(mainForm.IsDisposed);
         }
@@ -171,6 +177,19 @@ namespace RendaDex.Tests.Server
             if (error != null) throw new Exception("driving the dialogs failed", error);
             Assert.True(closed, "the server did not close");
             return mainForm;
+        }
+
+        private static bool Answers(int port)
+        {
+            try
+            {
+                new TcpClient("127.0.0.1", port).Close();
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
         }
 
         private static void Click(Form form, string buttonName)
