@@ -1,7 +1,7 @@
-// Example of 005 (RendaDex.Media.FileDAO): add an action log and find it again, then keep a
-// third-party data file and read it back. The DAOs keep their files under logs/FileDAO in the
-// application's folder; csharp's own folder is Mono's, so the example runs itself again in an
-// application domain based in 005's build folder, and removes what it wrote at the end.
+// Example of 005 (RendaDex.Media.FileDAO): add an action log and find it again. The DAOs keep
+// their files under logs/FileDAO in the application's folder; csharp's own folder is Mono's, so the
+// example runs itself again in an application domain based in 005's build folder, and removes what
+// it wrote at the end.
 using System.IO;
 using RendaDex.Media.FileDAO;
 using RendaDex.Media.Model.File;
@@ -17,10 +17,6 @@ if (AppDomain.CurrentDomain.BaseDirectory != folder)
     Console.WriteLine("added action log " + id);
     foreach (var log in actionLogs.Find("program", DateTime.Today, DateTime.Today.AddDays(1)))
         Console.WriteLine("found: " + log.Time + " " + log.UserName + " " + log.Actions);
-
-    var thirdData = new ThirdDataFileDAO();
-    thirdData.Add("{\"UserName\":\"admin\"}", "user.json");
-    Console.WriteLine("third-party data: " + thirdData.ReadString("user.json") + ", user " + thirdData.ReadObject<LoginLogModel>("user.json").UserName);
 
     Directory.Delete(folder + "logs", true);
 }

@@ -6,7 +6,7 @@ namespace RendaDex.Media.FileDAO
     /// <summary>
     /// 第三方数据文件DAO类
     /// </summary>
-    public class ThirdDataFileDAO : BaseFileDAO, IThirdDataDAO
+    internal class ThirdDataFileDAO : BaseFileDAO, IThirdDataDAO
     {
         protected override string TableName => "ThirdDatas";
 

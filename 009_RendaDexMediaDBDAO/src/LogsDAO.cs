@@ -280,9 +280,10 @@ namespace RendaDex.Media.DBDAO
             // database() limits the search to the schema of this connection.
             string dbName = DbHelper.ExecuteScalar(connection, CommandType.Text, sb.ToString()).ToString();
             sb.Clear();
-            // The pattern matches any name starting with "logs_" and a digit, which covers every
-            // name from TableName and leaves out the face log tables (face_logs_yyyyMMdd).
-            sb.Append("SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA=@dbName and TABLE_NAME REGEXP '^logs_[0-9]';");
+            // The pattern matches any name containing "logs_" followed by a digit, which covers
+            // every name from TableName, and the face log tables (face_logs_yyyyMMdd) too: the loop
+            // below leaves those out. The text is not prepared, which would quote the brackets.
+            sb.Append("SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA=@dbName and TABLE_NAME REGEXP 'logs_[0-9]';");
             DbParameter dbPar = DbHelper.MakeInParameter("@dbName", DbType.String, 64, dbName);
             using (var reader = DbHelper.ExecuteReader(connection, CommandType.Text, sb.ToString(), dbPar))
             {
@@ -294,7 +295,7 @@ namespace RendaDex.Media.DBDAO
                     if (!reader.IsDBNull(0))
                     {
                         string tableName = reader["TABLE_NAME"].ToString();
-                        if (!string.IsNullOrEmpty(tableName))
+                        if (!string.IsNullOrEmpty(tableName) && !tableName.StartsWith("face_"))
                         {
                             sb.AppendFormat("select count(*) num from {0} UNION ALL ", tableName);
                         }

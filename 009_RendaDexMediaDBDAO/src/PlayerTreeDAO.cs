@@ -10,7 +10,7 @@ using RendaDex.Media.IDAO;
 using RendaDex.Media.Model;
 using RendaDex.Media.Model.Other;
 namespace RendaDex.Media.DBDAO {
-  public class PlayerTreeDAO : BaseDAO, IPlayerTreeDAO {
+  class PlayerTreeDAO : BaseDAO, IPlayerTreeDAO {
     /// <summary>
     /// Returns every group plus one pseudo-group with id 'defaultGroup' for players that have no
     /// group_player_ref row. A player linked to several groups is counted in each of them.

@@ -10,7 +10,7 @@ using RendaDex.Media.IDAO;
 
 namespace RendaDex.Media.DBDAO
 {
-    public class QueueDAO : BaseDAO, IQueueDAO
+    internal class QueueDAO : BaseDAO, IQueueDAO
     {
         public QueueModel FindByID(string id, DbConnection connection)
         {

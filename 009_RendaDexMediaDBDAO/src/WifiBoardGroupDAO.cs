@@ -11,7 +11,7 @@ namespace RendaDex.Media.DBDAO
     /// <summary>
     /// Handles board groups in wifiboardgroup.
     /// </summary>
-    public class WifiBoardGroupDAO : BaseDAO, IWifiBoardGroupDAO
+    internal class WifiBoardGroupDAO : BaseDAO, IWifiBoardGroupDAO
     {
         #region IDocumentGroup 成员
 

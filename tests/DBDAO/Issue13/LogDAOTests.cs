@@ -49,6 +49,11 @@ namespace RendaDex.Tests.DBDAO.Issue13
                 DbHelper.ExecuteNonQuery(connection, CommandType.Text, "DROP TABLE IF EXISTS " + table + "; DELETE FROM player WHERE id = 'logs-p1'; DELETE FROM program WHERE id = 'logs-g1'; " +
                     "INSERT IGNORE INTO player (id, deviceId, name) VALUES ('logs-p1', 'd1', 'Player one'); INSERT IGNORE INTO program (id, name) VALUES ('logs-g1', 'Program one')");
                 int before = dao.GetAllRecordCount(connection);
+                // The face logs of the day are not play logs.
+                var faces = new FaceLogDAO();
+                var face = faces.NewMemoryTable(faces.TableName(Day));
+                face.Rows.Add("1", "d1", Day, "c", "video", "a.mp4", "", 1, "25", "b1");
+                Assert.True(faces.CreateTable(face.TableName, connection) && faces.Insert(face, connection));
                 Assert.True(dao.CreateTable(table, connection));
                 Assert.True(dao.CreateTable(table, connection));
                 var data = dao.NewMemoryTable(table);
@@ -68,7 +73,7 @@ namespace RendaDex.Tests.DBDAO.Issue13
                 Assert.Equal(2, dao.GetCount(new List<string> { "d1", "d2" }, "VIDEO", Day, Day.AddDays(1), connection));
                 Assert.Empty(dao.FindPage(new List<string> { "d1" }, "", Day.AddDays(-1), Day, 0, 10, out total, connection));
                 Assert.Equal(0, total + dao.GetCount(new List<string> { "d1" }, "", Day.AddDays(-1), Day, connection));
-                DbHelper.ExecuteNonQuery(connection, CommandType.Text, "DROP TABLE " + table);
+                DbHelper.ExecuteNonQuery(connection, CommandType.Text, "DROP TABLE " + table + ", " + face.TableName);
             }
         }
 
