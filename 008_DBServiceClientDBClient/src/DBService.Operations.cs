@@ -7,8 +7,8 @@ namespace DBServiceClient.DBClient {
     
     // The operations of the events and callback fields of DBService.cs, .2, .3 and .4, in the form the
     // class is generated in. Parameters and results follow the EventArgs of Reference.cs, its models and
-    // the 009 DAO method of the same name; a comment tells where the name alone gave them. The SOAP
-    // action and namespaces are those of the class's WebServiceBinding.
+    // the 009 DAO method of the same name. The SOAP action and namespaces are those of the class's
+    // WebServiceBinding.
     public partial class DBService {
         private GetDownloadInfoByDeviceIdCompletedEventHandler aq;
         private GetScreenStateByDeviceIdCompletedEventHandler ar;
@@ -117,7 +117,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, beside GroupStruct: the group names, one a line.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public string ny_UploadLoadGroupList() {
             object[] results = this.Invoke("ny_UploadLoadGroupList", new object[0]);
@@ -139,7 +138,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the number of programs.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadProgramCount() {
             object[] results = this.Invoke("ny_UploadLoadProgramCount", new object[0]);
@@ -161,7 +159,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the number of resources.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadResourceCount() {
             object[] results = this.Invoke("ny_UploadLoadResourceCount", new object[0]);
@@ -183,7 +180,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the number of users.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadUserCount() {
             object[] results = this.Invoke("ny_UploadLoadUserCount", new object[0]);
@@ -205,7 +201,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the number of roles.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadRoleCount() {
             object[] results = this.Invoke("ny_UploadLoadRoleCount", new object[0]);
@@ -227,7 +222,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the number of play log records.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadLogCount() {
             object[] results = this.Invoke("ny_UploadLoadLogCount", new object[0]);
@@ -249,7 +243,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the number of face log records.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadFacelogCount() {
             object[] results = this.Invoke("ny_UploadLoadFacelogCount", new object[0]);
@@ -271,7 +264,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name and SysConfigModel: stores the setting under its TagKey.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool ny_SaveClientInfo(SysConfigModel model) {
             object[] results = this.Invoke("ny_SaveClientInfo", new object[] {model});
@@ -314,7 +306,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: dumps the database into the file.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool BackupDB(string fileName) {
             object[] results = this.Invoke("BackupDB", new object[] {fileName});
@@ -378,7 +369,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name and CheckTable's doc: repairs the tables that the check finds in error.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool RepairAllTable() {
             object[] results = this.Invoke("RepairAllTable", new object[0]);
@@ -610,7 +600,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the mac attribute of each player.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public string[] GetAllPlayerMacs() {
             object[] results = this.Invoke("GetAllPlayerMacs", new object[0]);
@@ -674,7 +663,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the player_local_ip attribute.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool UpdateSelfIP(string deviceId, string ip) {
             object[] results = this.Invoke("UpdateSelfIP", new object[] {deviceId, ip});
@@ -696,7 +684,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the player_network_ip attribute.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool UpdateIP(string deviceId, string ip) {
             object[] results = this.Invoke("UpdateIP", new object[] {deviceId, ip});
@@ -718,7 +705,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the lastonlinetime attribute, set to now.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool UpdateLastOnlineTime(string deviceId) {
             object[] results = this.Invoke("UpdateLastOnlineTime", new object[] {deviceId});
@@ -761,7 +747,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the schedulingName attribute.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool UpdateSchedulingName(string deviceId, string schedulingName) {
             object[] results = this.Invoke("UpdateSchedulingName", new object[] {deviceId, schedulingName});
@@ -783,7 +768,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the switch attribute.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool UpdateSwitchTime(string deviceId, string switchTime) {
             object[] results = this.Invoke("UpdateSwitchTime", new object[] {deviceId, switchTime});
@@ -951,7 +935,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the player's playerdownloadinfo attribute.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public string GetDownloadInfoByDeviceId(string deviceId) {
             object[] results = this.Invoke("GetDownloadInfoByDeviceId", new object[] {deviceId});
@@ -973,7 +956,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the player's ScreenState.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int GetScreenStateByDeviceId(string deviceId) {
             object[] results = this.Invoke("GetScreenStateByDeviceId", new object[] {deviceId});
@@ -995,7 +977,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the player's SysDateTime.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public string GetDeviceTimeByDeviceId(string deviceId) {
             object[] results = this.Invoke("GetDeviceTimeByDeviceId", new object[] {deviceId});
@@ -1079,7 +1060,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name and DebugsDAO.Insert: stores one debug line.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool DebugByDeviceId(string deviceId, string item, string content) {
             object[] results = this.Invoke("DebugByDeviceId", new object[] {deviceId, item, content});
@@ -1101,7 +1081,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the password attribute.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool UpdatePasswordByDeviceId(string deviceId, string password) {
             object[] results = this.Invoke("UpdatePasswordByDeviceId", new object[] {deviceId, password});
@@ -1314,8 +1293,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name and LEDSendDAO.Add, whose model shares ProgramSendModel's member names: the new
-        // send's id.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public string LEDSend(ProgramSendModel send) {
             object[] results = this.Invoke("LEDSend", new object[] {send});
@@ -1358,7 +1335,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: stores the table.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool SaveBankCollect(SWDataTableModel table) {
             object[] results = this.Invoke("SaveBankCollect", new object[] {table});
@@ -1380,7 +1356,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: stores the table under a mode.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public bool SaveBankCollect_Mode(SWDataTableModel table, string mode) {
             object[] results = this.Invoke("SaveBankCollect_Mode", new object[] {table, mode});
@@ -1402,7 +1377,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the table stored under the mode ("" for SaveBankCollect's).
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public SWDataTableModel GetBankCollect(string mode) {
             object[] results = this.Invoke("GetBankCollect", new object[] {mode});
@@ -1592,7 +1566,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the IssueTime of the city's current weather.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public DateTime FindIssueTimeByCityId(string cityId) {
             object[] results = this.Invoke("FindIssueTimeByCityId", new object[] {cityId});
@@ -1614,7 +1587,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name: the IssueTime of the city's forecast list.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public DateTime FindIssueTimeListByCityId(string cityId) {
             object[] results = this.Invoke("FindIssueTimeListByCityId", new object[] {cityId});
@@ -1965,7 +1937,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the number of players.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadTerminalCount() {
             object[] results = this.Invoke("ny_UploadLoadTerminalCount", new object[0]);
@@ -1987,7 +1958,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the players whose platform is x86.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadX86Count() {
             object[] results = this.Invoke("ny_UploadLoadX86Count", new object[0]);
@@ -2009,7 +1979,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the players whose platform is android.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadAndroidCount() {
             object[] results = this.Invoke("ny_UploadLoadAndroidCount", new object[0]);
@@ -2031,7 +2000,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the online players whose platform is x86.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadOnlineX86Count() {
             object[] results = this.Invoke("ny_UploadLoadOnlineX86Count", new object[0]);
@@ -2053,7 +2021,6 @@ namespace DBServiceClient.DBClient {
             }
         }
         
-        // From its name, as GroupCount: the online players whose platform is android.
         [SoapDocumentMethod(Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
         public int ny_UploadLoadOnlineAndroidCount() {
             object[] results = this.Invoke("ny_UploadLoadOnlineAndroidCount", new object[0]);

@@ -9,7 +9,7 @@ namespace RendaDex.Media.LED
     public class LedCommon
     {
         /// <summary>
-        /// 显示屏参数. As XML it is the led element of Leds.xml, with the element names of LedConfig.
+        /// Screen parameters. As XML it is the led element of Leds.xml, with the element names of LedConfig.
         /// </summary>
         [XmlRoot("led")]
         public struct LedParam

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.LED.Control
 {
     /// <summary>
-    /// LED控制器: drives the screens of one firm. Each call returns whether it succeeded and puts
+    /// LED controller: drives the screens of one firm. Each call returns whether it succeeded and puts
     /// the answer, or the reason it failed, in error.
     /// </summary>
     public interface ILEDControl : IDisposable

@@ -7,7 +7,7 @@ using RendaDex.Media.Model.DB;
 namespace RendaDex.Media.LED.Player
 {
     /// <summary>
-    /// LED播放器: drives the screen that a model describes, through the control of the model's firm.
+    /// LED player: drives the screen that a model describes, through the control of the model's firm.
     /// Each call returns whether it succeeded and puts the answer, or the reason it failed, in
     /// error. Dispose closes the control's connection.
     /// </summary>
@@ -23,7 +23,7 @@ namespace RendaDex.Media.LED.Player
         }
 
         /// <summary>
-        /// 发送节目, with the pictures it names read from folder + each src.
+        /// Sends a program, with the pictures it names read from folder + each src.
         /// </summary>
         public bool SendProgram(string programXml, string folder, ref string error)
         {
@@ -31,7 +31,7 @@ namespace RendaDex.Media.LED.Player
         }
 
         /// <summary>
-        /// 开关机: 0 turns the screen off, 1 on.
+        /// Power on or off: 0 turns the screen off, 1 on.
         /// </summary>
         public bool SetLedPower(int power, ref string error)
         {
@@ -47,7 +47,7 @@ namespace RendaDex.Media.LED.Player
         }
 
         /// <summary>
-        /// 读取显示屏参数 and adds them to the model's attributes.
+        /// Reads the screen's parameters and adds them to the model's attributes.
         /// </summary>
         public bool GetLedParams(ref LEDModel ledModel, ref string error)
         {
@@ -61,7 +61,7 @@ namespace RendaDex.Media.LED.Player
         }
 
         /// <summary>
-        /// 发送调试节目: shows the text in a program of the given size.
+        /// Sends a debug program: shows the text in a program of the given size.
         /// </summary>
         public bool SendDebugProgram(string text, int width, int height, ref string msg)
         {

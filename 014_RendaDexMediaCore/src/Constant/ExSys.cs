@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Constant
 {
     /// <summary>
-    /// 系统异常, its message formatted from a format string and its arguments
+    /// System exception, its message formatted from a format string and its arguments
     /// </summary>
     public class ExSys : Exception
     {

@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Constant
 {
     /// <summary>
-    /// 消息状态 (the State column of messages)
+    /// Message state (the State column of messages)
     /// </summary>
     public enum MessageStateEnum
     {

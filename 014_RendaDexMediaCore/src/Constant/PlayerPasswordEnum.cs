@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Constant
 {
     /// <summary>
-    /// 播放端密码状态 (the enable column of player_password; a new password is stored as 0 until it is enabled)
+    /// Player password state (the enable column of player_password; a new password is stored as 0 until it is enabled)
     /// </summary>
     public enum PlayerPasswordEnum
     {

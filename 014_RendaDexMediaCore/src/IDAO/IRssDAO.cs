@@ -5,7 +5,7 @@ using System.Data.Common;
 namespace RendaDex.Media.IDAO
 {
     /// <summary>
-    /// RSS DAO接口
+    /// RSS DAO interface
     /// </summary>
     public interface IRssDAO
     {

@@ -5,7 +5,7 @@ using System.Data.Common;
 namespace RendaDex.Media.IDAO
 {
     /// <summary>
-    /// 时间轴DAO接口: the links between time slots and users
+    /// Time axis DAO interface: the links between time slots and users
     /// </summary>
     public interface ITimerShaftDAO
     {

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model
 {
     /// <summary>
-    /// 统计用的分组、终端树节点 (a group or a player, linked to its parent by ParentId)
+    /// Group or player tree node for statistics (a group or a player, linked to its parent by ParentId)
     /// </summary>
     [Serializable]
     public class ExtPlayerStatTreeNodeModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model
 {
     /// <summary>
-    /// 统计结果 (a row of a statistics procedure: a type, a name, counts and free text columns)
+    /// Statistics result (a row of a statistics procedure: a type, a name, counts and free text columns)
     /// </summary>
     [Serializable]
     public class StatModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Web.BehindCode.Models
 {
     /// <summary>
-    /// 时间片与用户的关系 (a row of the timesolt_recipe_user_ref table)
+    /// Relation of a time slice to a user (a row of the timesolt_recipe_user_ref table)
     /// </summary>
     public class TimeSlotUserModel
     {

@@ -10,7 +10,7 @@ using LEDEngineAPI.ServiceReference1;
 namespace RendaDex.Media.LED.Control.Impl
 {
     /// <summary>
-    /// 视展LED控制器: drives the screen through the LED engine service, whose address is the
+    /// VisionShow LED controller: drives the screen through the LED engine service, whose address is the
     /// LEDEngineAddress setting in RendaDex.Media.LED.dll.config. The connection opens on the first
     /// call and closes on Dispose. The screen is described to the engine in the form of Leds.xml.
     /// </summary>

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 广告 (a row of the ad table: one ad of an ad list)
+    /// Ad (a row of the ad table: one ad of an ad list)
     /// </summary>
     public class AdModel
     {

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 缓存服务器 (a row of the cache_server table; Id is the key shown as "CS" and the number, dbID the number)
+    /// Cache server (a row of the cache_server table; Id is the key shown as "CS" and the number, dbID the number)
     /// </summary>
     [Serializable]
     public class CacheServerModel

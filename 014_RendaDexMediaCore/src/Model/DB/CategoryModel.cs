@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 分类目录 (a row of the category table)
+    /// Category (a row of the category table)
     /// </summary>
     [Serializable]
     public class CategoryModel

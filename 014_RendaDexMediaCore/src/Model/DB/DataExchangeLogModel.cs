@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 交换数据日志 (a row of the DataExchangeLog table): a finished exchange record and when it was logged.
+    /// Data exchange log (a row of the DataExchangeLog table): a finished exchange record and when it was logged.
     /// </summary>
     public class DataExchangeLogModel : DataExchangeModel
     {

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 交换数据 (a row of the DataExchange table). State: 0=action, 1=success, 2=fail.
+    /// Data exchange (a row of the DataExchange table). State: 0=action, 1=success, 2=fail.
     /// </summary>
     public class DataExchangeModel
     {

@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 数据源 (a row of the datasource table)
+    /// Data source (a row of the datasource table)
     /// </summary>
     public class DatasourceModel
     {

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 人脸日志 (a row of the face_logs tables with the names of its player and program)
+    /// Face log (a row of the face_logs tables with the names of its player and program)
     /// </summary>
     public class FaceLogModel
     {

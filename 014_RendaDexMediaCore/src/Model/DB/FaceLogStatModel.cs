@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 人脸统计 (viewers per device, program and item)
+    /// Face statistics (viewers per device, program and item)
     /// </summary>
     public class FaceLogStatModel
     {

@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 人脸统计 (viewers per item)
+    /// Face statistics (viewers per item)
     /// </summary>
     public class FaceLogStatisticModel
     {

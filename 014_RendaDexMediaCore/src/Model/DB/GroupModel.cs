@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 分组 (a row of the group table; parentId makes the tree)
+    /// Group (a row of the group table; parentId makes the tree)
     /// </summary>
     public class GroupModel
     {

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// LED显示屏属性 (a row of the led_attribute table)
+    /// LED screen attribute (a row of the led_attribute table)
     /// </summary>
     [Serializable]
     public class LEDAttributeModel

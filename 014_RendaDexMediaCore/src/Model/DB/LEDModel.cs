@@ -5,7 +5,7 @@ using System.Linq;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// LED显示屏 (a row of the led table with its led_attribute rows)
+    /// LED screen (a row of the led table with its led_attribute rows)
     /// </summary>
     [Serializable]
     public class LEDModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// LED节目 (a row of the led_program table)
+    /// LED program (a row of the led_program table)
     /// </summary>
     [Serializable]
     public class LEDProgramModel

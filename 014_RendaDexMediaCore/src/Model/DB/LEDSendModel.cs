@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// LED发送记录 (a row of the led_send table, with the name of its screen)
+    /// LED send record (a row of the led_send table, with the name of its screen)
     /// </summary>
     [Serializable]
     public class LEDSendModel

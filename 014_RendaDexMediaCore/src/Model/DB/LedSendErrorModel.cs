@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// LED发送错误 (a row of the led_sendError table)
+    /// LED send error (a row of the led_sendError table)
     /// </summary>
     [Serializable]
     public class LedSendErrorModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 播放日志 (a row of the logs tables with the names of its player and program)
+    /// Play log (a row of the logs tables with the names of its player and program)
     /// </summary>
     [Serializable]
     public class LogModel

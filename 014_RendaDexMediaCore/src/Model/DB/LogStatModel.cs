@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 播放统计 (sums of the logs_day table per device, program and item)
+    /// Play statistics (sums of the logs_day table per device, program and item)
     /// </summary>
     [Serializable]
     public class LogStatModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 消息 (a row of the messages table)
+    /// Message (a row of the messages table)
     /// </summary>
     [Serializable]
     public class MessageModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 播放端动作 (a row of the player_action table)
+    /// Player action (a row of the player_action table)
     /// </summary>
     [Serializable]
     public class PlayerActionModel

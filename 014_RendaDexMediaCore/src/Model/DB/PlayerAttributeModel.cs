@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 终端属性 (a row of the player_attribute table)
+    /// Player attribute (a row of the player_attribute table)
     /// </summary>
     [Serializable]
     public class PlayerAttributeModel

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 终端 (a row of the player table; the lower-case members hold its player_attribute values)
+    /// Player (a row of the player table; the lower-case members hold its player_attribute values)
     /// </summary>
     [Serializable]
     public class PlayerModel

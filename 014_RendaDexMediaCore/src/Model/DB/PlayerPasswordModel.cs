@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 播放端密码 (a row of the player_password table)
+    /// Player password (a row of the player_password table)
     /// </summary>
     [Serializable]
     public class PlayerPasswordModel

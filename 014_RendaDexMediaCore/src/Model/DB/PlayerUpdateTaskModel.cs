@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 播放端升级任务 (a row of the player_update_task table; rows with Bak0 "1" are update packages)
+    /// Player update task (a row of the player_update_task table; rows with Bak0 "1" are update packages)
     /// </summary>
     [Serializable]
     public class PlayerUpdateTaskModel

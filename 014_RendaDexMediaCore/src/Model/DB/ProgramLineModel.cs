@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 节目上下线单 (a row of the program_line table)
+    /// Program online/offline list (a row of the program_line table)
     /// </summary>
     [Serializable]
     public class ProgramLineModel

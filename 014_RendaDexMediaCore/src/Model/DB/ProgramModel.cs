@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 节目 (a row of the program table, or of the template table, with its category's name)
+    /// Program (a row of the program table, or of the template table, with its category's name)
     /// </summary>
     [Serializable]
     public class ProgramModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 节目发送 (a row of the program_send table; Account, UserName and isProgramAlreadySend go to
+    /// Program send (a row of the program_send table; Account, UserName and isProgramAlreadySend go to
     /// program_send_log, PlayerName comes from the player table)
     /// </summary>
     [Serializable]

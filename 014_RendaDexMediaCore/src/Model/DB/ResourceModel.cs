@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 资源 (a row of the resources table: a media file)
+    /// Resource (a row of the resources table: a media file)
     /// </summary>
     public class ResourceModel
     {

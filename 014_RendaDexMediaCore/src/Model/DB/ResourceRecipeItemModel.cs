@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 素材 (a row of the resource_recipe_item table: one item of a resource recipe)
+    /// Material (a row of the resource_recipe_item table: one item of a resource recipe)
     /// </summary>
     public class ResourceRecipeItemModel
     {

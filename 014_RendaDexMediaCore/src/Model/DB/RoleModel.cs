@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 角色 (a row of the role table)
+    /// Role (a row of the role table)
     /// </summary>
     public class RoleModel
     {

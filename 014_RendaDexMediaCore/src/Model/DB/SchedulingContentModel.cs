@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 计划内容 (a row of the scheduling_content table: one program of a schedule)
+    /// Schedule content (a row of the scheduling_content table: one program of a schedule)
     /// </summary>
     [Serializable]
     public class SchedulingContentModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 计划 (a row of the scheduling table with its category's name)
+    /// Schedule (a row of the scheduling table with its category's name)
     /// </summary>
     [Serializable]
     public class SchedulingModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 排班 (a row of the shiftmanager table)
+    /// Shift schedule (a row of the shiftmanager table)
     /// </summary>
     public class ShiftManagerModel
     {

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 按天、按小时的播放统计 (sums of the logs_day and logs_hour tables per item)
+    /// Play statistics by day and by hour (sums of the logs_day and logs_hour tables per item)
     /// </summary>
     [Serializable]
     public class StatisticsModel

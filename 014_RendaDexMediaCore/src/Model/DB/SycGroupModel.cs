@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 同步组或同步组的播放器 (a sysconfig row whose tagkey starts with "SycGroup-" or "SycGroupPlayer-")
+    /// Sync group or a player of a sync group (a sysconfig row whose tagkey starts with "SycGroup-" or "SycGroupPlayer-")
     /// </summary>
     [Serializable]
     public class SycGroupModel

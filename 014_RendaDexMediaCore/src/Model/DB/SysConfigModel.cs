@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 系统配置 (a row of the sysconfig table)
+    /// System configuration (a row of the sysconfig table)
     /// </summary>
     [Serializable]
     public class SysConfigModel

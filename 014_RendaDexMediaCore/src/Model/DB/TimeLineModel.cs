@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 时间线 (a row of the time_line table: one element of a program line)
+    /// Time line (a row of the time_line table: one element of a program line)
     /// </summary>
     public class TimeLineModel
     {

@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 时间片 (a row of the time_part table: one part of a time line)
+    /// Time slice (a row of the time_part table: one part of a time line)
     /// </summary>
     public class TimePartModel
     {

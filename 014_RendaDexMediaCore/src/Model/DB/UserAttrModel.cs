@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 用户属性 (a row of the user_attr table)
+    /// User attribute (a row of the user_attr table)
     /// </summary>
     public class UserAttrModel
     {

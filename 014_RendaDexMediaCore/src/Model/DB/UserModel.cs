@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 用户 (a row of the user table)
+    /// User (a row of the user table)
     /// </summary>
     public class UserModel
     {

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// WiFi画板数据上下文 (a row of the wifiboarddatacontext table; devicename is the name of its board)
+    /// WiFi board data context (a row of the wifiboarddatacontext table; devicename is the name of its board)
     /// </summary>
     [Serializable]
     public class WifiBoardDataContext

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// WiFi画板分组或节目分组 (a row of the wifiboardgroup or wifiboardprogramgroup table)
+    /// WiFi board group or program group (a row of the wifiboardgroup or wifiboardprogramgroup table)
     /// </summary>
     [Serializable]
     public class WifiBoardGroup

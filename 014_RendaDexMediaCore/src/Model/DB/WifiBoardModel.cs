@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// WiFi画板 (a row of the wifiboard table)
+    /// WiFi board (a row of the wifiboard table)
     /// </summary>
     [Serializable]
     public class WifiBoardModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// WiFi画板节目 (a row of the wifiboard_program table)
+    /// WiFi board program (a row of the wifiboard_program table)
     /// </summary>
     [Serializable]
     public class WifiBoardProgram

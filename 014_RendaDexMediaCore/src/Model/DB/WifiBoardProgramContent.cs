@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// WiFi画板节目内容 (a row of the wifiboardprogram_content table)
+    /// WiFi board program content (a row of the wifiboardprogram_content table)
     /// </summary>
     [Serializable]
     public class WifiBoardProgramContent

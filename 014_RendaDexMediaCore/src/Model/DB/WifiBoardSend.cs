@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// WiFi画板发送记录 (a row of the wifiboardsend table)
+    /// WiFi board send record (a row of the wifiboardsend table)
     /// </summary>
     [Serializable]
     public class WifiBoardSend

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// WiFi画板发送历史 (a row of the wifiboardsendhis table)
+    /// WiFi board send history (a row of the wifiboardsendhis table)
     /// </summary>
     [Serializable]
     public class WifiBoardSendHis

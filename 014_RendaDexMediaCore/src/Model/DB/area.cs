@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 地区表 (a row of the area table as it is stored; shouldCollect holds 'y' or 'n')
+    /// Area table (a row of the area table as it is stored; shouldCollect holds 'y' or 'n')
     /// </summary>
     [Serializable]
     public class area

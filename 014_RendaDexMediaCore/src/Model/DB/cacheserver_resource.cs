@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.DB
 {
     /// <summary>
-    /// 缓存服务器上的资源 (a row of the cacheserver_resource table)
+    /// Resource on a cache server (a row of the cacheserver_resource table)
     /// </summary>
     [Serializable]
     public class cacheserver_resource

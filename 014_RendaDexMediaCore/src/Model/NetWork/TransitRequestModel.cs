@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.NetWork
 {
     /// <summary>
-    /// 转发请求: TransitType is the operation, Data the serialized LED model, Content the program,
+    /// Relay request: TransitType is the operation, Data the serialized LED model, Content the program,
     /// Remark the program's folder, ImageData the serialized pictures.
     /// </summary>
     [Serializable]

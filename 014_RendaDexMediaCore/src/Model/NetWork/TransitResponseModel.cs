@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.NetWork
 {
     /// <summary>
-    /// 转发应答: Flag is ResponseFlag.YES on success, Remark the message, Data the serialized result.
+    /// Relay response: Flag is ResponseFlag.YES on success, Remark the message, Data the serialized result.
     /// </summary>
     [Serializable]
     public class TransitResponseModel

@@ -1,7 +1,7 @@
 namespace RendaDex.Media.Model.NetWork
 {
     /// <summary>
-    /// 消息类型: the type code at the head of each message of the server's message service.
+    /// Message type: the type code at the head of each message of the server's message service.
     /// </summary>
     public enum TransitionType
     {

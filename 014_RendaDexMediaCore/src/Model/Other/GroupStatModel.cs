@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.Other
 {
     /// <summary>
-    /// 分组及其播放端数量 (a node of the player tree)
+    /// Group and its number of players (a node of the player tree)
     /// </summary>
     [Serializable]
     public class GroupStatModel

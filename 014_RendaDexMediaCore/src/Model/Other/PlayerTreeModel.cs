@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.Other
 {
     /// <summary>
-    /// 分组下的播放端 (a leaf of the player tree)
+    /// Player under a group (a leaf of the player tree)
     /// </summary>
     [Serializable]
     public class PlayerTreeModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.SecondaryDB
 {
     /// <summary>
-    /// 广告列表 (a row of the ad_list table, with the name of the user who made it)
+    /// Ad list (a row of the ad_list table, with the name of the user who made it)
     /// </summary>
     public class AdListModel
     {

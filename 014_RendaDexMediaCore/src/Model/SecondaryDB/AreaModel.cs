@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace RendaDex.Media.Model.SecondaryDB
 {
     /// <summary>
-    /// 地区 (a row of the area table with its child areas)
+    /// Area (a row of the area table with its child areas)
     /// </summary>
     [Serializable]
     public class AreaModel

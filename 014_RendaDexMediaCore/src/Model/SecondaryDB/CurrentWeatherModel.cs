@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.SecondaryDB
 {
     /// <summary>
-    /// 实时天气 (a row of the currentWeather table: a city's weather now)
+    /// Current weather (a row of the currentWeather table: a city's weather now)
     /// </summary>
     [Serializable]
     public class CurrentWeatherModel

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.SecondaryDB
 {
     /// <summary>
-    /// 排队叫号信息 (a row of the queue_send table)
+    /// Queue calling information (a row of the queue_send table)
     /// </summary>
     [Serializable]
     public class QueueModel

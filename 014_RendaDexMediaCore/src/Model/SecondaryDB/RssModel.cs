@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.SecondaryDB
 {
     /// <summary>
-    /// RSS 源 (a row of the Rss table)
+    /// RSS feed (a row of the Rss table)
     /// </summary>
     public class RssModel
     {

@@ -3,7 +3,7 @@ using System;
 namespace RendaDex.Media.Model.SecondaryDB
 {
     /// <summary>
-    /// 天气预报 (a row of the weather table: one day of a city's forecast)
+    /// Weather forecast (a row of the weather table: one day of a city's forecast)
     /// </summary>
     [Serializable]
     public class WeatherModel

@@ -4,7 +4,7 @@ using RendaDex.Media.Model.SecondaryDB;
 namespace RendaDex.Media.Model.Web
 {
     /// <summary>
-    /// 地区树节点 (an area with its check box and label)
+    /// Area tree node (an area with its check box and label)
     /// </summary>
     [Serializable]
     public class ExtAreaTreeNodeModel : AreaModel
