@@ -1,10 +1,15 @@
-// Example of 002 (LEDEngineAPI): the WCF client of the LED engine service. Start the engine
-// stand-in first (see the README); it listens on net.tcp://127.0.0.1:8731/LEDEngine.
+// Example of 002 (LEDEngineAPI): the WCF client of the LED engine service, at the address that
+// 012 reaches it on (LEDEngineAddress of RendaDex.Media.LED.dll.config, read as 012 reads it).
+// Start the engine stand-in first (see the README).
+LoadAssembly("System.Configuration");
+using System.Configuration;
 using LEDEngineAPI;
+using RendaDex.Media.LED.Control.Impl;
 
+string address = ConfigurationManager.OpenExeConfiguration(typeof(VisionShowLEDControl).Assembly.Location).AppSettings.Settings["LEDEngineAddress"].Value;
 string message;
 string led = "<root><led><name>LED1</name><width>128</width><height>32</height></led></root>";
-using (var engine = new LEDEngineWCF("net.tcp://127.0.0.1:8731/LEDEngine"))
+using (var engine = new LEDEngineWCF(address))
 {
     System.Console.WriteLine("engine time: " + engine.Client.ServerTime());
     engine.Client.PowerOn(out message, led);

@@ -6,24 +6,25 @@
 // screen (program, pictures, power state, time set) and answer from that; ServerTime (called by
 // the example of 002) answers the time. The contract's other operations, which nothing calls,
 // refuse.
-// Start: mono stubs/LEDEngine/bin/Debug/net48/LEDEngine.exe [address]; it runs until stopped.
+// Start: mono stubs/LEDEngine/bin/Debug/net48/LEDEngine.exe [address]; it runs until stopped. With
+// no address it listens on the one that 012's callers reach, LEDEngineAddress of
+// RendaDex.Media.LED.dll.config, read as 012's VisionShowLEDControl reads it.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using LEDEngineAPI.ServiceReference1;
+using RendaDex.Media.LED.Control.Impl;
 
 namespace RendaDex.Stubs.LEDEngine
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     public class LEDEngineService : ILEDEngineContract
     {
-        /// <summary>The address that RendaDex.Media.LED.dll.config names.</summary>
-        public const string Address = "net.tcp://127.0.0.1:8731/LEDEngine";
-
         /// <summary>What the engine keeps of one screen.</summary>
         public class Screen
         {
@@ -51,7 +52,8 @@ namespace RendaDex.Stubs.LEDEngine
 
         static void Main(string[] args)
         {
-            string address = args.Length > 0 ? args[0] : Address;
+            string address = args.Length > 0 ? args[0]
+                : ConfigurationManager.OpenExeConfiguration(typeof(VisionShowLEDControl).Assembly.Location).AppSettings.Settings["LEDEngineAddress"].Value;
             Start(address);
             Console.WriteLine("LED engine stand-in listening on " + address);
             Thread.Sleep(Timeout.Infinite);

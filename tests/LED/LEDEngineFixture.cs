@@ -1,19 +1,25 @@
 using System;
+using System.Configuration;
 using System.ServiceModel;
+using RendaDex.Media.LED.Control.Impl;
 using RendaDex.Stubs.LEDEngine;
 using Xunit;
 
 namespace RendaDex.Tests.LED
 {
     /// <summary>
-    /// Runs the LED engine stand-in in this process, at the address RendaDex.Media.LED.dll.config
-    /// names, for the tests of its collection.
+    /// Runs the LED engine stand-in in this process, at the address that 012 reaches (LEDEngineAddress
+    /// of RendaDex.Media.LED.dll.config), for the tests of its collection.
     /// </summary>
     public class LEDEngineFixture : IDisposable
     {
         public const string Name = "LED engine";
 
-        private readonly ServiceHost host = LEDEngineService.Start(LEDEngineService.Address);
+        /// <summary>The engine's address, read as 012's VisionShowLEDControl reads it.</summary>
+        public static readonly string Address = ConfigurationManager.OpenExeConfiguration(typeof(VisionShowLEDControl).Assembly.Location)
+            .AppSettings.Settings["LEDEngineAddress"].Value;
+
+        private readonly ServiceHost host = LEDEngineService.Start(Address);
 
         public LEDEngineService Engine
         {

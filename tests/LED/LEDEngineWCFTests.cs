@@ -1,7 +1,6 @@
 using System;
 using System.ServiceModel;
 using LEDEngineAPI;
-using RendaDex.Stubs.LEDEngine;
 using Xunit;
 
 namespace RendaDex.Tests.LED
@@ -25,7 +24,7 @@ namespace RendaDex.Tests.LED
         [Fact]
         public void CallsReachTheEngineAndDisposeClosesTheClient()
         {
-            var engine = new LEDEngineWCF(LEDEngineService.Address);
+            var engine = new LEDEngineWCF(LEDEngineFixture.Address);
             var client = engine.Client;
             string message;
 
