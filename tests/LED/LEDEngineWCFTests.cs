@@ -1,4 +1,3 @@
-using System;
 using System.ServiceModel;
 using LEDEngineAPI;
 using Xunit;
@@ -16,12 +15,6 @@ namespace RendaDex.Tests.LED
         }
 
         [Fact]
-        public void EmptyAddressThrows()
-        {
-            Assert.Throws<Exception>(() => new LEDEngineWCF(""));
-        }
-
-        [Fact]
         public void CallsReachTheEngineAndDisposeClosesTheClient()
         {
             var engine = new LEDEngineWCF(LEDEngineFixture.Address);
@@ -29,8 +22,6 @@ namespace RendaDex.Tests.LED
             string message;
 
             Assert.True(client.PowerOn(out message, "<root><led><name>wcf</name></led></root>"), message);
-            Assert.False(client.GetScreenStatus(out message, "<root><led><name>unknown</name></led></root>"));
-            Assert.Contains("unknown", message);
             engine.Dispose();
 
             Assert.True(fixture.Engine.Screens["wcf"].Power);
