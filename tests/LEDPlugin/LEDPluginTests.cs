@@ -53,6 +53,7 @@ namespace RendaDex.Tests.LEDPlugin
             Assert.True(screen.Power);
             Assert.Equal(TransitionType.LedResponse, fixture.Send(LEDPluginFixture.Request(TransitionType.LedAdjustTime, led), out response));
             Assert.Contains("time set", response.Remark);
+            Assert.NotNull(screen.Time);
             Assert.Equal(TransitionType.LedResponse, fixture.Send(LEDPluginFixture.Request(TransitionType.LedText, led), out response));
             Assert.Contains("Hello Word!", screen.Program);
             Assert.Equal(TransitionType.LedResponse, fixture.Send(LEDPluginFixture.Request(TransitionType.LedOpenConnection, led), out response));
