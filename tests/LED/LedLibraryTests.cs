@@ -81,15 +81,15 @@ namespace RendaDex.Tests.LED
             Assert.Equal("00-1a-2b-3c-4d-ff", macText);
         }
 
-        [Theory]
-        [InlineData("1.2.3", "00:1a:2b:3c:4d:5e")]
-        [InlineData("1.2..4", "00-1g-2b-3c-4d-5e")]
-        public void BadIpOrMacIsRefused(string ip, string mac)
+        [Fact]
+        public void BadIpOrMacIsRefused()
         {
             byte[] bytes;
             string text;
-            Assert.False(ParseUtil.IPToByte(ip, out bytes));
-            Assert.False(ParseUtil.MacToByte(mac, out bytes));
+            Assert.False(ParseUtil.IPToByte("1.2.3", out bytes));
+            Assert.False(ParseUtil.IPToByte("1.2..4", out bytes));
+            Assert.False(ParseUtil.MacToByte("00:1a:2b:3c:4d:5e", out bytes));
+            Assert.False(ParseUtil.MacToByte("00-1g-2b-3c-4d-5e", out bytes));
             Assert.False(ParseUtil.ByteToIP(new byte[3], out text));
             Assert.False(ParseUtil.ByteToMac(new byte[5], out text));
             Assert.Equal("", text);
