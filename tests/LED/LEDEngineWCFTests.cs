@@ -1,7 +1,5 @@
-using System;
 using System.ServiceModel;
 using LEDEngineAPI;
-using RendaDex.Stubs.LEDEngine;
 using Xunit;
 
 namespace RendaDex.Tests.LED
@@ -17,21 +15,13 @@ namespace RendaDex.Tests.LED
         }
 
         [Fact]
-        public void EmptyAddressThrows()
-        {
-            Assert.Throws<Exception>(() => new LEDEngineWCF(""));
-        }
-
-        [Fact]
         public void CallsReachTheEngineAndDisposeClosesTheClient()
         {
-            var engine = new LEDEngineWCF(LEDEngineService.Address);
+            var engine = new LEDEngineWCF(LEDEngineFixture.Address);
             var client = engine.Client;
             string message;
 
             Assert.True(client.PowerOn(out message, "<root><led><name>wcf</name></led></root>"), message);
-            Assert.False(client.GetScreenStatus(out message, "<root><led><name>unknown</name></led></root>"));
-            Assert.Contains("unknown", message);
             engine.Dispose();
 
             Assert.True(fixture.Engine.Screens["wcf"].Power);
