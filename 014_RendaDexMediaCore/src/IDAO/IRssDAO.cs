@@ -5,7 +5,7 @@ using System.Data.Common;
 namespace RendaDex.Media.IDAO
 {
     /// <summary>
-    /// RSS DAO interface
+    /// RSS DAO接口
     /// </summary>
     public interface IRssDAO
     {
