@@ -16,12 +16,12 @@ namespace RendaDex.Media.Server
     /// <summary>
     /// The server's message service: listens on ListenPort and reads the messages of each
     /// connection (see MessageHelper) until TransitionType.Close. A message goes to the ITCPPlugin
-    /// of its type, which answers on the socket. PluginRequestOperate goes on to the terminal at
-    /// the ip and remoteport of the LED model in the request's Data, WebRequestOperate to the
-    /// plug-in of the request's TransitType; both answer OperateAsyncStart, then PluginResponse or
-    /// WebResponse with the payload of the answer. Any other message gets ErrorInvokeSendService,
-    /// and a terminal or plug-in that cannot be reached ErrorDeviceNoMatchLed. A message that
-    /// cannot be read ends its connection.
+    /// of its type, which answers on the socket. PluginRequestOperate and WebRequestOperate go on,
+    /// as PluginRequestOperate, to the terminal at the ip and remoteport of the LED model in the
+    /// request's Data; both answer OperateAsyncStart, then PluginResponse or WebResponse (to
+    /// WebRequestOperate) with the payload of the terminal's answer. Any other message gets
+    /// ErrorInvokeSendService, and a terminal that cannot be reached ErrorDeviceNoMatchLed. A
+    /// message that cannot be read ends its connection.
     /// </summary>
     public class MessageService
     {
@@ -86,9 +86,9 @@ namespace RendaDex.Media.Server
                 plugin.Do(accept, data);
                 return;
             }
-            bool toTerminal = type == (int)TransitionType.PluginRequestOperate;
-            TransitRequestModel request = toTerminal || type == (int)TransitionType.WebRequestOperate ? MessageHelper.Unpack<TransitRequestModel>(data) : null;
-            if (request == null || (!toTerminal && Plugin(request.TransitType) == null))
+            bool web = type == (int)TransitionType.WebRequestOperate;
+            TransitRequestModel request = web || type == (int)TransitionType.PluginRequestOperate ? MessageHelper.Unpack<TransitRequestModel>(data) : null;
+            if (request == null)
             {
                 TCPSafeOperator.Send(accept, MessageHelper.Pack((int)TransitionType.ErrorInvokeSendService));
                 return;
@@ -96,17 +96,9 @@ namespace RendaDex.Media.Server
             TCPSafeOperator.Send(accept, MessageHelper.Pack((int)TransitionType.OperateAsyncStart));
             try
             {
-                TransitResponseModel response;
-                if (toTerminal)
-                {
-                    LEDModel led = ObjectHelper.DeserializeObject<LEDModel>(request.Data);
-                    response = Forward(led.GetAttributeValueByName("ip"), int.Parse(led.GetAttributeValueByName("remoteport")), type, request);
-                }
-                else
-                {
-                    response = Forward(IPAddress.Loopback.ToString(), ListenPort, request.TransitType, request);
-                }
-                TCPSafeOperator.Send(accept, MessageHelper.Pack((int)(toTerminal ? TransitionType.PluginResponse : TransitionType.WebResponse), response));
+                LEDModel led = ObjectHelper.DeserializeObject<LEDModel>(request.Data);
+                TransitResponseModel response = Forward(led.GetAttributeValueByName("ip"), int.Parse(led.GetAttributeValueByName("remoteport")), request);
+                TCPSafeOperator.Send(accept, MessageHelper.Pack((int)(web ? TransitionType.WebResponse : TransitionType.PluginResponse), response));
             }
             catch (Exception)
             {
@@ -120,14 +112,14 @@ namespace RendaDex.Media.Server
         }
 
         /// <summary>
-        /// Sends the request to host:port as a message of the type and reads the answer's model.
+        /// Sends the request to the terminal at host:port and reads the answer's model.
         /// </summary>
-        private static TransitResponseModel Forward(string host, int port, int type, TransitRequestModel request)
+        private static TransitResponseModel Forward(string host, int port, TransitRequestModel request)
         {
             using (var client = new TcpClient(host, port))
             {
                 byte[] answer;
-                TCPSafeOperator.Send(client.Client, MessageHelper.Pack(type, request));
+                TCPSafeOperator.Send(client.Client, MessageHelper.Pack((int)TransitionType.PluginRequestOperate, request));
                 MessageHelper.Read(client.Client, out answer);
                 TCPSafeOperator.Send(client.Client, MessageHelper.Pack((int)TransitionType.Close));
                 return MessageHelper.Unpack<TransitResponseModel>(answer);

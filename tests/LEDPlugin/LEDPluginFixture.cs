@@ -8,7 +8,6 @@ using RendaDex.Media.NetWork;
 using RendaDex.Media.Serialization;
 using RendaDex.Media.Server;
 using RendaDex.Media.Server.DeamonPlugin.LED;
-using RendaDex.Media.Server.PluginManager.Categories;
 using RendaDex.Media.Server.PluginManager.Config;
 using RendaDex.Media.Server.PluginManager.PluginDefine;
 using RendaDex.Media.Server.PluginManager.Utilities;
@@ -18,13 +17,11 @@ namespace RendaDex.Tests.LEDPlugin
 {
     /// <summary>
     /// The message service on a free port with the LED plug-in (started, as the server starts it,
-    /// with the shipped ServerSetting.xml but that port) and an answering plug-in of type Echo, and
-    /// the terminal stand-in on another free port.
+    /// with the shipped ServerSetting.xml but that port), and the terminal stand-in on another free
+    /// port.
     /// </summary>
     public class LEDPluginFixture : IDisposable
     {
-        public const int Echo = 1000;
-
         public readonly DeamonLEDPlugin Plugin = new DeamonLEDPlugin();
         public readonly MessageService Service = new MessageService { ListenPort = FreePort() };
         public readonly int TerminalPort = FreePort();
@@ -36,7 +33,7 @@ namespace RendaDex.Tests.LEDPlugin
             setting.ListenPort = Service.ListenPort;
             Plugin.PluginCore = new PluginCore { Server = setting };
             Plugin.Start();
-            Service.Plugins = new IPlugin[] { Plugin, new EchoPlugin() };
+            Service.Plugins = new IPlugin[] { Plugin };
             Service.Start();
             Terminal = new TerminalService(TerminalPort);
         }
@@ -85,25 +82,6 @@ namespace RendaDex.Tests.LEDPlugin
         {
             Service.Stop();
             Terminal.Stop();
-        }
-
-        /// <summary>Answers a request with its Content reversed.</summary>
-        private class EchoPlugin : ITCPPlugin
-        {
-            public int Type { get { return Echo; } }
-
-            public string MessageName { get { return "Echo"; } }
-
-            public string Name { get { return "Echo"; } }
-
-            public PluginCore PluginCore { get; set; }
-
-            public void Do(Socket accept, byte[] data)
-            {
-                char[] content = MessageHelper.Unpack<TransitRequestModel>(data).Content.ToCharArray();
-                Array.Reverse(content);
-                TCPSafeOperator.Send(accept, MessageHelper.Pack((int)TransitionType.LedResponse, new TransitResponseModel { Flag = 1, Remark = new string(content) }));
-            }
         }
     }
 }

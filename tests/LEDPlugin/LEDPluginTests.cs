@@ -81,15 +81,15 @@ namespace RendaDex.Tests.LEDPlugin
         }
 
         [Fact]
-        public void TransitAsynGetsThePluginsAnswer()
+        public void TransitAsynGetsTheTerminalsAnswer()
         {
-            var response = ServerTool.TransitAsyn(new TransitRequestModel { TransitType = LEDPluginFixture.Echo, Content = "abc" });
-            Assert.Equal("cba", response.Remark);
+            LEDModel led = LedLibraryTests.Model("async-led", "communicatemode=channeling", "ip=127.0.0.1", "remoteport=" + fixture.TerminalPort, "channelingno=1");
+            var response = ServerTool.TransitAsyn(LEDPluginFixture.Request(TransitionType.LedOpen, led));
+            Assert.Equal("async-led on serial port 1 on", response.Remark);
         }
 
         [Theory]
         [InlineData((TransitionType)12345, null, TransitionType.ErrorInvokeSendService)]
-        [InlineData(TransitionType.WebRequestOperate, TransitionType.LedSyncProgram, TransitionType.ErrorInvokeSendService)]
         [InlineData(TransitionType.PluginRequestOperate, TransitionType.LedOff, TransitionType.ErrorDeviceNoMatchLed)]
         public void MessagesNoOneTakesGetAnErrorAnswer(TransitionType type, TransitionType? transitType, TransitionType expected)
         {
