@@ -37,4 +37,10 @@ $SUDO mysql -e "DROP DATABASE IF EXISTS \`$database\`;
   GRANT ALL ON \`$database\`.* TO '$user'@'localhost', '$user'@'127.0.0.1';"
 $SUDO mysql <009_RendaDexMediaDBDAO/src/Schema.sql
 $SUDO mysql "$database" <stubs/DBService/BankCollect.sql
-xvfb-run -a dotnet test tests/RendaDex.Tests.csproj --no-build
+# xvfb-run -a looks only at the lock files in /tmp: an X server of another mount namespace on this
+# network holds its display by socket alone, so that Xvfb fails and the tests run with no display.
+display=99
+while [ -e /tmp/.X$display-lock ] || grep -qE "/tmp/\.X11-unix/X$display( |$)" /proc/net/unix; do
+  display=$((display + 1))
+done
+xvfb-run -n $display dotnet test tests/RendaDex.Tests.csproj --no-build
