@@ -1,11 +1,8 @@
 // Stand-in for the LED engine service: the host that drives the LED screens, which 002's
-// LEDEngineWCF reaches over net.tcp. It serves 002's ILEDEngineContract on 127.0.0.1. The
-// operations that the project calls work: AddProgram, GetScreenStatus, PowerOn, PowerOff and
-// ResizeTime (called by 012's VisionShowLEDControl) check what they are sent (the screen in the
-// form of Leds.xml, root/led with a name; the program XML and the pictures it names), keep it per
-// screen (program, pictures, power state, time set) and answer from that; ServerTime (called by
-// the example of 002) answers the time. The contract's other operations, which nothing calls,
-// refuse.
+// LEDEngineWCF reaches over net.tcp. It serves 002's ILEDEngineContract on 127.0.0.1, checks what
+// it is sent (the screen in the form of Leds.xml, root/led with a name; the program XML and the
+// pictures it names), keeps it per screen (program, pictures, power state, time set, power timer)
+// and timing tasks, and answers from that.
 // Start: mono stubs/LEDEngine/bin/Debug/net48/LEDEngine.exe [address]; it runs until stopped. With
 // no address it listens on the one that 012's callers reach, LEDEngineAddress of
 // RendaDex.Media.LED.dll.config, read as 012's VisionShowLEDControl reads it.
@@ -33,10 +30,13 @@ namespace RendaDex.Stubs.LEDEngine
             public Dictionary<string, byte[]> Pictures = new Dictionary<string, byte[]>();
             public bool Power;
             public DateTime? Time;
+            public string TimerPower;
         }
 
         /// <summary>The screens by name.</summary>
         public readonly Dictionary<string, Screen> Screens = new Dictionary<string, Screen>();
+
+        private XElement tasks = new XElement("tasks");
 
         public static ServiceHost Start(string address)
         {
@@ -81,22 +81,40 @@ namespace RendaDex.Stubs.LEDEngine
 
         public bool AddProgram6Q1(out string message, string ledXml, string programXml, program_File_content[] contents)
         {
-            return Refuse(out message);
+            return AddProgram(out message, ledXml, programXml, contents);
         }
 
         public bool AddTimingProgram(out string msg, string ledxml, string programxml, DateTime time)
         {
-            return Refuse(out msg);
+            return Do(out msg, ledxml, true, screen =>
+            {
+                lock (Screens)
+                    tasks.Add(new XElement("task", new XAttribute("screen", Name(screen)), new XAttribute("time", time), XElement.Parse(programxml)));
+                return "program timed for " + time;
+            });
         }
 
         public bool SetTimingProgram(out string msg, string xml)
         {
-            return Refuse(out msg);
+            try
+            {
+                XElement parsed = XElement.Parse(xml);
+                lock (Screens)
+                    tasks = parsed;
+                msg = parsed.Elements().Count() + " timing tasks";
+                return true;
+            }
+            catch (Exception ex)
+            {
+                msg = ex.Message;
+                return false;
+            }
         }
 
         public string GetTimingTasks()
         {
-            throw new NotSupportedException(NotSupported);
+            lock (Screens)
+                return tasks.ToString();
         }
 
         public bool GetScreenStatus(out string message, string ledXml)
@@ -111,7 +129,7 @@ namespace RendaDex.Stubs.LEDEngine
 
         public bool SendScreenInfo(out string message, string ledXml)
         {
-            return Refuse(out message);
+            return Do(out message, ledXml, true, screen => "screen " + Name(screen) + " kept");
         }
 
         public bool PowerOn(out string message, string ledXml)
@@ -131,21 +149,18 @@ namespace RendaDex.Stubs.LEDEngine
 
         public bool SetScreenTimerPowerOnOff(out string message, string ledXml, string timerPower)
         {
-            return Refuse(out message);
+            return Do(out message, ledXml, true, screen =>
+            {
+                if (string.IsNullOrEmpty(timerPower))
+                    throw new ArgumentException("no power timer");
+                screen.TimerPower = timerPower;
+                return Name(screen) + " power timer " + timerPower;
+            });
         }
 
         public bool SetScreenCancelTimerPowerOnOff(out string message, string ledXml)
         {
-            return Refuse(out message);
-        }
-
-        private const string NotSupported = "not supported by the stand-in";
-
-        /// <summary>The answer of the operations that nothing in the project calls.</summary>
-        private static bool Refuse(out string message)
-        {
-            message = NotSupported;
-            return false;
+            return Do(out message, ledXml, true, screen => { screen.TimerPower = null; return Name(screen) + " power timer cancelled"; });
         }
 
         private static string Name(Screen screen)
