@@ -126,10 +126,9 @@ namespace RendaDex.Media.FileDAO
                             try
                             {
                                 var log = Read<ActionLogModel>(file);
-                                // A record is kept if either the keyword or the user name
-                                // (ignoring case) matches. This is a union, not a narrowing
-                                // filter.
-                                if (log.Actions.Contains(keyWord) || string.Compare(uname, log.UserName, true) == 0)
+                                // A record is kept if both the keyword and the user name
+                                // (ignoring case) match.
+                                if (log.Actions.Contains(keyWord) && string.Compare(uname, log.UserName, true) == 0)
                                 {
                                     logList.Add(log);
                                 }

@@ -37,7 +37,8 @@ namespace RendaDex.Tests.FileDAO
             File.WriteAllText(Path.Combine(dayFolder, "broken"), "{ not json");
 
             Assert.Equal(new[] { ann }, dao.Find("program", day, day.AddDays(2)).Select(l => l.Id));
-            Assert.Equal(2, dao.Find("program", day, day.AddDays(2), "BOB").Count);
+            Assert.Equal(new[] { ann }, dao.Find("program", day, day.AddDays(2), "ANN").Select(l => l.Id));
+            Assert.Empty(dao.Find("program", day, day.AddDays(2), "BOB"));
             Assert.Equal(2, dao.Find(null, "", day.Date, day.Date.AddDays(1)).Count);
             Assert.Equal(new[] { bob }, dao.Find(null, "", day.Date, day.Date.AddDays(1), "Bob").Select(l => l.Id));
             new LoginLogFileDAO().Add(new LoginLogModel { UserName = "ann" });
