@@ -16,8 +16,8 @@ using RendaDex.Media.Server.PluginManager.Utilities;
 namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
 {
     /// <summary>
-    /// Daemon plugin that calls the terminal-status batch at the configured times and repeatedly
-    /// runs the "perDay" tasks it gets from the web service.
+    /// Daemon plugin that calls the terminal-status batch at the configured times and runs the
+    /// "perDay" tasks it gets from the web service once a day.
     /// </summary>
     class DeamonSchedulerPlugin : IDaemonPlugin, IMenuable
     {
@@ -391,9 +391,13 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
                     }
 
                     List<string> taskPerDay = this.Filter(streams, "perDay");
-                    // Every pass with task data starts a new thread and keeps it in subThreads so
-                    // Stop can abort it. The list grows until Stop clears it.
+                    // A pass starts a thread for the perDay tasks only when the last one has
+                    // ended, a day after it ran them; it is kept in subThreads so Stop can abort
+                    // it, and as a background thread it does not hold the process open.
+                    subThreads.RemoveAll(t => !t.IsAlive);
+                    if (subThreads.Count > 0) continue;
                     Thread thread = new Thread(new ParameterizedThreadStart(Routine));
+                    thread.IsBackground = true;
                     subThreads.Add(thread);
                     // Interval is in seconds: 24 * 60 * 60 = 86400, which is 86,400,000 ms in
                     // Routine and still fits in an int.

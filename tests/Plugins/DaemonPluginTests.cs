@@ -99,7 +99,7 @@ namespace RendaDex.Tests.Plugins
         }
 
         [Fact]
-        public void SchedulerRunsThePerDayTasksSendsTheBatchAfterAJobTimeAndItsMenuStopsStartsAndFlushes()
+        public void SchedulerRunsThePerDayTasksOnceSendsTheBatchAfterAJobTimeAndItsMenuStopsStartsAndFlushes()
         {
             var type = Type.GetType("RendaDex.Media.Server.DeamonPlugin.Scheduler.DeamonSchedulerPlugin, RendaDex.Media.Server.DeamonPlugin.Scheduler");
             var plugin = (IDaemonPlugin)Activator.CreateInstance(type, true);
@@ -127,7 +127,7 @@ namespace RendaDex.Tests.Plugins
                 Assert.Contains(LocalizationManager.Get("execute task") + " Daily\tid=5\tperDay executed Daily", plugin.Console.Text);
                 var passes = fixture.Web.Requests.Skip(seen).Select(request => request.Parameters["action"]).Where(action => action != "execute");
                 Assert.StartsWith("screenstate_bat gettasks gettasks screenstate_bat gettasks", string.Join(" ", passes));
-                Assert.Equal(new[] { "5" }, fixture.Since(seen, "execute").Select(request => request.Parameters["id"]).Distinct());
+                Assert.Equal(new[] { "5" }, fixture.Since(seen, "execute").Select(request => request.Parameters["id"]));
                 menu[1].PerformClick();
                 Assert.Equal("", plugin.Console.Text);
                 seen = fixture.Web.Requests.Length;
