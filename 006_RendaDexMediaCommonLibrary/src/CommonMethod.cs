@@ -38,10 +38,11 @@ namespace RendaDex.Media.CommonLibrary
         public static BusinessResultModel ExecuteCommand(string command)
         {
             BusinessResultModel result = new BusinessResultModel();
+            System.Diagnostics.Process p = null;
             try
             {
                 //实例一个Process类，启动一个独立进程    
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
+                p = new System.Diagnostics.Process();
                 //Process类有一个StartInfo属性，这个是ProcessStartInfo类，包括了一些属性和方法，下面我们用到了他的几个属性：   
                 p.StartInfo.FileName = "cmd.exe";           //设定需要执行的程序  
                 p.StartInfo.UseShellExecute = false;        //不使用系统外壳程序启动  
@@ -75,6 +76,10 @@ namespace RendaDex.Media.CommonLibrary
                 result.Result = false;
                 result.Message = ex.Message;
                 return result;
+            }
+            finally
+            {
+                if (p != null) p.Dispose();
             }
         }
     }
