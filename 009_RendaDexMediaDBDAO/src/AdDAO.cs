@@ -188,7 +188,7 @@ namespace RendaDex.Media.DBDAO
 				DbHelper.MakeInParameter("@idSet",DbType.String,100,String.Join(",",idSet.ToArray())),
                 DbHelper.MakeInParameter("@state",DbType.String,64,"checked"),
 				DbHelper.MakeInParameter("@checkUserId",DbType.String,64,userID),
-				DbHelper.MakeInParameter("@checkTime",DbType.Date,50,dateTime)
+				DbHelper.MakeInParameter("@checkTime",DbType.DateTime,50,dateTime)
 			};
 
             return DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql.ToString(), parameters);
@@ -207,7 +207,7 @@ namespace RendaDex.Media.DBDAO
 				DbHelper.MakeInParameter("@idSet",DbType.String,100,String.Join(",",idSet.ToArray())),
                 DbHelper.MakeInParameter("@state",DbType.String,64,"checkfailed"),
 				DbHelper.MakeInParameter("@unCheckUserId",DbType.String,64,userID),
-				DbHelper.MakeInParameter("@unCheckTime",DbType.Date,50,dateTime)
+				DbHelper.MakeInParameter("@unCheckTime",DbType.DateTime,50,dateTime)
 			};
 
             return DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql.ToString(), parameters);
@@ -224,7 +224,7 @@ namespace RendaDex.Media.DBDAO
             DbParameter[] parameters = {
                 DbHelper.MakeInParameter("@state",DbType.String,64,"unchecked"),
                 DbHelper.MakeInParameter("@resubmitUserId",DbType.String,64,userID),
-				DbHelper.MakeInParameter("@resubmitTime",DbType.Date,50,dateTime),
+				DbHelper.MakeInParameter("@resubmitTime",DbType.DateTime,50,dateTime),
                 DbHelper.MakeInParameter("@idSet",DbType.String,1000,String.Join(",",(idSet??(new List<string>())).ToArray()))
 			};
 

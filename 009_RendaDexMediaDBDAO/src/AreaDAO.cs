@@ -38,7 +38,7 @@ namespace RendaDex.Media.DBDAO
 
         public List<AreaModel> BuildCollectTree(DbConnection connection)
         {
-            return BuildTreeImpl(connection, false);
+            return BuildTreeImpl(connection, true);
         }
 
         /// <summary>

@@ -291,9 +291,8 @@ namespace RendaDex.Media.DBDAO
         {
             Object value = Field(table, fieldName, key, keyValue, connection);
             DateTime val = defaultValue;
-            // Convert.ToDateTime maps null to DateTime.MinValue and throws InvalidCastException on
-            // DBNull.
-            val = Convert.ToDateTime(value);
+            // No row (null) or a NULL column (DBNull) keeps defaultValue.
+            if (value != null && value != DBNull.Value) val = Convert.ToDateTime(value);
             return val;
         }
         #endregion
@@ -310,9 +309,9 @@ namespace RendaDex.Media.DBDAO
         {
             Object value = Field(table, fieldName, key, keyValue, connection);
             int val = defaultValue;
-            // Convert.ToInt32 maps null to 0 and rounds a double half to even, e.g. 2.5 to 2. It
-            // throws on DBNull or on a value outside the Int32 range.
-            val = Convert.ToInt32(value);
+            // No row (null) or a NULL column (DBNull) keeps defaultValue. Convert.ToInt32 rounds a
+            // double half to even, e.g. 2.5 to 2, and throws on a value outside the Int32 range.
+            if (value != null && value != DBNull.Value) val = Convert.ToInt32(value);
             return val;
         }
         #endregion
@@ -329,9 +328,9 @@ namespace RendaDex.Media.DBDAO
         {
             Object value = Field(table, fieldName, key, keyValue, connection);
             long val = defaultValue;
-            // Convert.ToInt64 maps null to 0 and throws on DBNull or on a value outside the Int64
-            // range.
-            val = Convert.ToInt64(value);
+            // No row (null) or a NULL column (DBNull) keeps defaultValue. Convert.ToInt64 throws on
+            // a value outside the Int64 range.
+            if (value != null && value != DBNull.Value) val = Convert.ToInt64(value);
             return val;
         }
         #endregion
@@ -409,8 +408,9 @@ namespace RendaDex.Media.DBDAO
         /// <param name="connection"></param>
         /// <param name="tablename">数据表名</param>
         /// <param name="where">条件语句</param>
+        /// <param name="parameters">the values of the parameters that where names</param>
         /// <returns>数据总条数</returns>
-        protected virtual int GetTotal(DbConnection connection, string tablename, string where = null)
+        protected virtual int GetTotal(DbConnection connection, string tablename, string where = null, params DbParameter[] parameters)
         {
             var strSql = new StringBuilder(string.Format("SELECT count(1) FROM {0} ", tablename));
             if (!String.IsNullOrEmpty(where))
@@ -419,7 +419,7 @@ namespace RendaDex.Media.DBDAO
                 // keyword; null or empty counts the whole table.
                 strSql.AppendFormat("WHERE {0}", where);
             }
-            return Convert.ToInt32(DbHelper.ExecuteScalar(connection, CommandType.Text, strSql.ToString()));
+            return Convert.ToInt32(DbHelper.ExecuteScalar(connection, CommandType.Text, strSql.ToString(), parameters));
         }
         #endregion
 
@@ -542,7 +542,7 @@ namespace RendaDex.Media.DBDAO
             // the name "Nullable`1" and falls to DbType.Object, as does any unlisted type.
             switch (typename)
             {
-                case "byte[]":
+                case "Byte[]":
                     return DbType.Binary;
                 case "Byte":
                     return DbType.Byte;

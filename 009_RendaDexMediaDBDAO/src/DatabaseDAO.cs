@@ -126,9 +126,10 @@ namespace RendaDex.Media.DBDAO
                     model.Status = dr["msg_text"].ToString();
                     if (model.Status == "OK" || model.Status == "Table is already up to date")
                         model.OperationResult = true;
-                    // Only the first row per table is kept, as in RepairTable.
-                    if (list.Where(o => o.TableName == model.TableName).ToList().Count == 0)
-                        list.Add(model);
+                    // The last row per table is kept: a note (such as InnoDB's "doing recreate +
+                    // analyze instead") may come before the status row.
+                    list.RemoveAll(o => o.TableName == model.TableName);
+                    list.Add(model);
                 }
             }
             return list;

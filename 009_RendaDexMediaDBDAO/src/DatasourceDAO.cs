@@ -163,7 +163,7 @@ namespace RendaDex.Media.DBDAO
             strSql.Append(" from {datasource} ");
 
             //过滤条件判断
-            if (!String.IsNullOrEmpty(filter)) strSql.Append("where " + filter);
+            if (!String.IsNullOrEmpty(filter)) strSql.Append("where " + filter + " ");
 
             //排序判断
             if (!String.IsNullOrEmpty(sort) && Regex.IsMatch(sort, @"^[A-Za-z0-9_`.]+$"))

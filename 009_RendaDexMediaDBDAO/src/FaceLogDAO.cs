@@ -186,7 +186,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@begin",DbType.DateTime,0,startDate),
                 DbHelper.MakeInParameter("@end",DbType.DateTime,0,endDate),
                 DbHelper.MakeInParameter("@tableName",DbType.String,30,tableName),
-                DbHelper.MakeInParameter("@type",DbType.String,30,type.ToLower()),
+                DbHelper.MakeInParameter("@type",DbType.String,30,type?.ToLower()),
                 DbHelper.MakeInParameter("@deviceIds",DbType.String,1000,string.Join(",", deviceIds.ToArray()))
             };
 
@@ -216,7 +216,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@begin",DbType.DateTime,0,startDate),
                 DbHelper.MakeInParameter("@end",DbType.DateTime,0,endDate),
                 DbHelper.MakeInParameter("@tableName",DbType.String,30,tableName),
-                DbHelper.MakeInParameter("@type",DbType.String,20,type.ToLower()),
+                DbHelper.MakeInParameter("@type",DbType.String,20,type?.ToLower()),
                 DbHelper.MakeInParameter("@deviceIds",DbType.String,1000,string.Join(",", deviceIds.ToArray()))
             };
 
@@ -455,7 +455,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@maxAge",DbType.Int32,4,maxAge),
                 DbHelper.MakeInParameter("@begin",DbType.DateTime,0,start),
                 DbHelper.MakeInParameter("@end",DbType.DateTime,0,end),
-                DbHelper.MakeInParameter("@type",DbType.String,60,type.ToLower()),
+                DbHelper.MakeInParameter("@type",DbType.String,60,type?.ToLower()),
                 DbHelper.MakeInParameter("@deviceIds",DbType.String,1000,string.Join(",", deviceIds.ToArray()))
             };
             FaceLogStatisticModel t = null;
@@ -502,7 +502,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@end",DbType.DateTime,0,endDate),
                 DbHelper.MakeInParameter("@start",DbType.Int32,10,start),
                 DbHelper.MakeInParameter("@limit",DbType.Int32,10,limit),
-                DbHelper.MakeInParameter("@type",DbType.String,60,type.ToLower()),
+                DbHelper.MakeInParameter("@type",DbType.String,60,type?.ToLower()),
                 DbHelper.MakeInParameter("@deviceIds",DbType.String,1000,string.Join(",", deviceIds.ToArray()))
             };
             FaceLogStatisticModel t = null;
@@ -551,7 +551,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@maxAge",DbType.Int32,4,maxAge),
                 DbHelper.MakeInParameter("@begin",DbType.DateTime,0,startDate),
                 DbHelper.MakeInParameter("@end",DbType.DateTime,0,endDate),
-                DbHelper.MakeInParameter("@type",DbType.String,60,type.ToLower()),
+                DbHelper.MakeInParameter("@type",DbType.String,60,type?.ToLower()),
                 DbHelper.MakeInParameter("@deviceIds",DbType.String,1000,string.Join(",", deviceIds.ToArray()))
             };
 
@@ -610,7 +610,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@end",DbType.DateTime,0,endDate),
                 DbHelper.MakeInParameter("@start",DbType.Int32,10,start),
                 DbHelper.MakeInParameter("@limit",DbType.Int32,10,limit),
-                DbHelper.MakeInParameter("@type",DbType.String,60,type.ToLower()),
+                DbHelper.MakeInParameter("@type",DbType.String,60,type?.ToLower()),
                 DbHelper.MakeInParameter("@deviceIds",DbType.String,1000,string.Join(",", deviceIds.ToArray()))
             };
 

@@ -190,7 +190,7 @@ namespace RendaDex.Media.DBDAO
             sb.Append("select count(*)  from {group} ");
             if (string.IsNullOrEmpty(parentId))
             {
-                sb.Append("where parentId is Null");
+                sb.Append("where parentId is Null or parentId=''");
 
             }
             else
@@ -348,7 +348,7 @@ namespace RendaDex.Media.DBDAO
         /// <returns></returns>
         public IList<GroupModel> FindGroupByParentId(string parentId, DbConnection conn)
         {
-            string sql = "select g.id,g.parentId,g.code,g.name,g.[desc],g.remark  from {group} as g inner join group_user_ref as ref on g.id=ref.groupId where g.parentId=@parentId";
+            string sql = "select distinct g.id,g.parentId,g.code,g.name,g.[desc],g.remark  from {group} as g left join group_user_ref as ref on g.id=ref.groupId where g.parentId=@parentId";
             sql = PrepareSql(sql);
             DbParameter[] parameter = new DbParameter[]{
                 DbHelper.MakeInParameter("@parentId", DbType.String, 64, parentId)
@@ -436,7 +436,7 @@ namespace RendaDex.Media.DBDAO
             foreach (string userId in userIds)
             {
                 StringBuilder sb = new StringBuilder();
-                sb.Append("select g.id,g.parentId,g.code,g.name,g.[desc],g.remark  ");
+                sb.Append("select distinct g.id,g.parentId,g.code,g.name,g.[desc],g.remark  ");
                 sb.Append("from {group} as g ");
                 sb.Append("left join group_user_ref as ref on g.id=ref.groupId ");
                 sb.Append("where g.parentId=@parentId");

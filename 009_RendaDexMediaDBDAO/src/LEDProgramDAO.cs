@@ -294,7 +294,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@programId", System.Data.DbType.String, 50,programId)
             };
 
-            return 1 == DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), parameters);
+            return 0 < DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), parameters);
         }
         #endregion
     }

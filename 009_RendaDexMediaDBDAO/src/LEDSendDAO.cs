@@ -80,6 +80,7 @@ namespace RendaDex.Media.DBDAO
                     model.Type = reader["type"].ToString();
                     model.SendState = reader["sendState"].ToString();
                     model.CheckState = reader["checkState"].ToString();
+                    model.BeginTime = reader["beginTime"] == DBNull.Value ? DateTime.Now : (DateTime)reader["beginTime"];
                     model.EndTime = reader["endTime"] == DBNull.Value ? DateTime.Now : (DateTime)reader["endTime"];
                     model.SendUserId = reader["sendUserId"].ToString();
                     model.CheckUserId = reader["checkUserId"].ToString();
@@ -136,6 +137,7 @@ namespace RendaDex.Media.DBDAO
                     model.Type = reader["type"].ToString();
                     model.SendState = reader["sendState"].ToString();
                     model.CheckState = reader["checkState"].ToString();
+                    model.BeginTime = reader["beginTime"] == DBNull.Value ? DateTime.Now : (DateTime)reader["beginTime"];
                     model.EndTime = reader["endTime"] == DBNull.Value ? DateTime.Now : (DateTime)reader["endTime"];
                     model.SendUserId = reader["sendUserId"].ToString();
                     model.CheckUserId = reader["checkUserId"].ToString();
@@ -175,6 +177,7 @@ namespace RendaDex.Media.DBDAO
                     model.Type = reader["type"].ToString();
                     model.SendState = reader["sendState"].ToString();
                     model.CheckState = reader["checkState"].ToString();
+                    model.BeginTime = reader["beginTime"] == DBNull.Value ? DateTime.Now : (DateTime)reader["beginTime"];
                     model.EndTime = reader["endTime"] == DBNull.Value ? DateTime.Now : (DateTime)reader["endTime"];
                     model.SendUserId = reader["sendUserId"].ToString();
                     model.CheckUserId = reader["checkUserId"].ToString();
@@ -216,6 +219,7 @@ namespace RendaDex.Media.DBDAO
                     model.Type = reader["type"].ToString();
                     model.SendState = reader["sendState"].ToString();
                     model.CheckState = reader["checkState"].ToString();
+                    model.BeginTime = reader["beginTime"] == DBNull.Value ? DateTime.Now : (DateTime)reader["beginTime"];
                     model.EndTime = reader["endTime"] == DBNull.Value ? DateTime.Now : (DateTime)reader["endTime"];
                     model.SendUserId = reader["sendUserId"].ToString();
                     model.CheckUserId = reader["checkUserId"].ToString();

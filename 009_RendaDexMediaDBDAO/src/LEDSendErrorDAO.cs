@@ -45,7 +45,7 @@ namespace RendaDex.Media.DBDAO
         public IList<LedSendErrorModel> FindByDate(DateTime date, DbConnection connection)
         {
             List<LedSendErrorModel> result = new List<LedSendErrorModel>();
-            string sql = "select * from led_sendError where CreatedTime<=@date order by CreatedTime desc";
+            string sql = "select * from led_sendError where CreatedTime>=DATE(@date) and CreatedTime<=@date order by CreatedTime desc";
             DbParameter[] parameters = new DbParameter[]{                
                  DbHelper.MakeInParameter("@date", DbType.DateTime,50, date.AddHours(23).AddMinutes(59).AddSeconds(59) )
             };

@@ -191,6 +191,7 @@ namespace RendaDex.Media.DBDAO
 			StringBuilder sb = new StringBuilder();
 			sb.AppendFormat("select count(*) from {0} as a", tableName);
 			sb.Append(" where FIND_IN_SET(a.deviceId, @deviceIds)");
+			sb.Append(" and a.logdate between @begin and @end");
 			if (!string.IsNullOrEmpty(type))
 			{
 				sb.Append(" and itemtype=@type");

@@ -183,10 +183,11 @@ namespace RendaDex.Media.DBDAO
                     model = new PlayerPasswordResult();
                     model.DeviceID = dr["deviceId"].ToString();
                     model.LastPassword = dr["lastPassword"].ToString();
-                    model.LastTime = DateTime.Parse(dr["lasttime"].ToString());
+                    // A player with no password row has NULL password columns (the left join).
+                    model.LastTime = dr["lasttime"] == DBNull.Value ? DateTime.MinValue : DateTime.Parse(dr["lasttime"].ToString());
                     model.Password = dr["password"].ToString();
-                    model.CreateTime = DateTime.Parse(dr["createtime"].ToString());
-                    model.Enable = Int32.Parse(dr["enable"].ToString());
+                    model.CreateTime = dr["createtime"] == DBNull.Value ? DateTime.MinValue : DateTime.Parse(dr["createtime"].ToString());
+                    model.Enable = dr["enable"] == DBNull.Value ? 0 : Int32.Parse(dr["enable"].ToString());
                     model.PlayerName = dr["pname"].ToString();
                     models.Add(model);
                 }

@@ -99,8 +99,8 @@ namespace RendaDex.Media.DBDAO {
                 m.DeviceId = dr["deviceId"].ToString();
                    // A null createTime reads as "" and is replaced by the current time.
                    m.CreateTime = "".Equals(dr["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dr["createTime"].ToString());
-                m.State = dr["state"] == null ? 0 : uint.Parse(dr["state"].ToString());
-                m.Variation = dr["variation"] == null ? 0 : int.Parse(dr["variation"].ToString());
+                m.State = dr["state"] == DBNull.Value ? 0 : uint.Parse(dr["state"].ToString());
+                m.Variation = dr["variation"] == DBNull.Value ? 0 : int.Parse(dr["variation"].ToString());
                 m.Platform =dr["platform"].ToString();
                 m.GroupId = dr["groupId"].ToString();
                 list.Add(m);
@@ -133,8 +133,8 @@ namespace RendaDex.Media.DBDAO {
                     m.Name = dr["name"].ToString();
                     m.DeviceId = dr["deviceId"].ToString();
                     m.CreateTime = "".Equals(dr["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dr["createTime"].ToString());
-                    m.State = dr["state"] == null ? 0 : uint.Parse(dr["state"].ToString());
-                    m.Variation = dr["variation"] == null ? 0 : int.Parse(dr["variation"].ToString());
+                    m.State = dr["state"] == DBNull.Value ? 0 : uint.Parse(dr["state"].ToString());
+                    m.Variation = dr["variation"] == DBNull.Value ? 0 : int.Parse(dr["variation"].ToString());
                     m.Platform = dr["platform"].ToString();
                     m.GroupId = dr["groupId"].ToString();
                     list.Add(m);

@@ -28,7 +28,7 @@ namespace RendaDex.Media.DBDAO
         {
             List<Tuple<String, String,int>> list = new List<Tuple<string, string,int>>();
             DateTime startDate=date.AddMinutes(-minutes);
-           string sql = "select A.deviceID,count(A.deviceID),B.Name  from player_variation as A inner join player as B on A.deviceID=B.deviceID where A.variation=-1 and A.logdate between @start and @end group by A.deviceID,A.variation having count(A.deviceId)>@count";
+           string sql = "select A.deviceID,count(A.deviceID),B.Name  from player_variation as A inner join player as B on A.deviceID=B.deviceID where A.variation=-1 and A.logdate between @start and @end group by A.deviceID,A.variation,B.Name having count(A.deviceId)>@count";
             DbParameter[] parms = {
                                        DbHelper.MakeInParameter("@start", DbType.DateTime, 0, startDate),
                                        DbHelper.MakeInParameter("@end", DbType.DateTime, 0, date),

@@ -595,6 +595,8 @@ namespace RendaDex.Media.DBDAO
                     if (state.Contains("i")) stateList.Add("p.state=@Interation");
                     if (stateList.Count > 0)
                         strSql.Append(" where " + "(" + string.Join(" or ", stateList.ToArray()) + ")" + " and p.createUserId= @userId ");
+                    else
+                        strSql.Append(" where p.createUserId=@userId");
                 }
                 else
                 {
@@ -663,6 +665,8 @@ namespace RendaDex.Media.DBDAO
                 if (state.Contains("i")) stateList.Add("p.state=@Interation");
                 if (stateList.Count > 0)
                     strSql.Append(" where " + "(" + string.Join(" or ", stateList.ToArray()) + ")" + " and p.createUserId=@userId");
+                else
+                    strSql.Append(" where p.createUserId=@userId");
             }
             else {
                 // With a null state only the creator filter applies.
@@ -722,7 +726,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@oldCategoryId", DbType.String, 64, oldCategoryId)
                                        };
 
-            return 1 == DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), parameters);
+            return 0 < DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), parameters);
         }
         /// <summary>
         /// 修改节目备注

@@ -52,6 +52,7 @@ namespace RendaDex.Media.DBDAO
             if (exitModel != null)
             {
                 exitModel.IsSend = model.IsSend;
+                exitModel.Number = model.Number;
                 exitModel.CreateTime = model.CreateTime;
                 exitModel.Business = model.Business;
                 exitModel.Window = model.Window;
@@ -238,14 +239,13 @@ namespace RendaDex.Media.DBDAO
 
         public bool UpdateBusinessCount(List<QueueModel> modes, DbConnection connection)
         {
-            List<string> ids = new List<string>();
-            int count = 0;
+            // Each row gets its own model's count; true when any row was updated.
+            bool updated = false;
             foreach (QueueModel model in modes)
             {
-                count = model.BusinessCount;
-                ids.Add(model.Id);
+                updated |= SetUpdateBusinessCountN(new List<string> { model.Id }, model.BusinessCount, connection);
             }
-            return SetUpdateBusinessCountN(ids, count, connection);
+            return updated;
         }
 
         private bool SetUpdateBusinessCountN(List<string> ids, int v, DbConnection connection)

@@ -250,7 +250,7 @@ namespace RendaDex.Media.DBDAO
 			List<ResourceModel> listResult = new List<ResourceModel>();
             string strSql = string.Format(@"SELECT * FROM resources where path like concat(@folderPath,'%')");
 			DbParameter[] parameters = {
-				DbHelper.MakeInParameter("@folderPath",DbType.String,1000,folderPath)
+				DbHelper.MakeInParameter("@folderPath",DbType.String,1000,folderPath.ToLower())
 			};
 			using (DbDataReader dataReadr = DbHelper.ExecuteReader(connection,
 				CommandType.Text,
@@ -283,7 +283,7 @@ namespace RendaDex.Media.DBDAO
 			if (!string.IsNullOrEmpty(likePath)) {
 				strSql += " WHERE path like concat(@path,'%')";
 				DbParameter[] parameters = {
-				DbHelper.MakeInParameter("@path",DbType.String,128,likePath)
+				DbHelper.MakeInParameter("@path",DbType.String,128,likePath.ToLower())
 			};
 		return Convert.ToInt32(DbHelper.ExecuteScalar(connection,
 			CommandType.Text,

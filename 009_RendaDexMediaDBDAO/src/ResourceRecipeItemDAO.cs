@@ -275,7 +275,7 @@ namespace RendaDex.Media.DBDAO
             DbParameter[] parameters = { 
                 DbHelper.MakeInParameter("@state", DbType.String, 20, "checked"),
                 DbHelper.MakeInParameter("@checkUserId", DbType.String,64, userID),
-                DbHelper.MakeInParameter("@checkTime", DbType.Date, 50, dateTime) ,
+                DbHelper.MakeInParameter("@checkTime", DbType.DateTime, 50, dateTime) ,
 				DbHelper.MakeInParameter("@idSet", DbType.String, 1000,string.Join(",", idSet.ToArray()))  
 			};
             int rows = 0;
@@ -299,7 +299,7 @@ namespace RendaDex.Media.DBDAO
             DbParameter[] parameters = { 
                 DbHelper.MakeInParameter("@state", DbType.String, 64, "rejected"),
                 DbHelper.MakeInParameter("@unCheckUserId", DbType.String,64, userID),
-                DbHelper.MakeInParameter("@unCheckTime", DbType.Date, 50, dateTime) ,
+                DbHelper.MakeInParameter("@unCheckTime", DbType.DateTime, 50, dateTime) ,
 				DbHelper.MakeInParameter("@idSet", DbType.String, 1000,string.Join(",", idSet.ToArray()))  
 			};
             int rows = 0;
@@ -332,7 +332,7 @@ namespace RendaDex.Media.DBDAO
                     model.Name = dr["name"].ToString();
                     model.State = dr["state"].ToString();
                     model.Path = dr["path"].ToString();
-                    model.Length = int.Parse(dr["length"].ToString());
+                    model.Length = decimal.Parse(dr["length"].ToString());
                     model.Volume = int.Parse(dr["volume"].ToString());
                     model.Priority = int.Parse(dr["priority"].ToString());
                     model.CheckUserId = dr["checkUserId"].ToString();
@@ -381,23 +381,23 @@ namespace RendaDex.Media.DBDAO
                     // A count that cannot be parsed is taken as 1.
                     if (!int.TryParse(dr["num"].ToString(), out num)) num = 1;
                     // A null or empty item state (DBNull reads as an empty string) is counted
-                    // under "empty".
+                    // under "empty"; the two come as two groups.
                     if (!string.IsNullOrEmpty(state))
                     {
                         dic.Add(state, num);
                     }
                     else
                     {
-                        dic.Add("empty", num);
+                        dic["empty"] = (dic.ContainsKey("empty") ? dic["empty"] : 0) + num;
                     }
                 }
             }
             
-                // With no item rows the parent is left untouched and false is returned. Only
+                // With no item rows the parent is set to "empty", as DeleteByRecipeId does. Only
                 // "empty", "unchecked", "checked" and "rejected" are counted, so items in any
                 // other state add nothing to sum, and a recipe holding only such items is set to
                 // "empty".
-                if (dic.Count == 0) return false;
+                if (dic.Count == 0) return base.UpdateField(TABLE_PARENT_NAME, "id", rid, "state", "empty", connection);
                 int sum = 0, ch = 0, uc = 0, rj = 0, em = 0;
                 if (dic.ContainsKey("empty")) em = dic["empty"];
                 if (dic.ContainsKey("unchecked")) uc = dic["unchecked"];

@@ -130,7 +130,7 @@ namespace RendaDex.Media.DBDAO
             StringBuilder sql = new StringBuilder();
             sql.Append("select id,name,state from role ");
             if (!string.IsNullOrEmpty(filter))
-                sql.Append("where " + filter);
+                sql.Append("where " + filter + " ");
             if (!string.IsNullOrEmpty(sort))
                 sql.Append(string.Format("order by {0} {1} ", sort, direction));
             sql.Append(string.Format("limit {0},{1}", start, limit));

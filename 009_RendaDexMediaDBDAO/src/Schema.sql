@@ -739,8 +739,7 @@ CREATE TABLE wifiboarddatacontext (
   name VARCHAR(255),
   content TEXT,
   catalog VARCHAR(255),
-  modifytime DATETIME,
-  mac VARCHAR(50)
+  modifytime DATETIME
 );
 
 -- The data context bound to each board: one a board, so a new binding replaces the old one.

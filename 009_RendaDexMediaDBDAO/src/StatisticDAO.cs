@@ -429,11 +429,12 @@ namespace RendaDex.Media.DBDAO
         public List<StatModel> StatItemType(List<string> deviceIds, DateTime startDate, DateTime endDate, DbConnection connection)
         {
             List<StatModel> stats = new List<StatModel>();
+            // A copy of the caller's list has each id wrapped in single quotes, as the procedure
+            // matches them; the caller's list is left as it is. The other procedures here receive
+            // the ids unquoted.
+            deviceIds = new List<string>(deviceIds);
             for (int i = 0; i < deviceIds.Count; i++)
             {
-                // This rewrites the caller's list in place, wrapping each id in single quotes. The
-                // caller sees the quoted ids afterwards, and a second call with the same list
-                // quotes them again. The other procedures here receive the ids unquoted.
                 deviceIds[i] = string.Format("'{0}'", deviceIds[i]);
             }
             string sql = $"proc_face_stat_itemType";

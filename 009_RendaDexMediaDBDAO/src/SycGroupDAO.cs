@@ -425,8 +425,10 @@ namespace RendaDex.Media.DBDAO
         /// <returns></returns>
         public List<SycGroupModel> FindExistPlayers(string groupId, List<string> deviceIds, DbConnection connection)
         {
+            // No device can exist in the group, and "in ()" is no SQL.
+            if (deviceIds.Count == 0) return new List<SycGroupModel>();
             StringBuilder sql = new StringBuilder();
-            sql.Append("select * from sysconfig where `tagkey` like concat(@_SYCGROUPPLAYERPREFIX,'%') ");
+            sql.Append("select * from sysconfig where `tagkey` like concat(@_SYCGROUPPLAYERPREFIX,'%') and `name`=@name ");
             List<DbParameter> parameters = new List<DbParameter> {
                     DbHelper.MakeInParameter("@name",DbType.String,200,groupId),
                     DbHelper.MakeInParameter("@_SYCGROUPPLAYERPREFIX",DbType.String,200,_SYCGROUPPLAYERPREFIX)

@@ -185,9 +185,8 @@ namespace RendaDex.Media.DBDAO
             DbParameter[] param ={
                   DbHelper.MakeInParameter("@lineId",DbType.String,200,timeline)                
                                   };
-            // The method returns true only when exactly one row is deleted, so a timeline with
-            // zero or several parts reports false even though all of its parts are removed.
-            return 1 == DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), param);
+            // True once the delete has run, whether the timeline had no, one or several parts.
+            return 0 <= DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), param);
         }
 
 

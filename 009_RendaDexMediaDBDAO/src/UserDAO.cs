@@ -353,7 +353,7 @@ namespace RendaDex.Media.DBDAO
             // Filter goes into the SQL verbatim after where, so every placeholder it uses must
             // have a matching entry in parameters.
             if (!String.IsNullOrEmpty(filter))
-                sqlBuilder.Append("where " + filter);
+                sqlBuilder.Append("where " + filter + " ");
 
             if (!string.IsNullOrEmpty(sort))
                 sqlBuilder.Append(string.Format("order by {0} {1} ", CheckSortColumn(sort), CheckSortDirection(direction)));

@@ -27,7 +27,7 @@ namespace RendaDex.Media.DBDAO
             StringBuilder sql = new StringBuilder("DELETE w,dt FROM wifiboard w LEFT JOIN wifiboard2datacontext dt ON w.mac = dt.mac WHERE w.mac = @mac");
             var param = DbHelper.MakeInParameter("@mac", DbType.String, 50, m.mac);
 
-            return DbHelper.ExecuteNonQuery(CommandType.Text, sql.ToString(), param);
+            return DbHelper.ExecuteNonQuery(conn, CommandType.Text, sql.ToString(), param);
         }
 
         public int Delete(DbConnection conn, ICollection<string> macs)
@@ -45,7 +45,7 @@ namespace RendaDex.Media.DBDAO
             }
             sql[sql.Length - 1] = ')';
 
-            return DbHelper.ExecuteNonQuery(CommandType.Text, sql.ToString(), paramses.ToArray());
+            return DbHelper.ExecuteNonQuery(conn, CommandType.Text, sql.ToString(), paramses.ToArray());
         }
 
         public IList<WifiBoardModel> GetAll(DbConnection conn, out int total, int start = 0, int count = 1000, params string[] mac)
@@ -130,11 +130,12 @@ namespace RendaDex.Media.DBDAO
                         };
 
                 // battery, sleeptime, temperature and downloadstate are added only when present. A
-                // null value adds neither the column nor its placeholder.
+                // null value adds neither the column nor its placeholder. The column list is written
+                // once, from the first row, so the rows must carry the same of these.
                 if (x.battery.HasValue)
                 {
                     var param_battery = DbHelper.MakeInParameter(string.Format("{1}battery_{0}", i, prefix), DbType.Double, 0, x.battery);
-                    fields.Append(",battery");
+                    if (i == 0) fields.Append(",battery");
                     valuePlaceHolder.AppendFormat(",{0}", param_battery.ParameterName);
                     localParams.Add(param_battery);
                 }
@@ -142,7 +143,7 @@ namespace RendaDex.Media.DBDAO
                 if (x.sleeptime.HasValue)
                 {
                     var param_sleeptime = DbHelper.MakeInParameter(string.Format("{1}sleeptime_{0}", i, prefix), DbType.Int32, 0, x.sleeptime.Value);
-                    fields.Append(",sleeptime");
+                    if (i == 0) fields.Append(",sleeptime");
                     valuePlaceHolder.AppendFormat(",{0}", param_sleeptime.ParameterName);
                     localParams.Add(param_sleeptime);
                 }
@@ -150,7 +151,7 @@ namespace RendaDex.Media.DBDAO
                 if (x.temperature.HasValue)
                 {
                     var param_temperature = DbHelper.MakeInParameter(string.Format("{1}temperature_{0}", i, prefix), DbType.Double, 0, x.temperature.Value);
-                    fields.Append(",temperature");
+                    if (i == 0) fields.Append(",temperature");
                     valuePlaceHolder.AppendFormat(",{0}", param_temperature.ParameterName);
                     localParams.Add(param_temperature);
                 }
@@ -158,14 +159,14 @@ namespace RendaDex.Media.DBDAO
                 if(x.downloadstate != null)
                 {
                     var param_downloadstate = DbHelper.MakeInParameter(string.Format("{1}downloadstate_{0}", i, prefix), DbType.String, 0, x.downloadstate);
-                    fields.Append(",downloadstate");
+                    if (i == 0) fields.Append(",downloadstate");
                     valuePlaceHolder.AppendFormat(",{0}", param_downloadstate.ParameterName);
                     localParams.Add(param_downloadstate);
                 }
                
                 l.AddRange(localParams);
                                                
-                fields.Append(')');
+                if (i == 0) fields.Append(')');
                 valuePlaceHolder.Append("),");
 
                 ++i;
@@ -290,13 +291,13 @@ VALUES
 
             if (m.temperature.HasValue)
             {
-                sql.Append(" temperature=@temperature, ");
+                sql.Append(" temperature=@temperature,");
                 ps.Add(DbHelper.MakeInParameter("@temperature", DbType.Double, 0, m.temperature.Value));
             }
 
             if(m.downloadstate != null)
             {
-                sql.Append(" downloadstate=@downloadstate, ");
+                sql.Append(" downloadstate=@downloadstate,");
                 ps.Add(DbHelper.MakeInParameter("@downloadstate", DbType.String, 0, m.downloadstate));
             }
 

@@ -208,8 +208,9 @@ SELECT
     wdt.content,
     wdt.modifytime
 FROM wifiboarddatacontext wdt 
+    JOIN wifiboard2datacontext w2t ON wdt.id = w2t.datacontextid
     RIGHT JOIN wifiboard 
-    ON wdt.mac=wifiboard.mac");
+    ON w2t.mac=wifiboard.mac");
             // A filter on wdt.catalog drops the boards that have no data set, since their wdt
             // columns are NULL.
             if (!string.IsNullOrEmpty(catalog))

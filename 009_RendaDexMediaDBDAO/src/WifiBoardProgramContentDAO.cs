@@ -68,7 +68,7 @@ namespace RendaDex.Media.DBDAO
             DbParameter pid = RendaDex.DBUtility.DbHelper.MakeInParameter("@pid", DbType.String, 255, m.programid);
             DbParameter contentp = RendaDex.DBUtility.DbHelper.MakeInParameter("@content", DbType.String, 255, m.content);
             DbParameter thumbnailp = RendaDex.DBUtility.DbHelper.MakeInParameter("@thumbnail", DbType.Binary, 1024, m.thumbnail);
-            DbParameter categoryname = RendaDex.DBUtility.DbHelper.MakeInParameter("@categoryname", DbType.Binary, 1024, m.categoryname);
+            DbParameter categoryname = RendaDex.DBUtility.DbHelper.MakeInParameter("@categoryname", DbType.String, 1024, m.categoryname);
 
             return DbHelper.ExecuteNonQuery(conn, CommandType.Text, sbsql.ToString(), pid, contentp, thumbnailp, categoryname);
         }

@@ -105,7 +105,7 @@ namespace RendaDex.Media.DBDAO
             // start and limit are ints, so formatting them into the text adds only digits and a
             // minus sign.
             sql.AppendFormat("LIMIT {0},{1}", start, limit);
-            total = GetTotal(conn, "wifiboard_program", null);
+            total = GetTotal(conn, "wifiboard_program", dp == null ? null : "name LIKE CONCAT('%', @name,'%')", dp);
             return FillCollection<Model.DB.WifiBoardProgram>(conn, CommandType.Text, PrepareSql(sql.ToString()), dp);
         }
 

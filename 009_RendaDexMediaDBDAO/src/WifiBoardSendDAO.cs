@@ -180,7 +180,7 @@ INSERT INTO wifiboardsendhis(mac,name,programid,programname,snapshot,sendtime,up
             DbParameter p_start = DbHelper.MakeInParameter("@start", DbType.Int32, 0, start);
             DbParameter p_limit = DbHelper.MakeInParameter("@limit", DbType.Int32, 0, limit);
 
-            total = GetTotal(conn, "wifiboardsend", null);
+            total = GetTotal(conn, "wifiboardsend", "createtime BETWEEN @starttime AND @endtime", p_starttime, p_endtime);
             using (DbDataReader reader = DbHelper.ExecuteReader(conn, CommandType.Text, PrepareSql(sql), p_starttime, p_endtime, p_start, p_limit))
             {
                 models = FillCollection<WifiBoardSend>(reader);
@@ -209,7 +209,7 @@ INSERT INTO wifiboardsendhis(mac,name,programid,programname,snapshot,sendtime,up
             d_params.Add(p_start);
             d_params.Add(p_limit);
             DbParameter p_totalname = DbHelper.MakeInParameter("@name", DbType.String, 50, name ?? string.Empty);
-            total = Convert.ToInt32(DbHelper.ExecuteScalar(conn, CommandType.Text, "SELECT count(1) FROM wifiboardsendhis WHERE name = @name", p_totalname));
+            total = Convert.ToInt32(DbHelper.ExecuteScalar(conn, CommandType.Text, "SELECT count(1) FROM wifiboardsendhis WHERE updatetime BETWEEN @starttime AND @endtime AND (@name = '' OR name LIKE CONCAT('%', @name,'%'))", p_totalname, p_starttime, p_endtime));
             return FillCollection<WifiBoardSendHis>(conn, CommandType.Text, sql.ToString(), d_params.ToArray());
         }
         /// <summary>
@@ -265,15 +265,15 @@ WHERE mac=@mac ");
             return DbHelper.ExecuteNonQuery(conn, CommandType.Text, sql, p_name, p_mac,p_id, p_sendtime);
         }
         /// <summary>
-        /// Overwrites name, snapshot, updatetime, state and remark on every row the WHERE clause
-        /// matches, and returns that count.
+        /// Overwrites name, snapshot, updatetime, state and remark of the history row with this mac
+        /// and id, and returns that count.
         /// </summary>
         public int UpdateHis(DbConnection conn, WifiBoardSendHis model)
         {
             string sql = @"
 UPDATE wifiboardsendhis SET
  name=@name, snapshot=@snapshot, updatetime=@updatetime, state=@state, remark=@remark
-WHERE mac=@mac OR id=@id";
+WHERE mac=@mac AND id=@id";
             DbParameter p_name = DbHelper.MakeInParameter("@name", DbType.String, 0, model.name);
             DbParameter p_snaphot = DbHelper.MakeInParameter("@snapshot", DbType.Binary, 0, model.snapshot);
             DbParameter p_updateTime = DbHelper.MakeInParameter("@updatetime", DbType.DateTime, 0, model.updatetime);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
@@ -26,6 +27,11 @@ namespace RendaDex.Tests.DBDAO
             public DateTime Made { get; set; }
         }
 
+        public class Blob
+        {
+            public byte[] Data { get; set; }
+        }
+
         static DbConnection OpenWithRows()
         {
             var connection = Db.Open();
@@ -50,6 +56,21 @@ namespace RendaDex.Tests.DBDAO
                     Assert.Equal("a -1", first.Id + " " + first.count);
                 }
             }
+        }
+
+        [Fact]
+        public void FieldReadersKeepTheDefaultForNoRowOrANullColumnAndByteArraysAreBoundAsBinary()
+        {
+            var dao = new DAO();
+            var fallback = new DateTime(2000, 1, 1);
+            using (var connection = OpenWithRows())
+            {
+                Db.Run(connection, "INSERT INTO basedao_rows VALUES ('n', NULL, NULL)");
+                Assert.Equal("5 -1 -1", dao.FieldInt32("basedao_rows", "Count", "Id", "a", connection, -1) + " " + dao.FieldInt32("basedao_rows", "Count", "Id", "x", connection, -1) + " " + dao.FieldInt32("basedao_rows", "Count", "Id", "n", connection, -1));
+                Assert.Equal("6 -1 -1", dao.FieldInt64("basedao_rows", "Count", "Id", "b", connection, -1) + " " + dao.FieldInt64("basedao_rows", "Count", "Id", "x", connection, -1) + " " + dao.FieldInt64("basedao_rows", "Count", "Id", "n", connection, -1));
+                Assert.Equal(new[] { new DateTime(2021, 1, 1), fallback, fallback }, new[] { "b", "x", "n" }.Select(id => dao.TryFieldDateTime("basedao_rows", "Made", "Id", id, connection, fallback)));
+            }
+            Assert.Equal(DbType.Binary, dao.MakeInParameters(new List<object> { new Blob { Data = new byte[] { 1 } } }).Single().DbType);
         }
 
         [Fact]

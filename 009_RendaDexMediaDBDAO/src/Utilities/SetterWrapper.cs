@@ -120,7 +120,7 @@ namespace RendaDex.Media.DBDAO.Utilities
                     {
                         if (value is string)
                         {
-                            var m = to.GetMethod("Parse", BindingFlags.Static | BindingFlags.Public);
+                            var m = to.GetMethod("Parse", new[] { typeof(string) });
                             if (m != null)
                                 outvalue = (T)m.Invoke(null, new object[] { value });
                         }

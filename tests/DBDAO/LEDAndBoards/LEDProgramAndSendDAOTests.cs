@@ -30,7 +30,7 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
                 string content = new string('a', 2000) + new string('b', 2000) + new string('c', 500);
                 Assert.True(dao.AddProgramContent(id, content, connection));
                 Assert.Equal(content, dao.FindProgramContent(id, connection));
-                dao.DeleteProgramContent(id, connection);
+                Assert.True(dao.DeleteProgramContent(id, connection));
                 Assert.Equal("", dao.FindProgramContent(id, connection));
 
                 Assert.True(dao.Delete(id, connection));
@@ -60,9 +60,9 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
                 Assert.True(dao.CheckById(early, "checker", Day.AddDays(3), connection));
                 Assert.True(dao.UncheckById(late, "unchecker", Day.AddDays(4), connection));
                 var found = dao.FindById(early, connection);
-                Assert.Equal("front send sent checked checker " + Day.AddDays(3) + " 3 abc 1 b", string.Join(" ", found.LedName, found.Name, found.SendState, found.CheckState, found.CheckUserId, found.CheckTime, found.Len, found.Data, found.Order, found.Batch));
+                Assert.Equal("front send sent checked checker " + Day.AddDays(3) + " 3 abc 1 b " + Day, string.Join(" ", found.LedName, found.Name, found.SendState, found.CheckState, found.CheckUserId, found.CheckTime, found.Len, found.Data, found.Order, found.Batch, found.BeginTime));
                 found = dao.FindByDeviceId(device, connection).Single(s => s.Id == late);
-                Assert.Equal("unchecked unchecker " + Day.AddDays(4), found.CheckState + " " + found.UncheckUserId + " " + found.UncheckTime);
+                Assert.Equal("unchecked unchecker " + Day.AddDays(4) + " " + Day.AddDays(2), found.CheckState + " " + found.UncheckUserId + " " + found.UncheckTime + " " + found.BeginTime);
 
                 Assert.True(dao.DeleteById(early, connection) && dao.DeleteById(late, connection));
                 Assert.Null(dao.FindById(early, connection));
@@ -72,7 +72,7 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
         }
 
         [Fact]
-        public void StoresFindsAndRemovesSendErrorsNewestFirstAndFindsThoseUpToTheEndOfADay()
+        public void StoresFindsAndRemovesSendErrorsNewestFirstAndFindsThoseOfADay()
         {
             var dao = new LEDSendErrorDAO();
             string led = Guid.NewGuid().ToString();
@@ -81,13 +81,14 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
             using (var connection = Db.Open())
             {
                 string sameDay = dao.Add(error(Day.Date.AddHours(23)), connection), nextDay = dao.Add(error(Day.Date.AddDays(1)), connection);
+                string dayBefore = dao.Add(error(Day.Date.AddHours(-1)), connection);
 
                 Assert.Equal(new[] { sameDay }, dao.FindByDate(Day.Date, connection).Where(e => e.LedName == led).Select(e => e.ID));
                 var all = dao.Find(connection).Where(e => e.LedName == led).ToList();
-                Assert.Equal(new[] { nextDay, sameDay }, all.Select(e => e.ID));
+                Assert.Equal(new[] { nextDay, sameDay, dayBefore }, all.Select(e => e.ID));
                 Assert.Equal("p timeout " + text, all[1].ProgramName + " " + all[1].ErrorType + " " + all[1].ErrorContent);
 
-                Assert.True(dao.DeleteById(sameDay, connection) && dao.DeleteById(nextDay, connection));
+                Assert.True(dao.DeleteById(sameDay, connection) && dao.DeleteById(nextDay, connection) && dao.DeleteById(dayBefore, connection));
                 Assert.DoesNotContain(dao.Find(connection), e => e.LedName == led);
             }
         }

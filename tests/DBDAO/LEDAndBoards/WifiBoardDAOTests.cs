@@ -24,16 +24,17 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
         public void StoresReportsGroupsRenamesAndRemovesBoards()
         {
             var dao = new WifiBoardDAO();
-            string mac = Mac(), other = Mac();
+            string mac = Mac(), other = Mac(), third = Mac();
             int group = new Random().Next(1000000, int.MaxValue), total;
             using (var connection = Db.Open())
             {
-                Assert.Equal(1, dao.ReplaceInto(connection, Board(mac)));
+                Assert.Equal(2, dao.ReplaceInto(connection, Board(mac), Board(third)));
                 var board = dao.GetAll(connection, out total, 0, 10, mac).Single();
                 Assert.Equal("1 1 board 2.9 ", total + " " + board.mode + " " + board.name + " " + board.width + " " + board.battery);
 
                 Assert.Equal(2, dao.ReportOrNew(connection, new WifiBoardModel { mac = mac, battery = 3.5, temperature = 20 }));
                 Assert.Equal(1, dao.ReportOrNew(connection, Board(other)));
+                Assert.Equal(1, dao.Report(connection, new WifiBoardModel { mac = mac, sleeptime = 60, temperature = 20 }));
                 Assert.Equal(1, dao.Rename(connection, "renamed", mac));
                 Assert.Equal(1, dao.Report(connection, new WifiBoardModel { mac = mac, sleeptime = 60, downloadstate = "done", lastreporttime = Day.AddDays(1) }));
                 Assert.Equal(2, dao.MoveGroup(connection, new[] { mac, other }, group));
@@ -42,9 +43,16 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
                 board = page.Single();
                 Assert.Equal("2 renamed 3.5 20 60 done " + Day.AddDays(1), total + " " + board.name + " " + board.battery + " " + board.temperature + " " + board.sleeptime + " " + board.downloadstate + " " + board.lastreporttime);
 
+                using (var transaction = connection.BeginTransaction())
+                {
+                    Assert.Equal(1, dao.Delete(connection, board));
+                    Assert.Equal(1, dao.Delete(connection, new[] { other }));
+                    transaction.Rollback();
+                }
+                Assert.Equal(2, dao.GetAll(connection, out total, 0, 10, mac, other).Count);
                 Assert.Equal(1, dao.Delete(connection, board));
-                Assert.Equal(1, dao.Delete(connection, new[] { other }));
-                Assert.Empty(dao.GetAll(connection, out total, 0, 10, mac, other));
+                Assert.Equal(2, dao.Delete(connection, new[] { other, third }));
+                Assert.Empty(dao.GetAll(connection, out total, 0, 10, mac, other, third));
                 Assert.Equal(0, total);
             }
         }
@@ -80,7 +88,7 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
                 Assert.Equal(1, dao.BindDatacontextToBoard(connection, mac, added[0]));
                 Assert.Equal(2, dao.BindDatacontextToBoard(connection, mac, added[1]));
                 Assert.Equal("b2 {\"b\":2}", dao.Get(connection, mac).Select(d => d.name + " " + d.content).Single());
-                Assert.Contains(dao.GetByCatalog(connection, null), d => d.mac == mac && d.devicename == "board");
+                Assert.Equal("b2 board", dao.GetByCatalog(connection, catalog).Where(d => d.mac == mac).Select(d => d.name + " " + d.devicename).Single());
                 Assert.Equal(1, dao.RemoveBind(connection, mac));
                 Assert.Empty(dao.Get(connection, mac));
 

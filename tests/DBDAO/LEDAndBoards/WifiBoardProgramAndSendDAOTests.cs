@@ -21,6 +21,7 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
             using (var connection = Db.Open())
             {
                 Assert.Equal(1, dao.Add(new WifiBoardProgram { id = id, name = "program " + id, modifyTime = Day, categoryName = "c", categoryid = 7 }, connection));
+                Assert.Equal(1, dao.Add(new WifiBoardProgram { id = id + "x", name = "other", modifyTime = Day }, connection));
                 var found = dao.Get(id, connection);
                 Assert.Equal("program " + id + " 0 '' " + Day, found.name + " " + found.T1 + " '" + found.bak + "' " + found.modifyTime);
                 found.remark = "r";
@@ -29,9 +30,10 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
                 Assert.Equal(1, dao.Update(found, connection));
                 var searched = dao.Search(id.Substring(3, 20), 0, 10, out total, connection).Single();
                 Assert.Equal("r 3 d 0", searched.remark + " " + searched.T3 + " " + searched.categoryName + " " + searched.categoryid);
-                Assert.True(total >= 1);
+                Assert.Equal(1, total);
 
                 Assert.Equal(1, dao.Delete(id, connection));
+                dao.Delete(id + "x", connection);
                 Assert.Null(dao.Get(id, connection));
                 Assert.Equal(0, dao.Delete("", connection));
             }
@@ -87,6 +89,8 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
                 Assert.Equal("2 " + Day.AddHours(1), total + " " + latest.createtime);
                 Assert.Equal(1, Convert.ToInt32(dao.GetScala(connection, mac)));
                 Assert.Equal(2, dao.GetAll(connection, Day, Day.AddDays(1), 0, 1000, out total).Count(s => s.mac == mac));
+                Assert.Equal(1, dao.GetAll(connection, Day, Day.AddMinutes(30), 0, 1000, out total).Count);
+                Assert.Equal(1, total);
                 latest.name = "sent";
                 latest.sendtime = Day.AddHours(2);
                 Assert.Equal(1, dao.Update(connection, latest));
@@ -103,8 +107,11 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
                 Assert.Equal("first 2 1 left", older.remark + " " + older.snapshot.Length + " " + older.synchronizecontents + " " + older.refreshside);
                 Assert.Equal(2, dao.GetHis(connection, mac, Day, Day.AddDays(1), 0, 10, out total).Count);
                 Assert.Equal(2, total);
+                Assert.Equal(1, dao.GetHis(connection, mac.Substring(2, 6), Day, Day.AddHours(1), 0, 10, out total).Count);
+                Assert.Equal(1, total);
                 older.state = 2;
-                Assert.Equal(2, dao.UpdateHis(connection, older));
+                Assert.Equal(1, dao.UpdateHis(connection, older));
+                Assert.Equal("second", dao.GetRecentHis(connection, mac, Day, Day.AddDays(1), 0, 1).remark);
 
                 Assert.Equal(1, dao.Delete(connection, mac));
                 Assert.Null(dao.GetScala(connection, mac));

@@ -31,6 +31,8 @@ namespace RendaDex.Tests.DBDAO.PlayerOperations
                 var changed = dao.Find(new List<string> { device, "none" }, connection).Single();
                 Assert.Equal("two one 0", changed.Password + " " + changed.LastPassword + " " + changed.Enable);
                 Assert.Equal(tag + "a", dao.Find4Player(new List<string> { device }, connection).Single().PlayerName);
+                Rows.Player(connection, tag, "b", 1);
+                Assert.Equal("0:two 0:", string.Join(" ", dao.Find4Player(null, connection).Where(p => p.PlayerName.StartsWith(tag)).OrderBy(p => p.PlayerName).Select(p => p.Enable + ":" + p.Password)));
 
                 Assert.Null(dao.FindByDeviceID(tag + "none", connection));
                 Assert.Throws<InvalidOperationException>(() => dao.Find(new List<string>(), connection));

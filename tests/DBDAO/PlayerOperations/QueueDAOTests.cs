@@ -30,19 +30,22 @@ namespace RendaDex.Tests.DBDAO.PlayerOperations
                 dao.Add(Number(device, "A002", 1), connection);
 
                 first.Window = "w2";
+                first.Number = "A011";
                 Assert.Equal(id, dao.Add(first, connection));
                 var found = dao.FindByID(id, connection);
-                Assert.Equal("A001 w2 9 False", found.Number + " " + found.Window + " " + found.AllCount + " " + found.IsSend);
+                Assert.Equal("A011 w2 9 False", found.Number + " " + found.Window + " " + found.AllCount + " " + found.IsSend);
 
                 var unsent = dao.FindUnSend(device, connection);
-                Assert.Equal(new[] { "A002", "A001" }, unsent.Select(q => q.Number));
+                Assert.Equal(new[] { "A002", "A011" }, unsent.Select(q => q.Number));
                 Assert.Equal(tag + "a 1", unsent[0].PlayerName + " " + unsent[0].CreateTime.Minute);
                 Assert.True(dao.SetSendState(unsent.Select(q => q.Id).ToList(), connection));
                 Assert.Empty(dao.FindUnSend(device, connection));
                 Assert.True(dao.UpdateSendState(new List<QueueModel> { found }, connection));
                 found.BusinessCount = 5;
-                Assert.True(dao.UpdateBusinessCount(new List<QueueModel> { found }, connection));
-                Assert.Equal("A001 5", string.Join(",", dao.FindUnSend(device, connection).Select(q => q.Number + " " + q.BusinessCount)));
+                unsent[0].BusinessCount = 7;
+                Assert.True(dao.UpdateBusinessCount(new List<QueueModel> { found, unsent[0] }, connection));
+                Assert.Equal("A011 5", string.Join(",", dao.FindUnSend(device, connection).Select(q => q.Number + " " + q.BusinessCount)));
+                Assert.Equal(7, dao.FindByID(unsent[0].Id, connection).BusinessCount);
 
                 Assert.True(dao.Delete(id, connection));
                 Assert.Null(dao.FindByID(id, connection));

@@ -38,6 +38,8 @@ namespace RendaDex.Tests.DBDAO.PlayerOperations
                 Assert.Equal(tag + "db 3", players[0].Value + " " + players.Count);
                 Assert.Equal("1", dao.FindPlayerByDeviceId(tag + "db", connection).State);
                 Assert.Equal(new[] { tag + "da" }, dao.FindExistPlayers(group.TagKey, new List<string> { tag + "da", tag + "dz" }, connection).Select(p => p.Value));
+                Assert.Empty(dao.FindExistPlayers(tag + "other", new List<string> { tag + "da" }, connection));
+                Assert.Empty(dao.FindExistPlayers(group.TagKey, new List<string>(), connection));
 
                 Assert.True(dao.DeletePlayerByDeviceIds(group.TagKey, new List<string> { tag + "da" }, connection));
                 Assert.Equal(2, dao.GetCountByGroupId(group.TagKey, "", connection));

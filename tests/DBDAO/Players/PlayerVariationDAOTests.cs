@@ -28,8 +28,17 @@ namespace RendaDex.Tests.DBDAO.Players
                 players.SetState(often.DeviceId + "$0$-1$x", connection);
                 players.SetState(often.DeviceId + "$1$1$x", connection);
 
-                var warned = dao.FindWarn(10, 3, DateTime.Now.AddMinutes(1), connection).Where(t => t.Item1 == often.DeviceId || t.Item1 == seldom.DeviceId);
-                Assert.Equal(new[] { Tuple.Create(often.DeviceId, "often", 4) }, warned);
+                // As on MySQL, whose default SQL mode holds ONLY_FULL_GROUP_BY.
+                Db.Run(connection, "SET SESSION sql_mode = 'ONLY_FULL_GROUP_BY'");
+                try
+                {
+                    var warned = dao.FindWarn(10, 3, DateTime.Now.AddMinutes(1), connection).Where(t => t.Item1 == often.DeviceId || t.Item1 == seldom.DeviceId);
+                    Assert.Equal(new[] { Tuple.Create(often.DeviceId, "often", 4) }, warned);
+                }
+                finally
+                {
+                    Db.Run(connection, "SET SESSION sql_mode = DEFAULT");
+                }
                 Assert.Empty(dao.FindWarn(10, 3, DateTime.Now.AddMinutes(-20), connection).Where(t => t.Item1 == often.DeviceId));
                 Assert.Empty(dao.Find(often.DeviceId, DateTime.Today, DateTime.Now.AddMinutes(1), connection));
 

@@ -65,6 +65,8 @@ namespace RendaDex.Tests.DBDAO.Programs
                 Assert.Equal("l,n", names(dao.FindByStateUserId("nl", user, connection)));
                 Assert.Equal("i,l,n", names(dao.FindByStateUserId(null, user, connection)));
                 Assert.Equal("n,o", names(dao.FindByStateUserId("n", new List<string> { user, other }, connection)));
+                Assert.Equal("i,l,n", names(dao.FindByStateUserId("x", user, connection)));
+                Assert.Equal(3, dao.FindByStateUserId("x", new List<string> { user }, connection).Count);
                 Assert.Equal("i", names(dao.FindByState("i", connection)));
                 Assert.Equal("i,l,n,o", names(dao.FindByState(null, connection)));
                 foreach (var id in ids) dao.Delete(id, connection);
@@ -89,7 +91,7 @@ namespace RendaDex.Tests.DBDAO.Programs
                 Assert.Equal(2, dao.PageFind(0, 2, "name; drop table program", "", connection).Count);
 
                 Assert.True(dao.UpdateCategoryId(ids[4], old, connection));
-                dao.ModifyCategory(moved, old, connection);
+                Assert.True(dao.ModifyCategory(moved, old, connection));
                 Assert.Equal(5, dao.FindByCategoryId(moved, connection).Count);
                 foreach (var id in ids) dao.Delete(id, connection);
             }

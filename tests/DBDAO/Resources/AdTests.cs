@@ -35,14 +35,16 @@ namespace RendaDex.Tests.DBDAO.Resources
 
                 low.Name = "lower";
                 Assert.True(dao.Modify(low, connection));
-                Assert.Equal(2, dao.CheckByIDSet(new List<string> { lowId, highId }, "boss", Day, connection));
-                Assert.Equal(1, dao.UnCheckByIDSet(new List<string> { highId }, "boss", Day, connection));
+                DateTime when = Day.AddHours(9.5);
+                Assert.Equal(2, dao.CheckByIDSet(new List<string> { lowId, highId }, "boss", when, connection));
+                Assert.Equal(1, dao.UnCheckByIDSet(new List<string> { highId }, "boss", when, connection));
                 Assert.True(dao.SetState(lastId, "paused", connection));
                 var ads = dao.FindByAdListId(list, connection).ToDictionary(m => m.Id);
-                Assert.Equal("lower checked boss", ads[lowId].Name + " " + ads[lowId].State + " " + ads[lowId].CheckUserId);
+                Assert.Equal("lower checked boss " + when, ads[lowId].Name + " " + ads[lowId].State + " " + ads[lowId].CheckUserId + " " + ads[lowId].CheckTime);
                 Assert.Equal("checkfailed boss paused", ads[highId].State + " " + ads[highId].UncheckUserId + " " + ads[lastId].State);
-                Assert.Equal(1, dao.ResubmitIDSet(new List<string> { highId }, "ann", Day, connection));
-                Assert.Equal("unchecked", dao.findByIds(new List<string> { highId }, connection).Single().State);
+                Assert.Equal(1, dao.ResubmitIDSet(new List<string> { highId }, "ann", when, connection));
+                var resubmitted = dao.findByIds(new List<string> { highId }, connection).Single();
+                Assert.Equal("unchecked " + when + " " + when, resubmitted.State + " " + resubmitted.ResubmitTime + " " + resubmitted.UncheckTime);
 
                 Assert.True(dao.Delete(lowId, connection));
                 Assert.False(dao.Delete(lowId, connection));

@@ -69,11 +69,14 @@ namespace RendaDex.Tests.DBDAO.Resources
             {
                 string recipe = NewRecipe(connection);
                 string a = dao.Add(Item(recipe, "a", 1), connection), b = dao.Add(Item(recipe, "b", 2), connection), c = dao.Add(Item(recipe, "c", 3), connection);
-                Assert.Equal(1, dao.CheckByIDSet(new List<string> { a }, "boss", DateTime.Today, connection));
+                DateTime when = DateTime.Today.AddHours(9.5);
+                Assert.Equal(1, dao.CheckByIDSet(new List<string> { a }, "boss", when, connection));
+                Assert.Equal(when, dao.FindById(a, connection).CheckTime);
                 Assert.Equal("changed", RecipeState(connection, recipe));
                 Assert.Equal(3, dao.CheckByIDSet(new List<string> { a, b, c }, "boss", DateTime.Today, connection));
                 Assert.Equal("checked boss", RecipeState(connection, recipe) + " " + dao.FindById(c, connection).CheckUserId);
-                Assert.Equal(3, dao.UnCheckByIDSet(new List<string> { a, b, c }, "boss", DateTime.Today, connection));
+                Assert.Equal(3, dao.UnCheckByIDSet(new List<string> { a, b, c }, "boss", when, connection));
+                Assert.Equal(when, Db.Scalar(connection, "select unCheckTime from resource_recipe_item where id=@p0", c));
                 Assert.Equal("unchecked rejected", RecipeState(connection, recipe) + " " + dao.FindById(c, connection).State);
                 Assert.True(dao.UpdateState(a, "checked", connection));
                 Assert.Equal("changed", RecipeState(connection, recipe));
@@ -83,6 +86,8 @@ namespace RendaDex.Tests.DBDAO.Resources
                 Assert.Equal("unchecked", RecipeState(connection, recipe));
                 Assert.Equal(2, dao.DeleteByIDSet(new List<string> { a, b }, connection));
                 Assert.Equal(new[] { c }, dao.FindIdsByRecipeId(recipe, connection));
+                Assert.True(dao.Delete(c, connection));
+                Assert.Equal("empty", RecipeState(connection, recipe));
             }
         }
 
@@ -90,14 +95,15 @@ namespace RendaDex.Tests.DBDAO.Resources
         [InlineData(",unchecked", "unchecked", true)]
         [InlineData("unchecked,rejected", "old", false)]
         [InlineData("other", "empty", true)]
-        [InlineData("", "old", false)]
+        [InlineData("", "empty", true)]
+        [InlineData("-,", "unchecked", true)]
         public void RefreshParentStateByRidDerivesTheRecipeStateFromTheStatesOfItsItems(string itemStates, string recipeState, bool result)
         {
             using (var connection = Db.Open())
             {
                 string recipe = NewRecipe(connection);
                 foreach (string state in itemStates.Split(',').Where(s => itemStates != ""))
-                    Db.Run(connection, "insert into resource_recipe_item(id,recipeId,state) values(@p0,@p1,nullif(@p2,''))", Rows.Id(), recipe, state);
+                    Db.Run(connection, "insert into resource_recipe_item(id,recipeId,state) values(@p0,@p1,nullif(@p2,'-'))", Rows.Id(), recipe, state);
                 Assert.Equal(result, new ResourceRecipeItemDAO().RefreshParentStateByRid(recipe, connection));
                 Assert.Equal(recipeState, RecipeState(connection, recipe));
             }

@@ -55,9 +55,9 @@ namespace RendaDex.Tests.DBDAO.Resources
                 var page = typed();
                 page.Add(DbHelper.MakeInParameter("@start", DbType.Int32, 0, 1));
                 page.Add(DbHelper.MakeInParameter("@limit", DbType.Int32, 0, 2));
-                Assert.Equal(new[] { "b", "c" }, dao.GetPage(1, 2, "name", "ASC", "type=@type ", page.ToArray(), connection).Select(m => m.Name));
-                Assert.Equal(new[] { "c", "b", "a" }, dao.GetPage(0, 0, "name", " Desc ", "type=@type ", typed().ToArray(), connection).Select(m => m.Name));
-                Assert.Equal(3, dao.GetPage(0, 0, "name;drop table ad", "desc", "type=@type ", typed().ToArray(), connection).Count);
+                Assert.Equal(new[] { "b", "c" }, dao.GetPage(1, 2, "name", "ASC", "type=@type", page.ToArray(), connection).Select(m => m.Name));
+                Assert.Equal(new[] { "c", "b", "a" }, dao.GetPage(0, 0, "name", " Desc ", "type=@type", typed().ToArray(), connection).Select(m => m.Name));
+                Assert.Equal(3, dao.GetPage(0, 0, "name;drop table ad", "desc", "type=@type", typed().ToArray(), connection).Count);
 
                 ids[0].Status = "off";
                 Assert.True(dao.Modify(ids[0], connection));

@@ -59,7 +59,7 @@ namespace RendaDex.Tests.DBDAO.Resources
         }
 
         [Fact]
-        public void TimePartDAODeleteByTimeLineRemovesAllPartsButIsTrueOnlyForOne()
+        public void TimePartDAODeleteByTimeLineRemovesAllPartsWhateverTheirNumber()
         {
             var dao = new TimePartDAO();
             string one = Rows.Id(), two = Rows.Id();
@@ -69,8 +69,9 @@ namespace RendaDex.Tests.DBDAO.Resources
                 dao.Add(new TimePartModel { LineId = two }, connection);
                 dao.Add(new TimePartModel { LineId = two }, connection);
                 Assert.True(dao.DeleteByTimeLine(one, connection));
-                Assert.False(dao.DeleteByTimeLine(two, connection));
+                Assert.True(dao.DeleteByTimeLine(two, connection));
                 Assert.Empty(dao.FindByTimeLine(two, connection));
+                Assert.True(dao.DeleteByTimeLine(two, connection));
             }
         }
 

@@ -39,6 +39,9 @@ namespace RendaDex.Tests.DBDAO.SystemData
                 Assert.Equal("cp1 cp name cp1 urlcp1 2 1 2 True,cp2 cp name cp2 urlcp2 2 1 2 False", string.Join(",", found.Select(a =>
                     string.Join(" ", a.Id, a.ParentId, a.DisplayName, a.Url, a.Level, a.CityX, a.CityY, a.ShouldCollect))));
                 Assert.Equal("cp1", dao.FindByShouldCollect(true, connection).Single().Id);
+                dao.SetCollect(new List<string> { "c", "cp" }, true, connection);
+                Assert.Equal("c*(cp*(cp1*))", Describe(dao.BuildCollectTree(connection).Single()));
+                dao.SetCollect(new List<string> { "c", "cp" }, false, connection);
 
                 Assert.True(dao.SetCollect(new List<string> { "cp2" }, true, connection));
                 Assert.Equal(new[] { "cp1", "cp2" }, dao.FindByShouldCollect(true, connection).Select(a => a.Id).OrderBy(s => s));

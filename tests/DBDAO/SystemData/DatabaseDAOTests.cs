@@ -31,6 +31,7 @@ namespace RendaDex.Tests.DBDAO.SystemData
                 var optimized = dao.OptimizeTable(connection, tables);
                 Assert.Equal(names, optimized.Select(t => t.TableName));
                 Assert.All(optimized, t => Assert.True(t.OperationResult, t.Status));
+                Assert.True(dao.OptimizeTable(connection, "player").Single().OperationResult);
             }
         }
 

@@ -97,7 +97,7 @@ namespace RendaDex.Tests.DBDAO.SystemData
 
                 var devices = new List<string> { device, "other" };
                 Assert.Equal(new[] { "video 2 1 1", "image 1 0 1" }, dao.StatItemType(devices, Day, Day.AddDays(5), connection).Select(s => string.Join(" ", s.Type, s.Count1, s.Count2, s.Count3)));
-                Assert.Equal("'" + device + "'", devices[0]);
+                Assert.Equal(device, devices[0]);
                 Assert.Equal("video 1 1 0", dao.StatItemType(new List<string> { device }, Day, Day.AddHours(12), connection).Select(s => string.Join(" ", s.Type, s.Count1, s.Count2, s.Count3)).Single());
 
                 Db.Run(connection, "DROP TABLE face_logs_20010102, face_logs_20010103");

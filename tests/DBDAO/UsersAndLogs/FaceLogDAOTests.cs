@@ -51,7 +51,7 @@ namespace RendaDex.Tests.DBDAO.UsersAndLogs
                 Assert.Equal("face-d1 Player one Program one 1 25 b1 09:00", string.Join(" ", first.DeviceId, first.PlayerName, first.ProgramName, first.Gender, first.AgeString, first.BatchNo, first.LogDate.ToString("HH:mm")));
                 Assert.Equal(new[] { "3", "2" }, dao.FindDetailPage(Devices(), "", Day, Day.AddDays(1), 0, 60, 1, 2, connection).Select(f => f.Id));
                 Assert.Equal(3, dao.GetDetailCount(Devices(), "VIDEO", Day, Day.AddDays(1), 0, 60, connection));
-                Assert.Equal(5, dao.GetDetailCount(Devices(), "", Day, Day.AddDays(1), 0, 100, connection));
+                Assert.Equal(5, dao.GetDetailCount(Devices(), null, Day, Day.AddDays(1), 0, 100, connection));
 
                 // The play logs' count takes no face logs.
                 int playLogs = new LogsDAO().GetAllRecordCount(connection);
@@ -66,7 +66,7 @@ namespace RendaDex.Tests.DBDAO.UsersAndLogs
             int before;
             using (var connection = OpenWithRows(out before))
             {
-                Assert.Equal(new[] { "a.mp4 video 2 1 1", "b.jpg image 1 0 1" }, dao.FindStatistic(Devices(), "", Day, Day.AddDays(1), 0, 60, connection).Select(s => string.Join(" ", s.Item, s.ItemType, s.Total, s.ManCount, s.WomanCount)));
+                Assert.Equal(new[] { "a.mp4 video 2 1 1", "b.jpg image 1 0 1" }, dao.FindStatistic(Devices(), null, Day, Day.AddDays(1), 0, 60, connection).Select(s => string.Join(" ", s.Item, s.ItemType, s.Total, s.ManCount, s.WomanCount)));
                 Assert.Equal(new[] { "b.jpg" }, dao.FindStatisticPage(Devices(), "", Day, Day.AddDays(1), 0, 60, 1, 5, connection).Select(s => s.Item));
                 Assert.Equal(2, dao.GetStatisticCount(Devices(), "", Day, Day.AddDays(1), 0, 60, connection));
 

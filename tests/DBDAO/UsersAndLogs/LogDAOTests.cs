@@ -71,6 +71,7 @@ namespace RendaDex.Tests.DBDAO.UsersAndLogs
                 var videos = dao.Find(new List<string> { "d1", "d2" }, "video", Day, Day.AddHours(10), connection);
                 Assert.Equal(new[] { "a.mp4 Program one 2001-02-03 09:00:00Z" }, videos.Select(l => l.Url + " " + l.ProgramName + " " + l.LogDate));
                 Assert.Equal(2, dao.GetCount(new List<string> { "d1", "d2" }, "VIDEO", Day, Day.AddDays(1), connection));
+                Assert.Equal(2, dao.GetCount(new List<string> { "d1", "d2" }, "", Day, Day.AddHours(10), connection));
                 Assert.Empty(dao.FindPage(new List<string> { "d1" }, "", Day.AddDays(-1), Day, 0, 10, out total, connection));
                 Assert.Equal(0, total + dao.GetCount(new List<string> { "d1" }, "", Day.AddDays(-1), Day, connection));
                 DbHelper.ExecuteNonQuery(connection, CommandType.Text, "DROP TABLE " + table + ", " + face.TableName);

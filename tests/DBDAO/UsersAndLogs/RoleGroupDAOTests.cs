@@ -23,7 +23,7 @@ namespace RendaDex.Tests.DBDAO.UsersAndLogs
                 var role = roles[0];
                 Assert.Equal(name + " 2", dao.GetRoleById(role.Id, connection).Name + " " + dao.GetRoleById(role.Id, connection).State);
                 Assert.Equal(3, dao.GetRoleByName(name, connection).Count);
-                string condition = string.Format("name='{0}' ", name);
+                string condition = string.Format("name='{0}'", name);
                 Assert.Equal(3, dao.GetCount(connection, condition));
                 Assert.Equal(new[] { "2", "3" }, dao.GetPage(1, 2, "state", "asc", condition, connection).Select(r => r.State));
 
@@ -83,6 +83,10 @@ namespace RendaDex.Tests.DBDAO.UsersAndLogs
                 Assert.Equal(new[] { "a", "b" }, dao.GetChildrenByParentId(root.Id, connection).Select(g => g.Name));
                 Assert.Contains(dao.GetChildrenByParentId(null, connection), g => g.Id == root.Id);
                 Assert.Equal(2, dao.GetChildrenCount(root.Id, connection));
+                var emptyParent = new GroupModel { ParentId = "", Name = code, Code = code };
+                dao.Add(emptyParent, connection);
+                Assert.Equal(dao.GetChildrenByParentId(null, connection).Count, dao.GetChildrenCount(null, connection));
+                dao.Delete(emptyParent.Id, connection);
                 Assert.Equal(3, dao.FindByCode(code, connection).Count);
                 Assert.Equal(new[] { root.Id }, dao.FindByName(code, connection).Select(g => g.Id));
 
@@ -112,10 +116,14 @@ namespace RendaDex.Tests.DBDAO.UsersAndLogs
                 dao.Add(grandchild, connection);
                 string user = Guid.NewGuid().ToString("N"), player = Guid.NewGuid().ToString("N");
                 new UserDAO().AllocateGroupToUser(user, root.Id, connection);
+                new UserDAO().AllocateGroupToUser(user + "a", child.Id, connection);
+                new UserDAO().AllocateGroupToUser(user + "b", child.Id, connection);
                 Db.Run(connection, "INSERT IGNORE INTO player (id, deviceId) VALUES (@p0, @p0); INSERT INTO group_player_ref (id, groupId, playerId) VALUES (@p0, @p1, @p0)", player, child.Id);
 
                 Assert.Equal(new[] { root.Id }, dao.FindGroupByUserId(user, connection).Select(g => g.Id));
                 Assert.Equal(new[] { "root", "child", "grandchild" }, dao.FindAllGroupByUserIds(null, new List<string> { user }, connection).Select(g => g.Name));
+                Assert.Equal(new[] { "child" }, dao.FindGroupByParentId(root.Id, connection).Select(g => g.Name));
+                Assert.Equal(new[] { "grandchild" }, dao.FindGroupByParentId(child.Id, connection).Select(g => g.Name));
                 Assert.Equal(child.Id, dao.FindGroupByDeviceId(player, connection).Id);
 
                 dao.Delete(child.Id, connection);

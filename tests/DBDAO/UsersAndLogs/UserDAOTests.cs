@@ -105,9 +105,9 @@ namespace RendaDex.Tests.DBDAO.UsersAndLogs
                 var filter = new[] { DbHelper.MakeInParameter("@code", DbType.String, 64, code) };
                 var paging = filter.Concat(new[] { DbHelper.MakeInParameter("@start", DbType.Int32, 0, 1), DbHelper.MakeInParameter("@limit", DbType.Int32, 0, 1) }).ToArray();
 
-                Assert.Equal(new[] { "b" }, dao.GetPage(1, 1, "name", "desc", "code=@code ", paging, connection).Select(u => u.Name));
-                Assert.Equal(new[] { "a", "b", "c" }, dao.GetPage(0, 0, "name", null, "code=@code ", filter, connection).Select(u => u.Name));
-                Assert.Throws<ArgumentException>(() => dao.GetPage(0, 0, "name;drop", null, "code=@code ", filter, connection));
+                Assert.Equal(new[] { "b" }, dao.GetPage(1, 1, "name", "desc", "code=@code", paging, connection).Select(u => u.Name));
+                Assert.Equal(new[] { "a", "b", "c" }, dao.GetPage(0, 0, "name", null, "code=@code", filter, connection).Select(u => u.Name));
+                Assert.Throws<ArgumentException>(() => dao.GetPage(0, 0, "name;drop", null, "code=@code", filter, connection));
                 Assert.Equal(3, dao.GetCount(connection, "code=@code", new[] { DbHelper.MakeInParameter("@code", DbType.String, 64, code) }));
 
                 Assert.True(dao.DeleteById(ids, connection));
