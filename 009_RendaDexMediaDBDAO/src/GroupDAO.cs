@@ -373,8 +373,9 @@ namespace RendaDex.Media.DBDAO
 
         /// <summary>
         /// Appends to groups (created when null) the groups each user is directly linked to, then
-        /// all their descendants. Nothing is de-duplicated, so a group reachable from two users, or
-        /// linked to one user twice, is added more than once.
+        /// all their descendants. The linked groups are not de-duplicated, so a group reachable from
+        /// two users, or linked to one user twice, is added more than once; a child comes once for
+        /// each time its parent does, whatever the users linked to the child.
         /// </summary>
         public IList<GroupModel> FindAllGroupByUserIds(IList<GroupModel> groups, List<String> userIds, DbConnection conn)
         {

@@ -65,8 +65,9 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
             string programid = Guid.NewGuid().ToString(), content = "{\"items\":[" + new string('1', 300) + "]}";
             using (var connection = Db.Open())
             {
-                Assert.Equal(1, dao.Add(connection, new WifiBoardProgramContent { programid = programid, content = content, thumbnail = new byte[] { 1, 2 }, categoryname = "c" }));
+                Assert.Equal(1, dao.Add(connection, new WifiBoardProgramContent { programid = programid, content = content, thumbnail = new byte[] { 1, 2 }, categoryname = "\u5206\u7c7b c" }));
                 Assert.Equal(content, dao.GetContent(connection, programid).content);
+                Assert.Equal("\u5206\u7c7b c", Db.Scalar(connection, "select categoryname from wifiboardprogram_content where programid=@p0", programid));
                 Assert.Equal(1, dao.Delete(connection, new WifiBoardProgramContent { programid = programid }));
                 Assert.Null(dao.GetContent(connection, programid).content);
                 Assert.Null(dao.GetContent(connection, ""));

@@ -23,7 +23,7 @@ namespace RendaDex.Tests.DBDAO.UsersAndLogs
                 var role = roles[0];
                 Assert.Equal(name + " 2", dao.GetRoleById(role.Id, connection).Name + " " + dao.GetRoleById(role.Id, connection).State);
                 Assert.Equal(3, dao.GetRoleByName(name, connection).Count);
-                string condition = string.Format("name='{0}'", name);
+                string condition = string.Format("name='{0}' and state is not null", name);
                 Assert.Equal(3, dao.GetCount(connection, condition));
                 Assert.Equal(new[] { "2", "3" }, dao.GetPage(1, 2, "state", "asc", condition, connection).Select(r => r.State));
 
