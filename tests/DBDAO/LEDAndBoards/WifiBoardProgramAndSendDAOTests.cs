@@ -90,7 +90,7 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
                 Assert.Equal("2 " + Day.AddHours(1), total + " " + latest.createtime);
                 Assert.Equal(1, Convert.ToInt32(dao.GetScala(connection, mac)));
                 Assert.Equal(2, dao.GetAll(connection, Day, Day.AddDays(1), 0, 1000, out total).Count(s => s.mac == mac));
-                Assert.Equal(1, dao.GetAll(connection, Day, Day.AddMinutes(30), 0, 1000, out total).Count);
+                Assert.Single(dao.GetAll(connection, Day, Day.AddMinutes(30), 0, 1000, out total));
                 Assert.Equal(1, total);
                 latest.name = "sent";
                 latest.sendtime = Day.AddHours(2);
@@ -108,7 +108,7 @@ namespace RendaDex.Tests.DBDAO.LEDAndBoards
                 Assert.Equal("first 2 1 left", older.remark + " " + older.snapshot.Length + " " + older.synchronizecontents + " " + older.refreshside);
                 Assert.Equal(2, dao.GetHis(connection, mac, Day, Day.AddDays(1), 0, 10, out total).Count);
                 Assert.Equal(2, total);
-                Assert.Equal(1, dao.GetHis(connection, mac.Substring(2, 6), Day, Day.AddHours(1), 0, 10, out total).Count);
+                Assert.Single(dao.GetHis(connection, mac.Substring(2, 6), Day, Day.AddHours(1), 0, 10, out total));
                 Assert.Equal(1, total);
                 older.state = 2;
                 Assert.Equal(1, dao.UpdateHis(connection, older));
