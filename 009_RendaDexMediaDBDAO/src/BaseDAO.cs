@@ -408,7 +408,7 @@ namespace RendaDex.Media.DBDAO
         /// <param name="connection"></param>
         /// <param name="tablename">数据表名</param>
         /// <param name="where">条件语句</param>
-        /// <param name="parameters">the values of the parameters that where names</param>
+        /// <param name="parameters">条件语句所用的参数</param>
         /// <returns>数据总条数</returns>
         protected virtual int GetTotal(DbConnection connection, string tablename, string where = null, params DbParameter[] parameters)
         {
