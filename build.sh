@@ -35,7 +35,7 @@ $SUDO mysql -e "DROP DATABASE IF EXISTS \`$database\`;
   CREATE USER IF NOT EXISTS '$user'@'localhost' IDENTIFIED BY '$password';
   CREATE USER IF NOT EXISTS '$user'@'127.0.0.1' IDENTIFIED BY '$password';
   GRANT ALL ON \`$database\`.* TO '$user'@'localhost', '$user'@'127.0.0.1';"
-$SUDO mysql <009_RendaDexMediaDBDAO/src/Schema.sql
+$SUDO mysql <RendaDex.Media.DBDAO/src/Schema.sql
 $SUDO mysql "$database" <stubs/DBService/BankCollect.sql
 # xvfb-run -a looks only at the lock files in /tmp: an X server of another mount namespace on this
 # network holds its display by socket alone, so that Xvfb fails and the tests run with no display.
