@@ -11,7 +11,7 @@ dotnet build RendaDex.sln -v q -nologo
 export MONO_IOMAP=all
 # The register dialog's file dialogs open on the desktop folder, as on Windows.
 mkdir -p "$HOME/Desktop"
-port=$(sed -n 's:.*<WebPort>\(.*\)</WebPort>.*:\1:p' 011_RendaDexMediaServer/ServerSetting.xml)
+port=$(sed -n 's:.*<WebPort>\(.*\)</WebPort>.*:\1:p' RendaDex.Media.Server/ServerSetting.xml)
 mono stubs/WebApplication/bin/Debug/net48/WebApplication.exe "$port" stubs/WebApplication/Tasks.txt &
 web=$!
 mono stubs/LEDEngine/bin/Debug/net48/LEDEngine.exe &
@@ -19,4 +19,4 @@ engine=$!
 mono stubs/Terminal/bin/Debug/net48/Terminal.exe 5006 &
 terminal=$!
 trap 'kill $web $engine $terminal' EXIT
-xvfb-run -a mono 011_RendaDexMediaServer/bin/Debug/net48/RendaDex.Media.Server.exe
+xvfb-run -a mono RendaDex.Media.Server/bin/Debug/net48/RendaDex.Media.Server.exe
