@@ -20,7 +20,7 @@ dotnet build RendaDex.sln
 
 # The database: start MariaDB, make the user that DbHelper's ConnectionString setting names, then
 # drop the database and load the schema afresh, so that each run starts clean.
-connection=$(sed -n 's/.*key="ConnectionString" value="\([^"]*\)".*/\1/p' 013_RendaDexDBUtility/RendaDex.DBUtility.dll.config)
+connection=$(sed -n 's/.*key="ConnectionString" value="\([^"]*\)".*/\1/p' RendaDex.DBUtility/RendaDex.DBUtility.dll.config)
 setting() { tr ';' '\n' <<<"$connection" | sed -n "s/^$1=//Ip"; }
 database=$(setting database) user=$(setting 'user id') password=$(setting password)
 # The DAOs' SQL was written for MySQL on Windows, where table names and aliases are not case-sensitive.
