@@ -1,4 +1,4 @@
-// Example of 006 (RendaDex.Media.CommonLibrary): parse a connection string, then run a command
+// Example of RendaDex.Media.CommonLibrary: parse a connection string, then run a command
 // through cmd.exe (stubs/cmd.exe stands in for it on this machine).
 using RendaDex.Media.CommonLibrary;
 

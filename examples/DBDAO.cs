@@ -1,4 +1,4 @@
-// Example of 009 (the database DAOs): opens a connection with the provider and connection string that
+// Example of RendaDex.Media.DBDAO (the database DAOs): opens a connection with the provider and connection string that
 // DbHelper's settings name, stores a player with PlayerDAO, finds it by its device id, then removes
 // it. Run `bash build.sh` first: it starts MariaDB and loads the schema.
 LoadAssembly("System.Data");

@@ -1,4 +1,4 @@
-// Example of 008, the SOAP client of the DB web service: it calls the service at the address of
+// Example of DBServiceClient, the SOAP client of the DB web service: it calls the service at the address of
 // its setting (the default of Settings.cs), here the stand-in stubs/DBService on the database of `bash build.sh`.
 // Start the stand-in first, as the README says.
 LoadAssembly("System.Web.Services");

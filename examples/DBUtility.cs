@@ -1,4 +1,4 @@
-// Example of 001 with 013 (RendaDex.DBUtility): DbHelper loads the MySQL provider that its settings
+// Example of RendaDex.MySqlDBProvider with RendaDex.DBUtility: DbHelper loads the MySQL provider that its settings
 // name, connects to MariaDB and runs statements with parameters. Run `bash build.sh` first: it
 // starts MariaDB and makes the database and its user.
 LoadAssembly("System.Data");

@@ -1,6 +1,6 @@
-// Example of 005 (RendaDex.Media.FileDAO): add an action log and find it again. The DAOs keep
+// Example of RendaDex.Media.FileDAO: add an action log and find it again. The DAOs keep
 // their files under logs/FileDAO in the application's folder; csharp's own folder is Mono's, so the
-// example runs itself again in an application domain based in 005's build folder, and removes what
+// example runs itself again in an application domain based in RendaDex.Media.FileDAO's build folder, and removes what
 // it wrote at the end.
 using System.IO;
 using RendaDex.Media.FileDAO;

@@ -1,4 +1,4 @@
-// Example of 012 (RendaDex.Media.LED): a LedPlayer drives the screen that an LEDModel describes,
+// Example of RendaDex.Media.LED: a LedPlayer drives the screen that an LEDModel describes,
 // through the LED engine service named in RendaDex.Media.LED.dll.config. Start the engine
 // stand-in first (see the README).
 using RendaDex.Media.LED.Player;

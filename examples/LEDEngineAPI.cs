@@ -1,5 +1,5 @@
-// Example of 002 (LEDEngineAPI): the WCF client of the LED engine service, at the address that
-// 012 reaches it on (LEDEngineAddress of RendaDex.Media.LED.dll.config, read as 012 reads it).
+// Example of LEDEngineAPI: the WCF client of the LED engine service, at the address that
+// RendaDex.Media.LED reaches it on (LEDEngineAddress of RendaDex.Media.LED.dll.config, read as RendaDex.Media.LED reads it).
 // Start the engine stand-in first (see the README).
 LoadAssembly("System.Configuration");
 using System.Configuration;

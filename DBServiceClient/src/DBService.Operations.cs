@@ -7,7 +7,7 @@ namespace DBServiceClient.DBClient {
     
     // The operations of the events and callback fields of DBService.cs, .2, .3 and .4, in the form the
     // class is generated in. Parameters and results follow the EventArgs of Reference.cs, its models and
-    // the 009 DAO method of the same name. The SOAP action and namespaces are those of the class's
+    // the RendaDex.Media.DBDAO method of the same name. The SOAP action and namespaces are those of the class's
     // WebServiceBinding.
     public partial class DBService {
         private GetDownloadInfoByDeviceIdCompletedEventHandler aq;

@@ -1,5 +1,5 @@
-// Stand-in for the DB web service that 008's client (DBServiceClient.DBClient.DBService) calls:
-// an ASMX service (DBService.asmx) with the client's operations and types, doing each by 009's
+// Stand-in for the DB web service that DBServiceClient.DBClient.DBService calls:
+// an ASMX service (DBService.asmx) with the client's operations and types, doing each by RendaDex.Media.DBDAO's
 // DAOs on the database that RendaDex.DBUtility.dll.config names (the file lies beside the DLLs in
 // bin/). Where no DAO does an operation, it does the plainest work its name tells, as its comment
 // says. The operations are split over partial files by the DAOs they use.

@@ -1,7 +1,7 @@
 // Stand-in for the web server of the DB web service. Mono's xsp4 would serve this site, but the
 // xsp4 of this machine's Mono does not start (it asks Mono.Security for TLS types that Mono 6 no
 // longer has), so this program serves it the same way: through Mono's ASP.NET, which runs
-// DBService.asmx. It listens at the address of the client's setting (its default in 008's
+// DBService.asmx. It listens at the address of the client's setting (its default in DBServiceClient's
 // Settings.cs) until it is stopped. Start it with `mono stubs/DBService/bin/DBService.dll`.
 using System;
 using System.IO;

@@ -1,11 +1,11 @@
-// Stand-in for the LED engine service: the host that drives the LED screens, which 002's
-// LEDEngineWCF reaches over net.tcp. It serves 002's ILEDEngineContract on 127.0.0.1, checks what
+// Stand-in for the LED engine service: the host that drives the LED screens, which LEDEngineAPI's
+// LEDEngineWCF reaches over net.tcp. It serves LEDEngineAPI's ILEDEngineContract on 127.0.0.1, checks what
 // it is sent (the screen in the form of Leds.xml, root/led with a name; the program XML and the
 // pictures it names), keeps it per screen (program, pictures, power state, time set, power timer)
 // and timing tasks, and answers from that.
 // Start: mono stubs/LEDEngine/bin/Debug/net48/LEDEngine.exe [address]; it runs until stopped. With
-// no address it listens on the one that 012's callers reach, LEDEngineAddress of
-// RendaDex.Media.LED.dll.config, read as 012's VisionShowLEDControl reads it.
+// no address it listens on the one that RendaDex.Media.LED's callers reach, LEDEngineAddress of
+// RendaDex.Media.LED.dll.config, read as RendaDex.Media.LED's VisionShowLEDControl reads it.
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -8,7 +8,7 @@ using Rows = RendaDex.Tests.DBDAO.Resources.Rows;
 
 namespace RendaDex.Tests.DBService
 {
-    /// <summary>The SOAP client of 008 against the stand-in of the DB web service, on MariaDB.</summary>
+    /// <summary>The SOAP client DBServiceClient against the stand-in of the DB web service, on MariaDB.</summary>
     public class DBServiceTests : IClassFixture<DBServiceFixture>
     {
         readonly DBServiceClient.DBClient.DBService service = new DBServiceClient.DBClient.DBService();

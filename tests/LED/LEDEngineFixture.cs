@@ -8,14 +8,14 @@ using Xunit;
 namespace RendaDex.Tests.LED
 {
     /// <summary>
-    /// Runs the LED engine stand-in in this process, at the address that 012 reaches (LEDEngineAddress
+    /// Runs the LED engine stand-in in this process, at the address that RendaDex.Media.LED reaches (LEDEngineAddress
     /// of RendaDex.Media.LED.dll.config), for the tests of its collection.
     /// </summary>
     public class LEDEngineFixture : IDisposable
     {
         public const string Name = "LED engine";
 
-        /// <summary>The engine's address, read as 012's VisionShowLEDControl reads it.</summary>
+        /// <summary>The engine's address, read as RendaDex.Media.LED's VisionShowLEDControl reads it.</summary>
         public static readonly string Address = ConfigurationManager.OpenExeConfiguration(typeof(VisionShowLEDControl).Assembly.Location)
             .AppSettings.Settings["LEDEngineAddress"].Value;
 
