@@ -46,8 +46,8 @@ namespace RendaDex.Media.FileDAO
                 // The files of the per-day subfolders are listed, not those of LoginLog, the login
                 // records' folder inside this one. Files that fail to read are skipped, and the user
                 // name match is exact and case-sensitive.
-                var tablerDirectory = GetTableDirectory();;
-                var logFiles = Directory.GetDirectories(tablerDirectory).Where(d => Path.GetFileName(d) != "LoginLog").SelectMany(Directory.GetFiles);
+                var tableDirectory = GetTableDirectory();
+                var logFiles = Directory.GetDirectories(tableDirectory).Where(d => Path.GetFileName(d) != "LoginLog").SelectMany(Directory.GetFiles);
 
                 var logList = new List<ActionLogModel>();
                 foreach (var file in logFiles)
@@ -78,14 +78,14 @@ namespace RendaDex.Media.FileDAO
         /// </summary>
         public List<ActionLogModel> Find(string keyWord, DateTime beginDate, DateTime endDate, string uname = "")
         {
-            var tablerDirectory = GetTableDirectory();
+            var tableDirectory = GetTableDirectory();
             var logList = new List<ActionLogModel>();
 
             if (string.IsNullOrWhiteSpace(uname))
             {
                 while (endDate > beginDate)
                 {
-                    var filePath = Path.Combine(tablerDirectory, FormatDateTime(beginDate));
+                    var filePath = Path.Combine(tableDirectory, FormatDateTime(beginDate));
                     // The date is advanced before the existence check, so a missing day folder
                     // does not stall the loop.
                     beginDate = beginDate.AddDays(1);
@@ -116,7 +116,7 @@ namespace RendaDex.Media.FileDAO
             {
                 while (endDate > beginDate)
                 {
-                    var filePath = Path.Combine(tablerDirectory, FormatDateTime(beginDate));
+                    var filePath = Path.Combine(tableDirectory, FormatDateTime(beginDate));
                     beginDate = beginDate.AddDays(1);
                     if (System.IO.Directory.Exists(filePath))
                     {
@@ -151,14 +151,14 @@ namespace RendaDex.Media.FileDAO
         /// </summary>
         public List<ActionLogModel> Find(DbConnection connection, string businessTypes, DateTime beginDate, DateTime endDate, string uname = "")
         {
-            var tablerDirectory = GetTableDirectory();
+            var tableDirectory = GetTableDirectory();
             var logList = new List<ActionLogModel>();
 
             if (string.IsNullOrWhiteSpace(uname))
             {
                 while (endDate >= beginDate)
                 {
-                    var filePath = Path.Combine(tablerDirectory, FormatDateTime(beginDate));
+                    var filePath = Path.Combine(tableDirectory, FormatDateTime(beginDate));
                     beginDate = beginDate.AddDays(1);
                     if (System.IO.Directory.Exists(filePath))
                     {
@@ -181,7 +181,7 @@ namespace RendaDex.Media.FileDAO
             {
                 while (endDate >= beginDate)
                 {
-                    var filePath = Path.Combine(tablerDirectory, FormatDateTime(beginDate));
+                    var filePath = Path.Combine(tableDirectory, FormatDateTime(beginDate));
                     beginDate = beginDate.AddDays(1);
                     if (System.IO.Directory.Exists(filePath))
                     {

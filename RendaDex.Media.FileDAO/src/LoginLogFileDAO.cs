@@ -29,11 +29,11 @@ namespace RendaDex.Media.FileDAO
 
         public List<LoginLogModel> FindByUserName(string userName)
         {
-            var tablerDirectory = GetTableDirectory();;
+            var tableDirectory = GetTableDirectory();
             // Unlike the action log DAO, errors while listing the folder propagate to the caller.
             // Only individual unreadable files are skipped, and matching is exact and
             // case-sensitive.
-            var logFiles = Directory.GetFiles(tablerDirectory);
+            var logFiles = Directory.GetFiles(tableDirectory);
 
             var logList = new List<LoginLogModel>();
             foreach (var file in logFiles)

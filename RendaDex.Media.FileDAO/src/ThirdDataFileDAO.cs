@@ -36,8 +36,7 @@ namespace RendaDex.Media.FileDAO
             var filePath = GetTableDirectory();
             fileName = Path.Combine(filePath, fileName);
 
-            var content = File.ReadAllText(fileName);
-            return content;
+            return File.ReadAllText(fileName);
         }
 
         /// <summary>
@@ -51,8 +50,7 @@ namespace RendaDex.Media.FileDAO
 
             // The file is parsed as JSON into T. Text stored through Add is written verbatim, so
             // it must already be JSON for T to be read back.
-            var result = Read<T>(fileName);
-            return result;
+            return Read<T>(fileName);
         }
     }
 }
