@@ -5,8 +5,9 @@ namespace DBServiceClient.DBClient {
     using System.Web.Services.Description;
     using System.Web.Services.Protocols;
     
-    // The operations of the events and callback fields of DBService.cs, .2, .3 and .4, in the form the
-    // class is generated in. Parameters and results follow the EventArgs of Reference.cs, its models and
+    // The operations of the events and callback fields of DBService.cs, DBService.Events.cs,
+    // DBService.EventAccessors.cs and DBService.InterlockedEventAccessors.cs, in the form the class is
+    // generated in. Parameters and results follow the EventArgs of Reference.cs, its models and
     // the RendaDex.Media.DBDAO method of the same name. The SOAP action and namespaces are those of the class's
     // WebServiceBinding.
     public partial class DBService {
