@@ -7,148 +7,146 @@ namespace DBServiceClient.DBClient {
         public event GetDownloadInfoByDeviceIdCompletedEventHandler GetDownloadInfoByDeviceIdCompleted {
             // The add and remove accessors must name the same member. If remove pointed elsewhere,
             // unsubscribing would leave the handler attached to this event.
-            add { aq += value; }
-            remove { aq -= value; }
+            add { GetDownloadInfoByDeviceIdCompletedHandlers += value; }
+            remove { GetDownloadInfoByDeviceIdCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event GetScreenStateByDeviceIdCompletedEventHandler GetScreenStateByDeviceIdCompleted {
-            add { ar += value; }
-            remove { ar -= value; }
+            add { GetScreenStateByDeviceIdCompletedHandlers += value; }
+            remove { GetScreenStateByDeviceIdCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event GetDeviceTimeByDeviceIdCompletedEventHandler GetDeviceTimeByDeviceIdCompleted {
-            // The member here is at, not as, because as is a reserved word in C# and could only be
-            // written as @as.
-            add { at += value; }
-            remove { at -= value; }
+            add { GetDeviceTimeByDeviceIdCompletedHandlers += value; }
+            remove { GetDeviceTimeByDeviceIdCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event GetLogListByDeviceIdCompletedEventHandler GetLogListByDeviceIdCompleted {
-            add { au += value; }
-            remove { au -= value; }
+            add { GetLogListByDeviceIdCompletedHandlers += value; }
+            remove { GetLogListByDeviceIdCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event GetDebugsByDeviceIdCompletedEventHandler GetDebugsByDeviceIdCompleted {
-            add { av += value; }
-            remove { av -= value; }
+            add { GetDebugsByDeviceIdCompletedHandlers += value; }
+            remove { GetDebugsByDeviceIdCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event ClearDebugAndErrorLogsCompletedEventHandler ClearDebugAndErrorLogsCompleted {
-            add { aw += value; }
-            remove { aw -= value; }
+            add { ClearDebugAndErrorLogsCompletedHandlers += value; }
+            remove { ClearDebugAndErrorLogsCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event DebugByDeviceIdCompletedEventHandler DebugByDeviceIdCompleted {
-            add { ax += value; }
-            remove { ax -= value; }
+            add { DebugByDeviceIdCompletedHandlers += value; }
+            remove { DebugByDeviceIdCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event UpdatePasswordByDeviceIdCompletedEventHandler UpdatePasswordByDeviceIdCompleted {
-            add { ay += value; }
-            remove { ay -= value; }
+            add { UpdatePasswordByDeviceIdCompletedHandlers += value; }
+            remove { UpdatePasswordByDeviceIdCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event SetScreenStateByDeviceIdCompletedEventHandler SetScreenStateByDeviceIdCompleted {
-            add { az += value; }
-            remove { az -= value; }
+            add { SetScreenStateByDeviceIdCompletedHandlers += value; }
+            remove { SetScreenStateByDeviceIdCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event UpdateOnlinePlayersStateCompletedEventHandler UpdateOnlinePlayersStateCompleted {
-            add { ba += value; }
-            remove { ba -= value; }
+            add { UpdateOnlinePlayersStateCompletedHandlers += value; }
+            remove { UpdateOnlinePlayersStateCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event queue_SendCompletedEventHandler queue_SendCompleted {
-            // queue_Send and queue_Send2 keep handlers in separate members, bb and bc. Subscribing
+            // queue_Send and queue_Send2 keep handlers in separate members. Subscribing
             // to one of these events leaves the other unchanged.
-            add { bb += value; }
-            remove { bb -= value; }
+            add { queue_SendCompletedHandlers += value; }
+            remove { queue_SendCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event queue_Send2CompletedEventHandler queue_Send2Completed {
-            add { bc += value; }
-            remove { bc -= value; }
+            add { queue_Send2CompletedHandlers += value; }
+            remove { queue_Send2CompletedHandlers -= value; }
         }
         /// <remarks/>
         public event queue_SendMessageCompletedEventHandler queue_SendMessageCompleted {
-            add { bd += value; }
-            remove { bd -= value; }
+            add { queue_SendMessageCompletedHandlers += value; }
+            remove { queue_SendMessageCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event queue_DeleteNoMessageCompletedEventHandler queue_DeleteNoMessageCompleted {
-            // queue_DeleteNoMessage and queue_DeleteNoMessage2 likewise use separate members, be
-            // and bf. A handler must be added to each event it should follow.
-            add { be += value; }
-            remove { be -= value; }
+            // queue_DeleteNoMessage and queue_DeleteNoMessage2 likewise use separate members. A
+            // handler must be added to each event it should follow.
+            add { queue_DeleteNoMessageCompletedHandlers += value; }
+            remove { queue_DeleteNoMessageCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event queue_DeleteNoMessage2CompletedEventHandler queue_DeleteNoMessage2Completed {
-            add { bf += value; }
-            remove { bf -= value; }
+            add { queue_DeleteNoMessage2CompletedHandlers += value; }
+            remove { queue_DeleteNoMessage2CompletedHandlers -= value; }
         }
         /// <remarks/>
         public event FindSendsByDeviceIdCompletedEventHandler FindSendsByDeviceIdCompleted {
-            add { bg += value; }
-            remove { bg -= value; }
+            add { FindSendsByDeviceIdCompletedHandlers += value; }
+            remove { FindSendsByDeviceIdCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event UpdateSendStateCompletedEventHandler UpdateSendStateCompleted {
-            add { bh += value; }
-            remove { bh -= value; }
+            add { UpdateSendStateCompletedHandlers += value; }
+            remove { UpdateSendStateCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event LEDSendCompletedEventHandler LEDSendCompleted {
-            add { bi += value; }
-            remove { bi -= value; }
+            add { LEDSendCompletedHandlers += value; }
+            remove { LEDSendCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event GetPlayersOnlineInfoCompletedEventHandler GetPlayersOnlineInfoCompleted {
-            add { bj += value; }
-            remove { bj -= value; }
+            add { GetPlayersOnlineInfoCompletedHandlers += value; }
+            remove { GetPlayersOnlineInfoCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event SaveBankCollectCompletedEventHandler SaveBankCollectCompleted {
-            // SaveBankCollect and SaveBankCollect_Mode add to different members, bk and bl.
+            // SaveBankCollect and SaveBankCollect_Mode add to different members.
             // Attaching to one does not attach to the other.
-            add { bk += value; }
-            remove { bk -= value; }
+            add { SaveBankCollectCompletedHandlers += value; }
+            remove { SaveBankCollectCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event SaveBankCollect_ModeCompletedEventHandler SaveBankCollect_ModeCompleted {
-            add { bl += value; }
-            remove { bl -= value; }
+            add { SaveBankCollect_ModeCompletedHandlers += value; }
+            remove { SaveBankCollect_ModeCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event GetBankCollectCompletedEventHandler GetBankCollectCompleted {
-            add { bm += value; }
-            remove { bm -= value; }
+            add { GetBankCollectCompletedHandlers += value; }
+            remove { GetBankCollectCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event LoadAllCompletedEventHandler LoadAllCompleted {
-            add { bn += value; }
-            remove { bn -= value; }
+            add { LoadAllCompletedHandlers += value; }
+            remove { LoadAllCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event UpdateRssValueCompletedEventHandler UpdateRssValueCompleted {
-            // UpdateRssValue and UpdateRssValueList are separate events with separate members, bo
-            // and bp. Handlers for single and list updates are subscribed independently.
-            add { bo += value; }
-            remove { bo -= value; }
+            // UpdateRssValue and UpdateRssValueList are separate events with separate members.
+            // Handlers for single and list updates are subscribed independently.
+            add { UpdateRssValueCompletedHandlers += value; }
+            remove { UpdateRssValueCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event UpdateRssValueListCompletedEventHandler UpdateRssValueListCompleted {
-            add { bp += value; }
-            remove { bp -= value; }
+            add { UpdateRssValueListCompletedHandlers += value; }
+            remove { UpdateRssValueListCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event FindAreaListCompletedEventHandler FindAreaListCompleted {
-            add { bq += value; }
-            remove { bq -= value; }
+            add { FindAreaListCompletedHandlers += value; }
+            remove { FindAreaListCompletedHandlers -= value; }
         }
         /// <remarks/>
         public event SaveWeatherCompletedEventHandler SaveWeatherCompleted {
-            add { br += value; }
-            remove { br -= value; }
+            add { SaveWeatherCompletedHandlers += value; }
+            remove { SaveWeatherCompletedHandlers -= value; }
         }
     }
 }

@@ -13,19 +13,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event GetCurrentWeatherListCompletedEventHandler GetCurrentWeatherListCompleted {
             add {
-                GetCurrentWeatherListCompletedEventHandler seen = this.bs;
+                GetCurrentWeatherListCompletedEventHandler seen = this.GetCurrentWeatherListCompletedHandlers;
                 GetCurrentWeatherListCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bs, (GetCurrentWeatherListCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.GetCurrentWeatherListCompletedHandlers, (GetCurrentWeatherListCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                GetCurrentWeatherListCompletedEventHandler seen = this.bs;
+                GetCurrentWeatherListCompletedEventHandler seen = this.GetCurrentWeatherListCompletedHandlers;
                 GetCurrentWeatherListCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bs, (GetCurrentWeatherListCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.GetCurrentWeatherListCompletedHandlers, (GetCurrentWeatherListCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -33,19 +33,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event GetCurrentWeatherListByCityIdsCompletedEventHandler GetCurrentWeatherListByCityIdsCompleted {
             add {
-                GetCurrentWeatherListByCityIdsCompletedEventHandler seen = this.bt;
+                GetCurrentWeatherListByCityIdsCompletedEventHandler seen = this.GetCurrentWeatherListByCityIdsCompletedHandlers;
                 GetCurrentWeatherListByCityIdsCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bt, (GetCurrentWeatherListByCityIdsCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.GetCurrentWeatherListByCityIdsCompletedHandlers, (GetCurrentWeatherListByCityIdsCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                GetCurrentWeatherListByCityIdsCompletedEventHandler seen = this.bt;
+                GetCurrentWeatherListByCityIdsCompletedEventHandler seen = this.GetCurrentWeatherListByCityIdsCompletedHandlers;
                 GetCurrentWeatherListByCityIdsCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bt, (GetCurrentWeatherListByCityIdsCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.GetCurrentWeatherListByCityIdsCompletedHandlers, (GetCurrentWeatherListByCityIdsCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -53,19 +53,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event FindCurrentWeatherByCityIdCompletedEventHandler FindCurrentWeatherByCityIdCompleted {
             add {
-                FindCurrentWeatherByCityIdCompletedEventHandler seen = this.bu;
+                FindCurrentWeatherByCityIdCompletedEventHandler seen = this.FindCurrentWeatherByCityIdCompletedHandlers;
                 FindCurrentWeatherByCityIdCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bu, (FindCurrentWeatherByCityIdCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.FindCurrentWeatherByCityIdCompletedHandlers, (FindCurrentWeatherByCityIdCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                FindCurrentWeatherByCityIdCompletedEventHandler seen = this.bu;
+                FindCurrentWeatherByCityIdCompletedEventHandler seen = this.FindCurrentWeatherByCityIdCompletedHandlers;
                 FindCurrentWeatherByCityIdCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bu, (FindCurrentWeatherByCityIdCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.FindCurrentWeatherByCityIdCompletedHandlers, (FindCurrentWeatherByCityIdCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -73,19 +73,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event FindIssueTimeByCityIdCompletedEventHandler FindIssueTimeByCityIdCompleted {
             add {
-                FindIssueTimeByCityIdCompletedEventHandler seen = this.bv;
+                FindIssueTimeByCityIdCompletedEventHandler seen = this.FindIssueTimeByCityIdCompletedHandlers;
                 FindIssueTimeByCityIdCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bv, (FindIssueTimeByCityIdCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.FindIssueTimeByCityIdCompletedHandlers, (FindIssueTimeByCityIdCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                FindIssueTimeByCityIdCompletedEventHandler seen = this.bv;
+                FindIssueTimeByCityIdCompletedEventHandler seen = this.FindIssueTimeByCityIdCompletedHandlers;
                 FindIssueTimeByCityIdCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bv, (FindIssueTimeByCityIdCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.FindIssueTimeByCityIdCompletedHandlers, (FindIssueTimeByCityIdCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -93,19 +93,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event FindIssueTimeListByCityIdCompletedEventHandler FindIssueTimeListByCityIdCompleted {
             add {
-                FindIssueTimeListByCityIdCompletedEventHandler seen = this.bw;
+                FindIssueTimeListByCityIdCompletedEventHandler seen = this.FindIssueTimeListByCityIdCompletedHandlers;
                 FindIssueTimeListByCityIdCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bw, (FindIssueTimeListByCityIdCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.FindIssueTimeListByCityIdCompletedHandlers, (FindIssueTimeListByCityIdCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                FindIssueTimeListByCityIdCompletedEventHandler seen = this.bw;
+                FindIssueTimeListByCityIdCompletedEventHandler seen = this.FindIssueTimeListByCityIdCompletedHandlers;
                 FindIssueTimeListByCityIdCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bw, (FindIssueTimeListByCityIdCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.FindIssueTimeListByCityIdCompletedHandlers, (FindIssueTimeListByCityIdCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -113,19 +113,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event SaveWeatherListCompletedEventHandler SaveWeatherListCompleted {
             add {
-                SaveWeatherListCompletedEventHandler seen = this.bx;
+                SaveWeatherListCompletedEventHandler seen = this.SaveWeatherListCompletedHandlers;
                 SaveWeatherListCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bx, (SaveWeatherListCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.SaveWeatherListCompletedHandlers, (SaveWeatherListCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                SaveWeatherListCompletedEventHandler seen = this.bx;
+                SaveWeatherListCompletedEventHandler seen = this.SaveWeatherListCompletedHandlers;
                 SaveWeatherListCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bx, (SaveWeatherListCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.SaveWeatherListCompletedHandlers, (SaveWeatherListCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -133,19 +133,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event GetWeatherListCompletedEventHandler GetWeatherListCompleted {
             add {
-                GetWeatherListCompletedEventHandler seen = this.bz;
+                GetWeatherListCompletedEventHandler seen = this.GetWeatherListCompletedHandlers;
                 GetWeatherListCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bz, (GetWeatherListCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.GetWeatherListCompletedHandlers, (GetWeatherListCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                GetWeatherListCompletedEventHandler seen = this.bz;
+                GetWeatherListCompletedEventHandler seen = this.GetWeatherListCompletedHandlers;
                 GetWeatherListCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.bz, (GetWeatherListCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.GetWeatherListCompletedHandlers, (GetWeatherListCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -153,19 +153,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event GetWeatherListByCityIdsCompletedEventHandler GetWeatherListByCityIdsCompleted {
             add {
-                GetWeatherListByCityIdsCompletedEventHandler seen = this.ca;
+                GetWeatherListByCityIdsCompletedEventHandler seen = this.GetWeatherListByCityIdsCompletedHandlers;
                 GetWeatherListByCityIdsCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ca, (GetWeatherListByCityIdsCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.GetWeatherListByCityIdsCompletedHandlers, (GetWeatherListByCityIdsCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                GetWeatherListByCityIdsCompletedEventHandler seen = this.ca;
+                GetWeatherListByCityIdsCompletedEventHandler seen = this.GetWeatherListByCityIdsCompletedHandlers;
                 GetWeatherListByCityIdsCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ca, (GetWeatherListByCityIdsCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.GetWeatherListByCityIdsCompletedHandlers, (GetWeatherListByCityIdsCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -173,19 +173,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event FindWeatherByCityIdCompletedEventHandler FindWeatherByCityIdCompleted {
             add {
-                FindWeatherByCityIdCompletedEventHandler seen = this.cb;
+                FindWeatherByCityIdCompletedEventHandler seen = this.FindWeatherByCityIdCompletedHandlers;
                 FindWeatherByCityIdCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cb, (FindWeatherByCityIdCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.FindWeatherByCityIdCompletedHandlers, (FindWeatherByCityIdCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                FindWeatherByCityIdCompletedEventHandler seen = this.cb;
+                FindWeatherByCityIdCompletedEventHandler seen = this.FindWeatherByCityIdCompletedHandlers;
                 FindWeatherByCityIdCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cb, (FindWeatherByCityIdCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.FindWeatherByCityIdCompletedHandlers, (FindWeatherByCityIdCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -193,19 +193,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event StoreMessageCompletedEventHandler StoreMessageCompleted {
             add {
-                StoreMessageCompletedEventHandler seen = this.cc;
+                StoreMessageCompletedEventHandler seen = this.StoreMessageCompletedHandlers;
                 StoreMessageCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cc, (StoreMessageCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.StoreMessageCompletedHandlers, (StoreMessageCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                StoreMessageCompletedEventHandler seen = this.cc;
+                StoreMessageCompletedEventHandler seen = this.StoreMessageCompletedHandlers;
                 StoreMessageCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cc, (StoreMessageCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.StoreMessageCompletedHandlers, (StoreMessageCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -213,19 +213,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event StoreMessageWithCTCheckCompletedEventHandler StoreMessageWithCTCheckCompleted {
             add {
-                StoreMessageWithCTCheckCompletedEventHandler seen = this.cd;
+                StoreMessageWithCTCheckCompletedEventHandler seen = this.StoreMessageWithCTCheckCompletedHandlers;
                 StoreMessageWithCTCheckCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cd, (StoreMessageWithCTCheckCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.StoreMessageWithCTCheckCompletedHandlers, (StoreMessageWithCTCheckCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                StoreMessageWithCTCheckCompletedEventHandler seen = this.cd;
+                StoreMessageWithCTCheckCompletedEventHandler seen = this.StoreMessageWithCTCheckCompletedHandlers;
                 StoreMessageWithCTCheckCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cd, (StoreMessageWithCTCheckCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.StoreMessageWithCTCheckCompletedHandlers, (StoreMessageWithCTCheckCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -233,19 +233,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event StoreMessageWithCCheckCompletedEventHandler StoreMessageWithCCheckCompleted {
             add {
-                StoreMessageWithCCheckCompletedEventHandler seen = this.ce;
+                StoreMessageWithCCheckCompletedEventHandler seen = this.StoreMessageWithCCheckCompletedHandlers;
                 StoreMessageWithCCheckCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ce, (StoreMessageWithCCheckCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.StoreMessageWithCCheckCompletedHandlers, (StoreMessageWithCCheckCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                StoreMessageWithCCheckCompletedEventHandler seen = this.ce;
+                StoreMessageWithCCheckCompletedEventHandler seen = this.StoreMessageWithCCheckCompletedHandlers;
                 StoreMessageWithCCheckCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ce, (StoreMessageWithCCheckCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.StoreMessageWithCCheckCompletedHandlers, (StoreMessageWithCCheckCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -253,19 +253,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event PopMessagesCompletedEventHandler PopMessagesCompleted {
             add {
-                PopMessagesCompletedEventHandler seen = this.cf;
+                PopMessagesCompletedEventHandler seen = this.PopMessagesCompletedHandlers;
                 PopMessagesCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cf, (PopMessagesCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.PopMessagesCompletedHandlers, (PopMessagesCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                PopMessagesCompletedEventHandler seen = this.cf;
+                PopMessagesCompletedEventHandler seen = this.PopMessagesCompletedHandlers;
                 PopMessagesCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cf, (PopMessagesCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.PopMessagesCompletedHandlers, (PopMessagesCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -273,19 +273,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event PopCategoryMessagesCompletedEventHandler PopCategoryMessagesCompleted {
             add {
-                PopCategoryMessagesCompletedEventHandler seen = this.cg;
+                PopCategoryMessagesCompletedEventHandler seen = this.PopCategoryMessagesCompletedHandlers;
                 PopCategoryMessagesCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cg, (PopCategoryMessagesCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.PopCategoryMessagesCompletedHandlers, (PopCategoryMessagesCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                PopCategoryMessagesCompletedEventHandler seen = this.cg;
+                PopCategoryMessagesCompletedEventHandler seen = this.PopCategoryMessagesCompletedHandlers;
                 PopCategoryMessagesCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cg, (PopCategoryMessagesCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.PopCategoryMessagesCompletedHandlers, (PopCategoryMessagesCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -293,19 +293,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event DeleteMessageCompletedEventHandler DeleteMessageCompleted {
             add {
-                DeleteMessageCompletedEventHandler seen = this.ch;
+                DeleteMessageCompletedEventHandler seen = this.DeleteMessageCompletedHandlers;
                 DeleteMessageCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ch, (DeleteMessageCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.DeleteMessageCompletedHandlers, (DeleteMessageCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                DeleteMessageCompletedEventHandler seen = this.ch;
+                DeleteMessageCompletedEventHandler seen = this.DeleteMessageCompletedHandlers;
                 DeleteMessageCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ch, (DeleteMessageCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.DeleteMessageCompletedHandlers, (DeleteMessageCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -313,19 +313,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event DelayMessageCompletedEventHandler DelayMessageCompleted {
             add {
-                DelayMessageCompletedEventHandler seen = this.ci;
+                DelayMessageCompletedEventHandler seen = this.DelayMessageCompletedHandlers;
                 DelayMessageCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ci, (DelayMessageCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.DelayMessageCompletedHandlers, (DelayMessageCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                DelayMessageCompletedEventHandler seen = this.ci;
+                DelayMessageCompletedEventHandler seen = this.DelayMessageCompletedHandlers;
                 DelayMessageCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ci, (DelayMessageCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.DelayMessageCompletedHandlers, (DelayMessageCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -333,19 +333,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event DeleteMessagesCompletedEventHandler DeleteMessagesCompleted {
             add {
-                DeleteMessagesCompletedEventHandler seen = this.cj;
+                DeleteMessagesCompletedEventHandler seen = this.DeleteMessagesCompletedHandlers;
                 DeleteMessagesCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cj, (DeleteMessagesCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.DeleteMessagesCompletedHandlers, (DeleteMessagesCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                DeleteMessagesCompletedEventHandler seen = this.cj;
+                DeleteMessagesCompletedEventHandler seen = this.DeleteMessagesCompletedHandlers;
                 DeleteMessagesCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cj, (DeleteMessagesCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.DeleteMessagesCompletedHandlers, (DeleteMessagesCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -353,19 +353,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event SetMessageStateCompletedEventHandler SetMessageStateCompleted {
             add {
-                SetMessageStateCompletedEventHandler seen = this.ck;
+                SetMessageStateCompletedEventHandler seen = this.SetMessageStateCompletedHandlers;
                 SetMessageStateCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ck, (SetMessageStateCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.SetMessageStateCompletedHandlers, (SetMessageStateCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                SetMessageStateCompletedEventHandler seen = this.ck;
+                SetMessageStateCompletedEventHandler seen = this.SetMessageStateCompletedHandlers;
                 SetMessageStateCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.ck, (SetMessageStateCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.SetMessageStateCompletedHandlers, (SetMessageStateCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -373,19 +373,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event SetMessageStateBatCompletedEventHandler SetMessageStateBatCompleted {
             add {
-                SetMessageStateBatCompletedEventHandler seen = this.cl;
+                SetMessageStateBatCompletedEventHandler seen = this.SetMessageStateBatCompletedHandlers;
                 SetMessageStateBatCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cl, (SetMessageStateBatCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.SetMessageStateBatCompletedHandlers, (SetMessageStateBatCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                SetMessageStateBatCompletedEventHandler seen = this.cl;
+                SetMessageStateBatCompletedEventHandler seen = this.SetMessageStateBatCompletedHandlers;
                 SetMessageStateBatCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cl, (SetMessageStateBatCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.SetMessageStateBatCompletedHandlers, (SetMessageStateBatCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -393,19 +393,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event ClearExpiredMessagesCompletedEventHandler ClearExpiredMessagesCompleted {
             add {
-                ClearExpiredMessagesCompletedEventHandler seen = this.cm;
+                ClearExpiredMessagesCompletedEventHandler seen = this.ClearExpiredMessagesCompletedHandlers;
                 ClearExpiredMessagesCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cm, (ClearExpiredMessagesCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ClearExpiredMessagesCompletedHandlers, (ClearExpiredMessagesCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                ClearExpiredMessagesCompletedEventHandler seen = this.cm;
+                ClearExpiredMessagesCompletedEventHandler seen = this.ClearExpiredMessagesCompletedHandlers;
                 ClearExpiredMessagesCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cm, (ClearExpiredMessagesCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ClearExpiredMessagesCompletedHandlers, (ClearExpiredMessagesCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -413,19 +413,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event ClearExchangeTimeoutCompletedEventHandler ClearExchangeTimeoutCompleted {
             add {
-                ClearExchangeTimeoutCompletedEventHandler seen = this.cn;
+                ClearExchangeTimeoutCompletedEventHandler seen = this.ClearExchangeTimeoutCompletedHandlers;
                 ClearExchangeTimeoutCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cn, (ClearExchangeTimeoutCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ClearExchangeTimeoutCompletedHandlers, (ClearExchangeTimeoutCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                ClearExchangeTimeoutCompletedEventHandler seen = this.cn;
+                ClearExchangeTimeoutCompletedEventHandler seen = this.ClearExchangeTimeoutCompletedHandlers;
                 ClearExchangeTimeoutCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cn, (ClearExchangeTimeoutCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ClearExchangeTimeoutCompletedHandlers, (ClearExchangeTimeoutCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -433,19 +433,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event ny_UploadLoadTerminalCountCompletedEventHandler ny_UploadLoadTerminalCountCompleted {
             add {
-                ny_UploadLoadTerminalCountCompletedEventHandler seen = this.co;
+                ny_UploadLoadTerminalCountCompletedEventHandler seen = this.ny_UploadLoadTerminalCountCompletedHandlers;
                 ny_UploadLoadTerminalCountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.co, (ny_UploadLoadTerminalCountCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadTerminalCountCompletedHandlers, (ny_UploadLoadTerminalCountCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                ny_UploadLoadTerminalCountCompletedEventHandler seen = this.co;
+                ny_UploadLoadTerminalCountCompletedEventHandler seen = this.ny_UploadLoadTerminalCountCompletedHandlers;
                 ny_UploadLoadTerminalCountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.co, (ny_UploadLoadTerminalCountCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadTerminalCountCompletedHandlers, (ny_UploadLoadTerminalCountCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -453,19 +453,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event ny_UploadLoadX86CountCompletedEventHandler ny_UploadLoadX86CountCompleted {
             add {
-                ny_UploadLoadX86CountCompletedEventHandler seen = this.cp;
+                ny_UploadLoadX86CountCompletedEventHandler seen = this.ny_UploadLoadX86CountCompletedHandlers;
                 ny_UploadLoadX86CountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cp, (ny_UploadLoadX86CountCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadX86CountCompletedHandlers, (ny_UploadLoadX86CountCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                ny_UploadLoadX86CountCompletedEventHandler seen = this.cp;
+                ny_UploadLoadX86CountCompletedEventHandler seen = this.ny_UploadLoadX86CountCompletedHandlers;
                 ny_UploadLoadX86CountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cp, (ny_UploadLoadX86CountCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadX86CountCompletedHandlers, (ny_UploadLoadX86CountCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -473,19 +473,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event ny_UploadLoadAndroidCountCompletedEventHandler ny_UploadLoadAndroidCountCompleted {
             add {
-                ny_UploadLoadAndroidCountCompletedEventHandler seen = this.cq;
+                ny_UploadLoadAndroidCountCompletedEventHandler seen = this.ny_UploadLoadAndroidCountCompletedHandlers;
                 ny_UploadLoadAndroidCountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cq, (ny_UploadLoadAndroidCountCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadAndroidCountCompletedHandlers, (ny_UploadLoadAndroidCountCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                ny_UploadLoadAndroidCountCompletedEventHandler seen = this.cq;
+                ny_UploadLoadAndroidCountCompletedEventHandler seen = this.ny_UploadLoadAndroidCountCompletedHandlers;
                 ny_UploadLoadAndroidCountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cq, (ny_UploadLoadAndroidCountCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadAndroidCountCompletedHandlers, (ny_UploadLoadAndroidCountCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -493,19 +493,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event ny_UploadLoadOnlineX86CountCompletedEventHandler ny_UploadLoadOnlineX86CountCompleted {
             add {
-                ny_UploadLoadOnlineX86CountCompletedEventHandler seen = this.cr;
+                ny_UploadLoadOnlineX86CountCompletedEventHandler seen = this.ny_UploadLoadOnlineX86CountCompletedHandlers;
                 ny_UploadLoadOnlineX86CountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cr, (ny_UploadLoadOnlineX86CountCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadOnlineX86CountCompletedHandlers, (ny_UploadLoadOnlineX86CountCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                ny_UploadLoadOnlineX86CountCompletedEventHandler seen = this.cr;
+                ny_UploadLoadOnlineX86CountCompletedEventHandler seen = this.ny_UploadLoadOnlineX86CountCompletedHandlers;
                 ny_UploadLoadOnlineX86CountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cr, (ny_UploadLoadOnlineX86CountCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadOnlineX86CountCompletedHandlers, (ny_UploadLoadOnlineX86CountCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }
@@ -513,19 +513,19 @@ namespace DBServiceClient.DBClient {
         /// <remarks/>
         public event ny_UploadLoadOnlineAndroidCountCompletedEventHandler ny_UploadLoadOnlineAndroidCountCompleted {
             add {
-                ny_UploadLoadOnlineAndroidCountCompletedEventHandler seen = this.cs;
+                ny_UploadLoadOnlineAndroidCountCompletedEventHandler seen = this.ny_UploadLoadOnlineAndroidCountCompletedHandlers;
                 ny_UploadLoadOnlineAndroidCountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cs, (ny_UploadLoadOnlineAndroidCountCompletedEventHandler)Delegate.Combine(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadOnlineAndroidCountCompletedHandlers, (ny_UploadLoadOnlineAndroidCountCompletedEventHandler)Delegate.Combine(before, value), before);
                 } while ((object)seen != (object)before);
             }
             remove {
-                ny_UploadLoadOnlineAndroidCountCompletedEventHandler seen = this.cs;
+                ny_UploadLoadOnlineAndroidCountCompletedEventHandler seen = this.ny_UploadLoadOnlineAndroidCountCompletedHandlers;
                 ny_UploadLoadOnlineAndroidCountCompletedEventHandler before;
                 do {
                     before = seen;
-                    seen = Interlocked.CompareExchange(ref this.cs, (ny_UploadLoadOnlineAndroidCountCompletedEventHandler)Delegate.Remove(before, value), before);
+                    seen = Interlocked.CompareExchange(ref this.ny_UploadLoadOnlineAndroidCountCompletedHandlers, (ny_UploadLoadOnlineAndroidCountCompletedEventHandler)Delegate.Remove(before, value), before);
                 } while ((object)seen != (object)before);
             }
         }

@@ -11,59 +11,59 @@ namespace DBServiceClient.DBClient {
     // the RendaDex.Media.DBDAO method of the same name. The SOAP action and namespaces are those of the class's
     // WebServiceBinding.
     public partial class DBService {
-        private GetDownloadInfoByDeviceIdCompletedEventHandler aq;
-        private GetScreenStateByDeviceIdCompletedEventHandler ar;
-        private GetDeviceTimeByDeviceIdCompletedEventHandler at;
-        private GetLogListByDeviceIdCompletedEventHandler au;
-        private GetDebugsByDeviceIdCompletedEventHandler av;
-        private ClearDebugAndErrorLogsCompletedEventHandler aw;
-        private DebugByDeviceIdCompletedEventHandler ax;
-        private UpdatePasswordByDeviceIdCompletedEventHandler ay;
-        private SetScreenStateByDeviceIdCompletedEventHandler az;
-        private UpdateOnlinePlayersStateCompletedEventHandler ba;
-        private queue_SendCompletedEventHandler bb;
-        private queue_Send2CompletedEventHandler bc;
-        private queue_SendMessageCompletedEventHandler bd;
-        private queue_DeleteNoMessageCompletedEventHandler be;
-        private queue_DeleteNoMessage2CompletedEventHandler bf;
-        private FindSendsByDeviceIdCompletedEventHandler bg;
-        private UpdateSendStateCompletedEventHandler bh;
-        private LEDSendCompletedEventHandler bi;
-        private GetPlayersOnlineInfoCompletedEventHandler bj;
-        private SaveBankCollectCompletedEventHandler bk;
-        private SaveBankCollect_ModeCompletedEventHandler bl;
-        private GetBankCollectCompletedEventHandler bm;
-        private LoadAllCompletedEventHandler bn;
-        private UpdateRssValueCompletedEventHandler bo;
-        private UpdateRssValueListCompletedEventHandler bp;
-        private FindAreaListCompletedEventHandler bq;
-        private SaveWeatherCompletedEventHandler br;
-        private GetCurrentWeatherListCompletedEventHandler bs;
-        private GetCurrentWeatherListByCityIdsCompletedEventHandler bt;
-        private FindCurrentWeatherByCityIdCompletedEventHandler bu;
-        private FindIssueTimeByCityIdCompletedEventHandler bv;
-        private FindIssueTimeListByCityIdCompletedEventHandler bw;
-        private SaveWeatherListCompletedEventHandler bx;
-        private GetWeatherListCompletedEventHandler bz;
-        private GetWeatherListByCityIdsCompletedEventHandler ca;
-        private FindWeatherByCityIdCompletedEventHandler cb;
-        private StoreMessageCompletedEventHandler cc;
-        private StoreMessageWithCTCheckCompletedEventHandler cd;
-        private StoreMessageWithCCheckCompletedEventHandler ce;
-        private PopMessagesCompletedEventHandler cf;
-        private PopCategoryMessagesCompletedEventHandler cg;
-        private DeleteMessageCompletedEventHandler ch;
-        private DelayMessageCompletedEventHandler ci;
-        private DeleteMessagesCompletedEventHandler cj;
-        private SetMessageStateCompletedEventHandler ck;
-        private SetMessageStateBatCompletedEventHandler cl;
-        private ClearExpiredMessagesCompletedEventHandler cm;
-        private ClearExchangeTimeoutCompletedEventHandler cn;
-        private ny_UploadLoadTerminalCountCompletedEventHandler co;
-        private ny_UploadLoadX86CountCompletedEventHandler cp;
-        private ny_UploadLoadAndroidCountCompletedEventHandler cq;
-        private ny_UploadLoadOnlineX86CountCompletedEventHandler cr;
-        private ny_UploadLoadOnlineAndroidCountCompletedEventHandler cs;
+        private GetDownloadInfoByDeviceIdCompletedEventHandler GetDownloadInfoByDeviceIdCompletedHandlers;
+        private GetScreenStateByDeviceIdCompletedEventHandler GetScreenStateByDeviceIdCompletedHandlers;
+        private GetDeviceTimeByDeviceIdCompletedEventHandler GetDeviceTimeByDeviceIdCompletedHandlers;
+        private GetLogListByDeviceIdCompletedEventHandler GetLogListByDeviceIdCompletedHandlers;
+        private GetDebugsByDeviceIdCompletedEventHandler GetDebugsByDeviceIdCompletedHandlers;
+        private ClearDebugAndErrorLogsCompletedEventHandler ClearDebugAndErrorLogsCompletedHandlers;
+        private DebugByDeviceIdCompletedEventHandler DebugByDeviceIdCompletedHandlers;
+        private UpdatePasswordByDeviceIdCompletedEventHandler UpdatePasswordByDeviceIdCompletedHandlers;
+        private SetScreenStateByDeviceIdCompletedEventHandler SetScreenStateByDeviceIdCompletedHandlers;
+        private UpdateOnlinePlayersStateCompletedEventHandler UpdateOnlinePlayersStateCompletedHandlers;
+        private queue_SendCompletedEventHandler queue_SendCompletedHandlers;
+        private queue_Send2CompletedEventHandler queue_Send2CompletedHandlers;
+        private queue_SendMessageCompletedEventHandler queue_SendMessageCompletedHandlers;
+        private queue_DeleteNoMessageCompletedEventHandler queue_DeleteNoMessageCompletedHandlers;
+        private queue_DeleteNoMessage2CompletedEventHandler queue_DeleteNoMessage2CompletedHandlers;
+        private FindSendsByDeviceIdCompletedEventHandler FindSendsByDeviceIdCompletedHandlers;
+        private UpdateSendStateCompletedEventHandler UpdateSendStateCompletedHandlers;
+        private LEDSendCompletedEventHandler LEDSendCompletedHandlers;
+        private GetPlayersOnlineInfoCompletedEventHandler GetPlayersOnlineInfoCompletedHandlers;
+        private SaveBankCollectCompletedEventHandler SaveBankCollectCompletedHandlers;
+        private SaveBankCollect_ModeCompletedEventHandler SaveBankCollect_ModeCompletedHandlers;
+        private GetBankCollectCompletedEventHandler GetBankCollectCompletedHandlers;
+        private LoadAllCompletedEventHandler LoadAllCompletedHandlers;
+        private UpdateRssValueCompletedEventHandler UpdateRssValueCompletedHandlers;
+        private UpdateRssValueListCompletedEventHandler UpdateRssValueListCompletedHandlers;
+        private FindAreaListCompletedEventHandler FindAreaListCompletedHandlers;
+        private SaveWeatherCompletedEventHandler SaveWeatherCompletedHandlers;
+        private GetCurrentWeatherListCompletedEventHandler GetCurrentWeatherListCompletedHandlers;
+        private GetCurrentWeatherListByCityIdsCompletedEventHandler GetCurrentWeatherListByCityIdsCompletedHandlers;
+        private FindCurrentWeatherByCityIdCompletedEventHandler FindCurrentWeatherByCityIdCompletedHandlers;
+        private FindIssueTimeByCityIdCompletedEventHandler FindIssueTimeByCityIdCompletedHandlers;
+        private FindIssueTimeListByCityIdCompletedEventHandler FindIssueTimeListByCityIdCompletedHandlers;
+        private SaveWeatherListCompletedEventHandler SaveWeatherListCompletedHandlers;
+        private GetWeatherListCompletedEventHandler GetWeatherListCompletedHandlers;
+        private GetWeatherListByCityIdsCompletedEventHandler GetWeatherListByCityIdsCompletedHandlers;
+        private FindWeatherByCityIdCompletedEventHandler FindWeatherByCityIdCompletedHandlers;
+        private StoreMessageCompletedEventHandler StoreMessageCompletedHandlers;
+        private StoreMessageWithCTCheckCompletedEventHandler StoreMessageWithCTCheckCompletedHandlers;
+        private StoreMessageWithCCheckCompletedEventHandler StoreMessageWithCCheckCompletedHandlers;
+        private PopMessagesCompletedEventHandler PopMessagesCompletedHandlers;
+        private PopCategoryMessagesCompletedEventHandler PopCategoryMessagesCompletedHandlers;
+        private DeleteMessageCompletedEventHandler DeleteMessageCompletedHandlers;
+        private DelayMessageCompletedEventHandler DelayMessageCompletedHandlers;
+        private DeleteMessagesCompletedEventHandler DeleteMessagesCompletedHandlers;
+        private SetMessageStateCompletedEventHandler SetMessageStateCompletedHandlers;
+        private SetMessageStateBatCompletedEventHandler SetMessageStateBatCompletedHandlers;
+        private ClearExpiredMessagesCompletedEventHandler ClearExpiredMessagesCompletedHandlers;
+        private ClearExchangeTimeoutCompletedEventHandler ClearExchangeTimeoutCompletedHandlers;
+        private ny_UploadLoadTerminalCountCompletedEventHandler ny_UploadLoadTerminalCountCompletedHandlers;
+        private ny_UploadLoadX86CountCompletedEventHandler ny_UploadLoadX86CountCompletedHandlers;
+        private ny_UploadLoadAndroidCountCompletedEventHandler ny_UploadLoadAndroidCountCompletedHandlers;
+        private ny_UploadLoadOnlineX86CountCompletedEventHandler ny_UploadLoadOnlineX86CountCompletedHandlers;
+        private ny_UploadLoadOnlineAndroidCountCompletedEventHandler ny_UploadLoadOnlineAndroidCountCompletedHandlers;
         
         private bool IsLocalFileSystemWebService(string url) {
             if (((url == null) || (url == string.Empty))) {
@@ -951,9 +951,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetDownloadInfoByDeviceId", new object[] {deviceId}, this.GetDownloadInfoByDeviceIdOperationCompleted, userState);
         }
         private void OnGetDownloadInfoByDeviceIdOperationCompleted(object arg) {
-            if ((this.aq != null)) {
+            if ((this.GetDownloadInfoByDeviceIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.aq(this, new GetDownloadInfoByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetDownloadInfoByDeviceIdCompletedHandlers(this, new GetDownloadInfoByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -972,9 +972,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetScreenStateByDeviceId", new object[] {deviceId}, this.GetScreenStateByDeviceIdOperationCompleted, userState);
         }
         private void OnGetScreenStateByDeviceIdOperationCompleted(object arg) {
-            if ((this.ar != null)) {
+            if ((this.GetScreenStateByDeviceIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ar(this, new GetScreenStateByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetScreenStateByDeviceIdCompletedHandlers(this, new GetScreenStateByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -993,9 +993,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetDeviceTimeByDeviceId", new object[] {deviceId}, this.GetDeviceTimeByDeviceIdOperationCompleted, userState);
         }
         private void OnGetDeviceTimeByDeviceIdOperationCompleted(object arg) {
-            if ((this.at != null)) {
+            if ((this.GetDeviceTimeByDeviceIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.at(this, new GetDeviceTimeByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetDeviceTimeByDeviceIdCompletedHandlers(this, new GetDeviceTimeByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1014,9 +1014,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetLogListByDeviceId", new object[] {deviceId, type, start, end}, this.GetLogListByDeviceIdOperationCompleted, userState);
         }
         private void OnGetLogListByDeviceIdOperationCompleted(object arg) {
-            if ((this.au != null)) {
+            if ((this.GetLogListByDeviceIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.au(this, new GetLogListByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetLogListByDeviceIdCompletedHandlers(this, new GetLogListByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1035,9 +1035,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetDebugsByDeviceId", new object[] {deviceId, start, filenames}, this.GetDebugsByDeviceIdOperationCompleted, userState);
         }
         private void OnGetDebugsByDeviceIdOperationCompleted(object arg) {
-            if ((this.av != null)) {
+            if ((this.GetDebugsByDeviceIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.av(this, new GetDebugsByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetDebugsByDeviceIdCompletedHandlers(this, new GetDebugsByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1055,9 +1055,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("ClearDebugAndErrorLogs", new object[] {deviceId}, this.ClearDebugAndErrorLogsOperationCompleted, userState);
         }
         private void OnClearDebugAndErrorLogsOperationCompleted(object arg) {
-            if ((this.aw != null)) {
+            if ((this.ClearDebugAndErrorLogsCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.aw(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ClearDebugAndErrorLogsCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1076,9 +1076,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("DebugByDeviceId", new object[] {deviceId, item, content}, this.DebugByDeviceIdOperationCompleted, userState);
         }
         private void OnDebugByDeviceIdOperationCompleted(object arg) {
-            if ((this.ax != null)) {
+            if ((this.DebugByDeviceIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ax(this, new DebugByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DebugByDeviceIdCompletedHandlers(this, new DebugByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1097,9 +1097,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("UpdatePasswordByDeviceId", new object[] {deviceId, password}, this.UpdatePasswordByDeviceIdOperationCompleted, userState);
         }
         private void OnUpdatePasswordByDeviceIdOperationCompleted(object arg) {
-            if ((this.ay != null)) {
+            if ((this.UpdatePasswordByDeviceIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ay(this, new UpdatePasswordByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdatePasswordByDeviceIdCompletedHandlers(this, new UpdatePasswordByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1118,9 +1118,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("SetScreenStateByDeviceId", new object[] {deviceId, screenState}, this.SetScreenStateByDeviceIdOperationCompleted, userState);
         }
         private void OnSetScreenStateByDeviceIdOperationCompleted(object arg) {
-            if ((this.az != null)) {
+            if ((this.SetScreenStateByDeviceIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.az(this, new SetScreenStateByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetScreenStateByDeviceIdCompletedHandlers(this, new SetScreenStateByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1138,9 +1138,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("UpdateOnlinePlayersState", new object[] {onlinePlayers}, this.UpdateOnlinePlayersStateOperationCompleted, userState);
         }
         private void OnUpdateOnlinePlayersStateOperationCompleted(object arg) {
-            if ((this.ba != null)) {
+            if ((this.UpdateOnlinePlayersStateCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ba(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateOnlinePlayersStateCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1159,9 +1159,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("queue_Send", new object[] {deviceId, number, window, business}, this.queue_SendOperationCompleted, userState);
         }
         private void Onqueue_SendOperationCompleted(object arg) {
-            if ((this.bb != null)) {
+            if ((this.queue_SendCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bb(this, new queue_SendCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.queue_SendCompletedHandlers(this, new queue_SendCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1180,9 +1180,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("queue_Send2", new object[] {deviceId, number, window, business, businessCount, allCount}, this.queue_Send2OperationCompleted, userState);
         }
         private void Onqueue_Send2OperationCompleted(object arg) {
-            if ((this.bc != null)) {
+            if ((this.queue_Send2CompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bc(this, new queue_Send2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.queue_Send2CompletedHandlers(this, new queue_Send2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1204,9 +1204,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("queue_SendMessage", new object[] {deviceId}, this.queue_SendMessageOperationCompleted, userState);
         }
         private void Onqueue_SendMessageOperationCompleted(object arg) {
-            if ((this.bd != null)) {
+            if ((this.queue_SendMessageCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bd(this, new queue_SendMessageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.queue_SendMessageCompletedHandlers(this, new queue_SendMessageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1225,9 +1225,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("queue_DeleteNoMessage", new object[] {id}, this.queue_DeleteNoMessageOperationCompleted, userState);
         }
         private void Onqueue_DeleteNoMessageOperationCompleted(object arg) {
-            if ((this.be != null)) {
+            if ((this.queue_DeleteNoMessageCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.be(this, new queue_DeleteNoMessageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.queue_DeleteNoMessageCompletedHandlers(this, new queue_DeleteNoMessageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1246,9 +1246,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("queue_DeleteNoMessage2", new object[] {ids}, this.queue_DeleteNoMessage2OperationCompleted, userState);
         }
         private void Onqueue_DeleteNoMessage2OperationCompleted(object arg) {
-            if ((this.bf != null)) {
+            if ((this.queue_DeleteNoMessage2CompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bf(this, new queue_DeleteNoMessage2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.queue_DeleteNoMessage2CompletedHandlers(this, new queue_DeleteNoMessage2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1267,9 +1267,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("FindSendsByDeviceId", new object[] {deviceId}, this.FindSendsByDeviceIdOperationCompleted, userState);
         }
         private void OnFindSendsByDeviceIdOperationCompleted(object arg) {
-            if ((this.bg != null)) {
+            if ((this.FindSendsByDeviceIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bg(this, new FindSendsByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindSendsByDeviceIdCompletedHandlers(this, new FindSendsByDeviceIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1288,9 +1288,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("UpdateSendState", new object[] {id, sendState}, this.UpdateSendStateOperationCompleted, userState);
         }
         private void OnUpdateSendStateOperationCompleted(object arg) {
-            if ((this.bh != null)) {
+            if ((this.UpdateSendStateCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bh(this, new UpdateSendStateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateSendStateCompletedHandlers(this, new UpdateSendStateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1309,9 +1309,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("LEDSend", new object[] {send}, this.LEDSendOperationCompleted, userState);
         }
         private void OnLEDSendOperationCompleted(object arg) {
-            if ((this.bi != null)) {
+            if ((this.LEDSendCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bi(this, new LEDSendCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.LEDSendCompletedHandlers(this, new LEDSendCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1330,9 +1330,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetPlayersOnlineInfo", new object[0], this.GetPlayersOnlineInfoOperationCompleted, userState);
         }
         private void OnGetPlayersOnlineInfoOperationCompleted(object arg) {
-            if ((this.bj != null)) {
+            if ((this.GetPlayersOnlineInfoCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bj(this, new GetPlayersOnlineInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetPlayersOnlineInfoCompletedHandlers(this, new GetPlayersOnlineInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1351,9 +1351,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("SaveBankCollect", new object[] {table}, this.SaveBankCollectOperationCompleted, userState);
         }
         private void OnSaveBankCollectOperationCompleted(object arg) {
-            if ((this.bk != null)) {
+            if ((this.SaveBankCollectCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bk(this, new SaveBankCollectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SaveBankCollectCompletedHandlers(this, new SaveBankCollectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1372,9 +1372,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("SaveBankCollect_Mode", new object[] {table, mode}, this.SaveBankCollect_ModeOperationCompleted, userState);
         }
         private void OnSaveBankCollect_ModeOperationCompleted(object arg) {
-            if ((this.bl != null)) {
+            if ((this.SaveBankCollect_ModeCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bl(this, new SaveBankCollect_ModeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SaveBankCollect_ModeCompletedHandlers(this, new SaveBankCollect_ModeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1393,9 +1393,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetBankCollect", new object[] {mode}, this.GetBankCollectOperationCompleted, userState);
         }
         private void OnGetBankCollectOperationCompleted(object arg) {
-            if ((this.bm != null)) {
+            if ((this.GetBankCollectCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bm(this, new GetBankCollectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetBankCollectCompletedHandlers(this, new GetBankCollectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1414,9 +1414,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("LoadAll", new object[0], this.LoadAllOperationCompleted, userState);
         }
         private void OnLoadAllOperationCompleted(object arg) {
-            if ((this.bn != null)) {
+            if ((this.LoadAllCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bn(this, new LoadAllCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.LoadAllCompletedHandlers(this, new LoadAllCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1435,9 +1435,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("UpdateRssValue", new object[] {model}, this.UpdateRssValueOperationCompleted, userState);
         }
         private void OnUpdateRssValueOperationCompleted(object arg) {
-            if ((this.bo != null)) {
+            if ((this.UpdateRssValueCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bo(this, new UpdateRssValueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateRssValueCompletedHandlers(this, new UpdateRssValueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1456,9 +1456,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("UpdateRssValueList", new object[] {models}, this.UpdateRssValueListOperationCompleted, userState);
         }
         private void OnUpdateRssValueListOperationCompleted(object arg) {
-            if ((this.bp != null)) {
+            if ((this.UpdateRssValueListCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bp(this, new UpdateRssValueListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateRssValueListCompletedHandlers(this, new UpdateRssValueListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1477,9 +1477,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("FindAreaList", new object[0], this.FindAreaListOperationCompleted, userState);
         }
         private void OnFindAreaListOperationCompleted(object arg) {
-            if ((this.bq != null)) {
+            if ((this.FindAreaListCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bq(this, new FindAreaListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindAreaListCompletedHandlers(this, new FindAreaListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1498,9 +1498,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("SaveWeather", new object[] {model}, this.SaveWeatherOperationCompleted, userState);
         }
         private void OnSaveWeatherOperationCompleted(object arg) {
-            if ((this.br != null)) {
+            if ((this.SaveWeatherCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.br(this, new SaveWeatherCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SaveWeatherCompletedHandlers(this, new SaveWeatherCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1519,9 +1519,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetCurrentWeatherList", new object[0], this.GetCurrentWeatherListOperationCompleted, userState);
         }
         private void OnGetCurrentWeatherListOperationCompleted(object arg) {
-            if ((this.bs != null)) {
+            if ((this.GetCurrentWeatherListCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bs(this, new GetCurrentWeatherListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCurrentWeatherListCompletedHandlers(this, new GetCurrentWeatherListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1540,9 +1540,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetCurrentWeatherListByCityIds", new object[] {cityIds}, this.GetCurrentWeatherListByCityIdsOperationCompleted, userState);
         }
         private void OnGetCurrentWeatherListByCityIdsOperationCompleted(object arg) {
-            if ((this.bt != null)) {
+            if ((this.GetCurrentWeatherListByCityIdsCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bt(this, new GetCurrentWeatherListByCityIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCurrentWeatherListByCityIdsCompletedHandlers(this, new GetCurrentWeatherListByCityIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1561,9 +1561,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("FindCurrentWeatherByCityId", new object[] {cityId, deviceId}, this.FindCurrentWeatherByCityIdOperationCompleted, userState);
         }
         private void OnFindCurrentWeatherByCityIdOperationCompleted(object arg) {
-            if ((this.bu != null)) {
+            if ((this.FindCurrentWeatherByCityIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bu(this, new FindCurrentWeatherByCityIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindCurrentWeatherByCityIdCompletedHandlers(this, new FindCurrentWeatherByCityIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1582,9 +1582,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("FindIssueTimeByCityId", new object[] {cityId}, this.FindIssueTimeByCityIdOperationCompleted, userState);
         }
         private void OnFindIssueTimeByCityIdOperationCompleted(object arg) {
-            if ((this.bv != null)) {
+            if ((this.FindIssueTimeByCityIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bv(this, new FindIssueTimeByCityIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindIssueTimeByCityIdCompletedHandlers(this, new FindIssueTimeByCityIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1603,9 +1603,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("FindIssueTimeListByCityId", new object[] {cityId}, this.FindIssueTimeListByCityIdOperationCompleted, userState);
         }
         private void OnFindIssueTimeListByCityIdOperationCompleted(object arg) {
-            if ((this.bw != null)) {
+            if ((this.FindIssueTimeListByCityIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bw(this, new FindIssueTimeListByCityIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindIssueTimeListByCityIdCompletedHandlers(this, new FindIssueTimeListByCityIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1624,9 +1624,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("SaveWeatherList", new object[] {models}, this.SaveWeatherListOperationCompleted, userState);
         }
         private void OnSaveWeatherListOperationCompleted(object arg) {
-            if ((this.bx != null)) {
+            if ((this.SaveWeatherListCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bx(this, new SaveWeatherListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SaveWeatherListCompletedHandlers(this, new SaveWeatherListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1645,9 +1645,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetWeatherList", new object[0], this.GetWeatherListOperationCompleted, userState);
         }
         private void OnGetWeatherListOperationCompleted(object arg) {
-            if ((this.bz != null)) {
+            if ((this.GetWeatherListCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.bz(this, new GetWeatherListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetWeatherListCompletedHandlers(this, new GetWeatherListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1666,9 +1666,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("GetWeatherListByCityIds", new object[] {cityIds}, this.GetWeatherListByCityIdsOperationCompleted, userState);
         }
         private void OnGetWeatherListByCityIdsOperationCompleted(object arg) {
-            if ((this.ca != null)) {
+            if ((this.GetWeatherListByCityIdsCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ca(this, new GetWeatherListByCityIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetWeatherListByCityIdsCompletedHandlers(this, new GetWeatherListByCityIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1687,9 +1687,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("FindWeatherByCityId", new object[] {cityId, deviceId}, this.FindWeatherByCityIdOperationCompleted, userState);
         }
         private void OnFindWeatherByCityIdOperationCompleted(object arg) {
-            if ((this.cb != null)) {
+            if ((this.FindWeatherByCityIdCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cb(this, new FindWeatherByCityIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindWeatherByCityIdCompletedHandlers(this, new FindWeatherByCityIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1707,9 +1707,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("StoreMessage", new object[] {sourceId, targetId, category, type, data, expiredTime, priority}, this.StoreMessageOperationCompleted, userState);
         }
         private void OnStoreMessageOperationCompleted(object arg) {
-            if ((this.cc != null)) {
+            if ((this.StoreMessageCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cc(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.StoreMessageCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1727,9 +1727,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("StoreMessageWithCTCheck", new object[] {sourceId, targetId, category, type, data, expiredTime, priority}, this.StoreMessageWithCTCheckOperationCompleted, userState);
         }
         private void OnStoreMessageWithCTCheckOperationCompleted(object arg) {
-            if ((this.cd != null)) {
+            if ((this.StoreMessageWithCTCheckCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cd(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.StoreMessageWithCTCheckCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1747,9 +1747,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("StoreMessageWithCCheck", new object[] {sourceId, targetId, category, type, data, expiredTime, priority}, this.StoreMessageWithCCheckOperationCompleted, userState);
         }
         private void OnStoreMessageWithCCheckOperationCompleted(object arg) {
-            if ((this.ce != null)) {
+            if ((this.StoreMessageWithCCheckCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ce(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.StoreMessageWithCCheckCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1770,9 +1770,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("PopMessages", new object[] {count}, this.PopMessagesOperationCompleted, userState);
         }
         private void OnPopMessagesOperationCompleted(object arg) {
-            if ((this.cf != null)) {
+            if ((this.PopMessagesCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cf(this, new PopMessagesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.PopMessagesCompletedHandlers(this, new PopMessagesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1792,9 +1792,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("PopCategoryMessages", new object[] {count, category}, this.PopCategoryMessagesOperationCompleted, userState);
         }
         private void OnPopCategoryMessagesOperationCompleted(object arg) {
-            if ((this.cg != null)) {
+            if ((this.PopCategoryMessagesCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cg(this, new PopCategoryMessagesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.PopCategoryMessagesCompletedHandlers(this, new PopCategoryMessagesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1812,9 +1812,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("DeleteMessage", new object[] {messageId}, this.DeleteMessageOperationCompleted, userState);
         }
         private void OnDeleteMessageOperationCompleted(object arg) {
-            if ((this.ch != null)) {
+            if ((this.DeleteMessageCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ch(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteMessageCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1832,9 +1832,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("DelayMessage", new object[] {messageId, seconds}, this.DelayMessageOperationCompleted, userState);
         }
         private void OnDelayMessageOperationCompleted(object arg) {
-            if ((this.ci != null)) {
+            if ((this.DelayMessageCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ci(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DelayMessageCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1852,9 +1852,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("DeleteMessages", new object[] {messageIds}, this.DeleteMessagesOperationCompleted, userState);
         }
         private void OnDeleteMessagesOperationCompleted(object arg) {
-            if ((this.cj != null)) {
+            if ((this.DeleteMessagesCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cj(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteMessagesCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1872,9 +1872,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("SetMessageState", new object[] {messageId, state}, this.SetMessageStateOperationCompleted, userState);
         }
         private void OnSetMessageStateOperationCompleted(object arg) {
-            if ((this.ck != null)) {
+            if ((this.SetMessageStateCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ck(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetMessageStateCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1892,9 +1892,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("SetMessageStateBat", new object[] {messageIds, state}, this.SetMessageStateBatOperationCompleted, userState);
         }
         private void OnSetMessageStateBatOperationCompleted(object arg) {
-            if ((this.cl != null)) {
+            if ((this.SetMessageStateBatCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cl(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetMessageStateBatCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1912,9 +1912,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("ClearExpiredMessages", new object[0], this.ClearExpiredMessagesOperationCompleted, userState);
         }
         private void OnClearExpiredMessagesOperationCompleted(object arg) {
-            if ((this.cm != null)) {
+            if ((this.ClearExpiredMessagesCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cm(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ClearExpiredMessagesCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1932,9 +1932,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("ClearExchangeTimeout", new object[] {timeoutSeconds}, this.ClearExchangeTimeoutOperationCompleted, userState);
         }
         private void OnClearExchangeTimeoutOperationCompleted(object arg) {
-            if ((this.cn != null)) {
+            if ((this.ClearExchangeTimeoutCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cn(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ClearExchangeTimeoutCompletedHandlers(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1953,9 +1953,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("ny_UploadLoadTerminalCount", new object[0], this.ny_UploadLoadTerminalCountOperationCompleted, userState);
         }
         private void Onny_UploadLoadTerminalCountOperationCompleted(object arg) {
-            if ((this.co != null)) {
+            if ((this.ny_UploadLoadTerminalCountCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.co(this, new ny_UploadLoadTerminalCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ny_UploadLoadTerminalCountCompletedHandlers(this, new ny_UploadLoadTerminalCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1974,9 +1974,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("ny_UploadLoadX86Count", new object[0], this.ny_UploadLoadX86CountOperationCompleted, userState);
         }
         private void Onny_UploadLoadX86CountOperationCompleted(object arg) {
-            if ((this.cp != null)) {
+            if ((this.ny_UploadLoadX86CountCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cp(this, new ny_UploadLoadX86CountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ny_UploadLoadX86CountCompletedHandlers(this, new ny_UploadLoadX86CountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -1995,9 +1995,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("ny_UploadLoadAndroidCount", new object[0], this.ny_UploadLoadAndroidCountOperationCompleted, userState);
         }
         private void Onny_UploadLoadAndroidCountOperationCompleted(object arg) {
-            if ((this.cq != null)) {
+            if ((this.ny_UploadLoadAndroidCountCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cq(this, new ny_UploadLoadAndroidCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ny_UploadLoadAndroidCountCompletedHandlers(this, new ny_UploadLoadAndroidCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -2016,9 +2016,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("ny_UploadLoadOnlineX86Count", new object[0], this.ny_UploadLoadOnlineX86CountOperationCompleted, userState);
         }
         private void Onny_UploadLoadOnlineX86CountOperationCompleted(object arg) {
-            if ((this.cr != null)) {
+            if ((this.ny_UploadLoadOnlineX86CountCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cr(this, new ny_UploadLoadOnlineX86CountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ny_UploadLoadOnlineX86CountCompletedHandlers(this, new ny_UploadLoadOnlineX86CountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -2037,9 +2037,9 @@ namespace DBServiceClient.DBClient {
             this.InvokeAsync("ny_UploadLoadOnlineAndroidCount", new object[0], this.ny_UploadLoadOnlineAndroidCountOperationCompleted, userState);
         }
         private void Onny_UploadLoadOnlineAndroidCountOperationCompleted(object arg) {
-            if ((this.cs != null)) {
+            if ((this.ny_UploadLoadOnlineAndroidCountCompletedHandlers != null)) {
                 InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.cs(this, new ny_UploadLoadOnlineAndroidCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ny_UploadLoadOnlineAndroidCountCompletedHandlers(this, new ny_UploadLoadOnlineAndroidCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }
