@@ -17,8 +17,6 @@ namespace LEDEngineAPI.ServiceReference1 {
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string SrcField;
         
-        private System.ComponentModel.PropertyChangedEventHandler PropertyChangedField;
-        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -55,31 +53,10 @@ namespace LEDEngineAPI.ServiceReference1 {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged1 = this.PropertyChangedField;
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged2;
-                do {
-                    PropertyChanged2 = PropertyChanged1;
-                    System.ComponentModel.PropertyChangedEventHandler PropertyChanged3 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(PropertyChanged2, value)));
-                    PropertyChanged1 = System.Threading.Interlocked.CompareExchange(ref this.PropertyChangedField, PropertyChanged3, PropertyChanged2);
-                }
-                while ((object.ReferenceEquals(PropertyChanged1, PropertyChanged2) != true));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged1 = this.PropertyChangedField;
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged2;
-                do {
-                    PropertyChanged2 = PropertyChanged1;
-                    System.ComponentModel.PropertyChangedEventHandler PropertyChanged3 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(PropertyChanged2, value)));
-                    PropertyChanged1 = System.Threading.Interlocked.CompareExchange(ref this.PropertyChangedField, PropertyChanged3, PropertyChanged2);
-                }
-                while ((object.ReferenceEquals(PropertyChanged1, PropertyChanged2) != true));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChangedField;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
