@@ -28,15 +28,15 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Utilities
             client.Connect(iPEnd);
             TCPSafeOperator.Send(client, buffer);
 
-            bool flag = true;
+            bool pending = true;
 
             TransitResponseModel transitResponseModel = null;
 
-            while (flag)
+            while (pending)
             {
-                flag = false;
+                pending = false;
                 buffer = TCPSafeOperator.Receive(client, 4);
-                int RemainLength = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(buffer, 0));
+                int messageType = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(buffer, 0));
                 buffer = TCPSafeOperator.Receive(client, 4);
                 int length = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(buffer, 0));
                 buffer = null;
@@ -44,11 +44,11 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Utilities
                 {
                     buffer = TCPSafeOperator.Receive(client, length);
                 }
-                switch (RemainLength)
+                switch (messageType)
                 {
                     case (int)TransitionType.Processing:
                     case (int)TransitionType.OperateAsyncStart:
-                        flag = true;
+                        pending = true;
                         break;
                     case (int)TransitionType.WebResponse:                                       
                         transitResponseModel = MessageHelper.Unpack<TransitResponseModel>(buffer);
@@ -73,15 +73,15 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Utilities
             client.Connect(iPEnd);
             TCPSafeOperator.Send(client, buffer);
 
-            bool flag = true;
+            bool pending = true;
 
             TransitResponseModel transitResponseModel = null;
 
-            while (flag)
+            while (pending)
             {
-                flag = false;
+                pending = false;
                 buffer = TCPSafeOperator.Receive(client, 4);
-                int RemainLength = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(buffer, 0));
+                int messageType = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(buffer, 0));
                 buffer = TCPSafeOperator.Receive(client, 4);
                 int length = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(buffer, 0));
                 buffer = null;
@@ -89,11 +89,11 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Utilities
                 {
                     buffer = TCPSafeOperator.Receive(client, length);
                 }
-                switch (RemainLength)
+                switch (messageType)
                 {
                     case (int)TransitionType.Processing:
                     case (int)TransitionType.OperateAsyncStart:
-                        flag = true;
+                        pending = true;
                         break;
                     case (int)TransitionType.PluginResponse:                       
                         transitResponseModel = MessageHelper.Unpack<TransitResponseModel>(buffer);
