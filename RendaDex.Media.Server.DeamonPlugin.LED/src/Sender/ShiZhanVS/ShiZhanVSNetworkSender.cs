@@ -41,8 +41,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
             string error = null;
             using (LedPlayer ledPlayer = new LedPlayer(this.ledModel))
             {
-                System.Boolean flag = ledPlayer.SendProgram(transitRequestModel.Content, transitRequestModel.Remark, ref error);
-                if (flag) { transitResponseModel.Flag = (int)ResponseFlag.YES; }
+                if (ledPlayer.SendProgram(transitRequestModel.Content, transitRequestModel.Remark, ref error)) { transitResponseModel.Flag = (int)ResponseFlag.YES; }
             }
             transitResponseModel.Remark = error;
             return transitResponseModel;
@@ -111,14 +110,14 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         public LEDModel OpenConnection(TransitRequestModel transitRequestModel)
         {
             string error = null;
-            bool flag = false;
+            bool gotParams = false;
             using (LedPlayer ledPlayer = new LedPlayer(this.ledModel))
             {
                 ledPlayer.SetLedPower(1, ref error);
-                flag = ledPlayer.GetLedParams(ref this.ledModel, ref error);
+                gotParams = ledPlayer.GetLedParams(ref this.ledModel, ref error);
             }
 
-            if (flag)
+            if (gotParams)
             {
                 return this.ledModel;
             }
