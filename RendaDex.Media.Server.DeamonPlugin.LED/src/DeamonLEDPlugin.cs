@@ -337,8 +337,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED
                 {
                     if (!string.IsNullOrEmpty(message))
                     {
-                        DateTime now = System.DateTime.Now;
-                        message = now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message;
+                        message = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message;
                         if (!message.EndsWith("\r\n"))
                             message += "\r\n";
                         this.textBox.AppendText(message);

@@ -29,8 +29,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         {
             try
             {
-                TransitResponseModel transitResponseModel  = ServerTool.Transit(transitRequestModel);
-                return transitResponseModel;
+                return ServerTool.Transit(transitRequestModel);
             }
             catch (Exception) { return null; }
         }
@@ -56,8 +55,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
                 }
                 transitRequestModel.ImageData = ObjectHelper.SerializeObject(fileContents);
 
-                TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-                return transitResponseModel;
+                return ServerTool.Transit(transitRequestModel);
             }
             catch (Exception) { return null; }
         }
@@ -83,8 +81,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel Shutdown(TransitRequestModel transitRequestModel)
         {           
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;            
+            return ServerTool.Transit(transitRequestModel);
         }
 
         /// <summary>
@@ -93,8 +90,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel Startup(TransitRequestModel transitRequestModel)
         {
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         /// <summary>
@@ -103,8 +99,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel AdjustTime(TransitRequestModel transitRequestModel)
         {
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         public LEDModel LEDModel
@@ -133,8 +128,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         {
             string autopower = this.ledModel.GetAttributeValueByName(AttributeType.AUTOPOWER.ToString().ToLower());
             transitRequestModel.Content = autopower;
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         public TransitResponseModel SendTextToLED(TransitRequestModel transitRequestModel)

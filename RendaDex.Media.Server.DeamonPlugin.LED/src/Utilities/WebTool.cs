@@ -20,15 +20,13 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Utilities
         public static LEDModel FindLEDModel(string deviceId)
         {
             string parameters = string.Format("?responderId=common&class=LEDService&method=FindByDeviceId&guments=['{0}']", deviceId);
-            LEDModel result = Post<LEDModel>(ServerTool.WebURL, parameters);
-            return result;
+            return Post<LEDModel>(ServerTool.WebURL, parameters);
         }
 
         public static LEDSendModel FindLEDSendModel(string deviceId)
         {
             string parameters = string.Format("responderId=common&class=LEDService&method=FindByDeviceId&guments=['{0}']", deviceId);
-            LEDSendModel result = Post<LEDSendModel>(ServerTool.WebURL, parameters);
-            return result;
+            return Post<LEDSendModel>(ServerTool.WebURL, parameters);
         }
         
         public static TResult Post<TResult>(string url, string parameters)

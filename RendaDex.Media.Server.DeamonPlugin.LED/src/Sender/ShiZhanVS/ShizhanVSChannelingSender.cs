@@ -31,8 +31,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         {
             try
             {
-                TransitResponseModel transitResponseModel  = ServerTool.Transit(transitRequestModel);
-                return transitResponseModel;
+                return ServerTool.Transit(transitRequestModel);
             }
             catch (Exception) { return null; }
         }
@@ -58,8 +57,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
                 }
                 transitRequestModel.ImageData = ObjectHelper.SerializeObject(fileContents);
                 transitRequestModel.Data = ObjectHelper.SerializeObject(this.ledModel);
-                TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-                return transitResponseModel;
+                return ServerTool.Transit(transitRequestModel);
             }
             catch (Exception) { return null; }
         }
@@ -85,8 +83,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel Shutdown(TransitRequestModel transitRequestModel)
         {           
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;            
+            return ServerTool.Transit(transitRequestModel);
         }
 
         /// <summary>
@@ -95,8 +92,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel Startup(TransitRequestModel transitRequestModel)
         {
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         /// <summary>
@@ -105,8 +101,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel AdjustTime(TransitRequestModel transitRequestModel)
         {
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         public LEDModel LEDModel
@@ -135,8 +130,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         {
             string autopower = this.ledModel.GetAttributeValueByName(AttributeType.AUTOPOWER.ToString().ToLower());
             transitRequestModel.Content = autopower;
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         public TransitResponseModel SendTextToLED(TransitRequestModel transitRequestModel)
