@@ -107,13 +107,13 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED
 
         #region 处理
 
-        private void tryChangedFirm(ref LEDModel mode)
+        private void tryChangedFirm(ref LEDModel ledModel)
         {
-            foreach (LEDAttributeModel attributem in mode.Attributes)
+            foreach (LEDAttributeModel attribute in ledModel.Attributes)
             {
-                if (attributem.Name.ToString() == "model")
+                if (attribute.Name.ToString() == "model")
                 {
-                    attributem.Value = RendaDex.Media.LED.LedFirm.shizhan_vs.ToString();//为使用雨诚板直接强制改厂商
+                    attribute.Value = RendaDex.Media.LED.LedFirm.shizhan_vs.ToString();//为使用雨诚板直接强制改厂商
                     break;
                 }
             }

@@ -46,13 +46,13 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
             {
                 List<string> fileNames = LEDProgramHelper.FindFileNames(transitRequestModel.Content);
                 Dictionary<string, byte[]> fileContents = new Dictionary<string, byte[]>();
-                foreach (string str in fileNames)
+                foreach (string src in fileNames)
                 {
-                    string fileName = transitRequestModel.Remark + str.Replace("/", @"\");
+                    string fileName = transitRequestModel.Remark + src.Replace("/", @"\");
                     if (IsUnderFolder(transitRequestModel.Remark, fileName) && File.Exists(fileName))
                     {
                         byte[] content = File.ReadAllBytes(fileName);
-                        fileContents.Add(str, content);
+                        fileContents.Add(src, content);
                     }
                 }
                 transitRequestModel.ImageData = ObjectHelper.SerializeObject(fileContents);
