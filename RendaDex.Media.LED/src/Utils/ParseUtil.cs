@@ -262,8 +262,7 @@ namespace RendaDex.Media.LED.Utils
                 // byte maps to the char with the same code.
                 if (value[i] > 0)
                 {
-                    char c = (char)value[i];
-                    sb.Append(c);
+                    sb.Append((char)value[i]);
                 }
             }
             result = sb.ToString();
