@@ -29,8 +29,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         {
             try
             {
-                TransitResponseModel transitResponseModel  = ServerTool.Transit(transitRequestModel);
-                return transitResponseModel;
+                return ServerTool.Transit(transitRequestModel);
             }
             catch (Exception) { return null; }
         }
@@ -45,19 +44,18 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
             {
                 List<string> fileNames = LEDProgramHelper.FindFileNames(transitRequestModel.Content);
                 Dictionary<string, byte[]> fileContents = new Dictionary<string, byte[]>();
-                foreach (string str in fileNames)
+                foreach (string src in fileNames)
                 {
-                    string fileName = transitRequestModel.Remark + str.Replace("/", @"\");
+                    string fileName = transitRequestModel.Remark + src.Replace("/", @"\");
                     if (IsUnderFolder(transitRequestModel.Remark, fileName) && File.Exists(fileName))
                     {
                         byte[] content = File.ReadAllBytes(fileName);
-                        fileContents.Add(str, content);
+                        fileContents.Add(src, content);
                     }
                 }
                 transitRequestModel.ImageData = ObjectHelper.SerializeObject(fileContents);
 
-                TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-                return transitResponseModel;
+                return ServerTool.Transit(transitRequestModel);
             }
             catch (Exception) { return null; }
         }
@@ -83,8 +81,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel Shutdown(TransitRequestModel transitRequestModel)
         {           
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;            
+            return ServerTool.Transit(transitRequestModel);
         }
 
         /// <summary>
@@ -93,8 +90,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel Startup(TransitRequestModel transitRequestModel)
         {
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         /// <summary>
@@ -103,8 +99,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel AdjustTime(TransitRequestModel transitRequestModel)
         {
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         public LEDModel LEDModel
@@ -133,8 +128,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender
         {
             string autopower = this.ledModel.GetAttributeValueByName(AttributeType.AUTOPOWER.ToString().ToLower());
             transitRequestModel.Content = autopower;
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         public TransitResponseModel SendTextToLED(TransitRequestModel transitRequestModel)

@@ -31,8 +31,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         {
             try
             {
-                TransitResponseModel transitResponseModel  = ServerTool.Transit(transitRequestModel);
-                return transitResponseModel;
+                return ServerTool.Transit(transitRequestModel);
             }
             catch (Exception) { return null; }
         }
@@ -47,19 +46,18 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
             {
                 List<string> fileNames = LEDProgramHelper.FindFileNames(transitRequestModel.Content);
                 Dictionary<string, byte[]> fileContents = new Dictionary<string, byte[]>();
-                foreach (string str in fileNames)
+                foreach (string src in fileNames)
                 {
-                    string fileName = transitRequestModel.Remark + str.Replace("/", @"\");
+                    string fileName = transitRequestModel.Remark + src.Replace("/", @"\");
                     if (IsUnderFolder(transitRequestModel.Remark, fileName) && File.Exists(fileName))
                     {
                         byte[] content = File.ReadAllBytes(fileName);
-                        fileContents.Add(str, content);
+                        fileContents.Add(src, content);
                     }
                 }
                 transitRequestModel.ImageData = ObjectHelper.SerializeObject(fileContents);
                 transitRequestModel.Data = ObjectHelper.SerializeObject(this.ledModel);
-                TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-                return transitResponseModel;
+                return ServerTool.Transit(transitRequestModel);
             }
             catch (Exception) { return null; }
         }
@@ -85,8 +83,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel Shutdown(TransitRequestModel transitRequestModel)
         {           
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;            
+            return ServerTool.Transit(transitRequestModel);
         }
 
         /// <summary>
@@ -95,8 +92,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel Startup(TransitRequestModel transitRequestModel)
         {
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         /// <summary>
@@ -105,8 +101,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         /// <param name="transitRequestModel"></param>
         public TransitResponseModel AdjustTime(TransitRequestModel transitRequestModel)
         {
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         public LEDModel LEDModel
@@ -135,8 +130,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.LED.Sender.ShiZhanVS
         {
             string autopower = this.ledModel.GetAttributeValueByName(AttributeType.AUTOPOWER.ToString().ToLower());
             transitRequestModel.Content = autopower;
-            TransitResponseModel transitResponseModel = ServerTool.Transit(transitRequestModel);
-            return transitResponseModel;
+            return ServerTool.Transit(transitRequestModel);
         }
 
         public TransitResponseModel SendTextToLED(TransitRequestModel transitRequestModel)
