@@ -68,26 +68,26 @@ namespace Media.Server.DeamonPlugin.Reboot
         private string Reboot()
         {
             string result = string.Empty;
-            DateTime dt1;
-            // If LastRunTime is missing or unparsable, dt1 stays DateTime.MinValue, which the
+            DateTime beginTime;
+            // If LastRunTime is missing or unparsable, beginTime stays DateTime.MinValue, which the
             // check below always treats as too old.
-            DateTime.TryParse(ConfigurationHelper<RebootConfiguration>.Current.LastRunTime, out dt1);
-            DateTime dt2 = DateTime.Now;
+            DateTime.TryParse(ConfigurationHelper<RebootConfiguration>.Current.LastRunTime, out beginTime);
+            DateTime endTime = DateTime.Now;
             // A gap of more than two intervals is not caught up: the window is cut back to one
             // interval before now.
-            if (dt1.AddSeconds(2 * ConfigurationHelper<RebootConfiguration>.Current.Interval) < dt2)
+            if (beginTime.AddSeconds(2 * ConfigurationHelper<RebootConfiguration>.Current.Interval) < endTime)
             {
                 //暂时不支持手动设置日期，只能往回偏移到上次自动执行的开始时间
-                dt1 = dt2.AddSeconds(-ConfigurationHelper<RebootConfiguration>.Current.Interval);
+                beginTime = endTime.AddSeconds(-ConfigurationHelper<RebootConfiguration>.Current.Interval);
             }
 
             // Rounds the start up to the next whole minute, e.g. 10:03:25 becomes 10:04:00; a
             // start already on the minute still moves on, 10:03:00 to 10:04:00.
-            dt1 = dt1.AddMinutes(1).AddSeconds(-dt1.Second); //往后取整1分钟
+            beginTime = beginTime.AddMinutes(1).AddSeconds(-beginTime.Second); //往后取整1分钟
             // Truncates to the minute, e.g. 10:08:40 becomes 10:08:00.
-            dt2 = dt2.AddSeconds(-dt2.Second);//截取到分钟
-            var begin = dt1.ToString("yyyy-MM-dd HH:mm:ss");
-            var end = dt2.ToString("yyyy-MM-dd HH:mm:ss");
+            endTime = endTime.AddSeconds(-endTime.Second);//截取到分钟
+            var begin = beginTime.ToString("yyyy-MM-dd HH:mm:ss");
+            var end = endTime.ToString("yyyy-MM-dd HH:mm:ss");
             this.Output("Running begin=" + begin + " end=" + end);
             string strURL = "{0}://{1}:{2}{3}?{4}&time={5}";
             strURL = string.Format(strURL, PluginCore.Server.WebProtocol, PluginCore.Server.WebIP4Server, PluginCore.Server.WebPort, PluginCore.Server.WebPage, ConfigurationHelper<RebootConfiguration>.Current.QueryString + "&begin=" + begin + "&end=" + end, ConfigurationHelper<RebootConfiguration>.Current.Interval);
