@@ -96,7 +96,7 @@ namespace Media.Server.DeamonPlugin.SendRetry
             // A due time of -1 disables the timer without disposing it, so Start can resume it
             // with Change.
             if (timer != null)
-                timer.Change(-1, ConfigurationHelper<SendRetryConfiguration>.Current.Interval * 1000);
+                timer.Change(Timeout.Infinite, ConfigurationHelper<SendRetryConfiguration>.Current.Interval * 1000);
         }
 
         #endregion IPlugin Members
