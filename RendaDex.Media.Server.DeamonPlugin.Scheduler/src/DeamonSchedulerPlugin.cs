@@ -241,8 +241,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
                 "responderId=scheduler&action=gettasks");
             try
             {
-                HttpResponse response = new HttpClient().Get(url);
-                taskData = response.ResponseText;
+                taskData = new HttpClient().Get(url).ResponseText;
             }
             catch (Exception err)
             {
@@ -274,8 +273,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
                 sa[1]);
             try
             {
-                HttpResponse response = new HttpClient().Get(url);
-                result = response.ResponseText;
+                result = new HttpClient().Get(url).ResponseText;
             }
             catch (Exception err)
             {
@@ -368,10 +366,9 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
                                 Flag_Screen = true;
                                 Output(string.Format("批量获取终端信息({0})...", ts));
 
-                                HttpClient client = new HttpClient();
                                 // The response is not read. The next log line treats this request
                                 // as only starting the batch.
-                                HttpResponse response = client.Get(Url_Screen);
+                                new HttpClient().Get(Url_Screen);
 
                                 Output(string.Format("批量获取终端信息({0})计划已启动异步执行。", ts));
                                 // At most one job time fires per pass.
@@ -442,7 +439,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
 
                 // Runs once and then sleeps. The thread ends after the sleep, or earlier if Stop
                 // aborts it.
-                Thread.Sleep((int)(model.Interval * 1000));
+                Thread.Sleep(model.Interval * 1000);
             }
             catch (Exception err)
             {
