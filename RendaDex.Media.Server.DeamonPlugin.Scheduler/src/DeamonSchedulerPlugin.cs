@@ -262,15 +262,15 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
 
             // The text after the first tab is appended to the query string as it stands, for
             // example "a\tid=5\tperDay" sends "id=5".
-            string[] sa = task.Split('\t');
-            if (sa == null && sa.Length < 2) return string.Empty;
+            string[] parts = task.Split('\t');
+            if (parts == null && parts.Length < 2) return string.Empty;
 
             string url = string.Format("{0}://{1}:{2}{3}?responderId=scheduler&action=execute&{4}",
                 pluginCore.Server.WebProtocol,
                 pluginCore.Server.WebIP4Server,
                 pluginCore.Server.WebPort,
                 pluginCore.Server.WebPage,
-                sa[1]);
+                parts[1]);
             try
             {
                 result = new HttpClient().Get(url).ResponseText;
@@ -315,7 +315,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
         /// Set when the batch call fires, so the next pass skips the time check and clears the flag
         /// again.
         /// </summary>
-        private static bool Flag_Screen = false;
+        private static bool screenBatchFired = false;
         private static string Url_Screen = string.Empty;
 
         /// <summary>
@@ -347,9 +347,9 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
                     // sleep.
                     Thread.Sleep(ConfigurationHelper<SchedulerConfiguration>.Current.ScanInterval * 1000);
 
-                    if (Flag_Screen)
+                    if (screenBatchFired)
                     {
-                        Flag_Screen = false;
+                        screenBatchFired = false;
                     }
                     else
                     {
@@ -363,7 +363,7 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
                             minutes = DateTime.Now.TimeOfDay.TotalMinutes - ts.TotalMinutes;
                             if (minutes > 0 && minutes <= 1)
                             {
-                                Flag_Screen = true;
+                                screenBatchFired = true;
                                 Output(string.Format("批量获取终端信息({0})...", ts));
 
                                 // The response is not read. The next log line treats this request
@@ -393,12 +393,12 @@ namespace RendaDex.Media.Server.DeamonPlugin.Scheduler
                     // it, and as a background thread it does not hold the process open.
                     subThreads.RemoveAll(t => !t.IsAlive);
                     if (subThreads.Count > 0) continue;
-                    Thread thread = new Thread(new ParameterizedThreadStart(Routine));
-                    thread.IsBackground = true;
-                    subThreads.Add(thread);
+                    Thread subThread = new Thread(new ParameterizedThreadStart(Routine));
+                    subThread.IsBackground = true;
+                    subThreads.Add(subThread);
                     // Interval is in seconds: 24 * 60 * 60 = 86400, which is 86,400,000 ms in
                     // Routine and still fits in an int.
-                    thread.Start(new SchedulerModel() { Tasks = taskPerDay, Interval = 24 * 60 * 60});
+                    subThread.Start(new SchedulerModel() { Tasks = taskPerDay, Interval = 24 * 60 * 60});
                 }
                 catch (ThreadAbortException)
                 {
