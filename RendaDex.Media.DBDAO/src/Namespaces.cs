@@ -1,2 +1,0 @@
-// Namespaces that the DAOs' files name in their usings and call nothing in.
-namespace RendaDex.Media.Model.Order { }
