@@ -16,21 +16,21 @@ namespace RendaDex.Media.DBDAO
     /// device filters pass one comma-joined id string, and rows are mapped by column name except in
     /// StatItemType.
     /// </summary>
-    public class StatisticDAO : DBDAO.BaseDAO, IDAO.IStatisticDAO
+    public class StatisticDAO : BaseDAO, IDAO.IStatisticDAO
     {
         /// <summary>
         /// 统计到小时
         /// </summary>
         public int Statistic_Hour(DateTime start, DateTime end, DbConnection connection)
         {
-            string sql = $"proc_statistic_hour";
+            string sql = "proc_statistic_hour";
             int effCount = 0;
             // The output parameter must stay third, because the value is read back from index 2 of
             // this array after the call.
             DbParameter[] paras = new DbParameter[] { DbHelper.MakeInParameter("?begin_time", DbType.DateTime, 0, start),
                 DbHelper.MakeInParameter("?end_time",DbType.DateTime, 0, end),
             DbHelper.MakeOutParameter("?effect_count",DbType.Int32, 0)};
-            var obj = DbHelper.ExecuteScalar(connection, CommandType.StoredProcedure, sql, ref paras);
+            DbHelper.ExecuteScalar(connection, CommandType.StoredProcedure, sql, ref paras);
             // A DBNull or non-numeric output leaves the result at 0 instead of throwing.
             int.TryParse(paras[2].Value.ToString(), out effCount);
             return effCount;
@@ -41,12 +41,12 @@ namespace RendaDex.Media.DBDAO
         /// </summary>
         public int Statistic_Day(DateTime start, DateTime end, DbConnection connection)
         {
-            string sql = $"proc_statistic_day";
+            string sql = "proc_statistic_day";
             int effCount = 0;
             DbParameter[] paras = new DbParameter[] { DbHelper.MakeInParameter("?begin_time", DbType.DateTime, 0, start),
                 DbHelper.MakeInParameter("?end_time",DbType.DateTime, 0, end),
             DbHelper.MakeOutParameter("?effect_count",DbType.Int32, 0)};
-            var obj = DbHelper.ExecuteScalar(connection, CommandType.StoredProcedure, sql, ref paras);
+            DbHelper.ExecuteScalar(connection, CommandType.StoredProcedure, sql, ref paras);
             // Same rule as the hourly roll-up: the count comes from the third parameter and falls
             // back to 0.
             int.TryParse(paras[2].Value.ToString(), out effCount);
@@ -437,7 +437,7 @@ namespace RendaDex.Media.DBDAO
             {
                 deviceIds[i] = string.Format("'{0}'", deviceIds[i]);
             }
-            string sql = $"proc_face_stat_itemType";
+            string sql = "proc_face_stat_itemType";
             // The parameter is built by the input helper and then switched to output direction.
             DbParameter paraOut = DbHelper.MakeInParameter("?totalCount", DbType.Int32, 0, 0);
             paraOut.Direction = ParameterDirection.Output;
@@ -469,7 +469,7 @@ namespace RendaDex.Media.DBDAO
         public List<StatModel> StatActionlog(DateTime startDate, DateTime endDate, string dataType, string account, string likeUserName, DbConnection connection)
         {
             List<StatModel> stats = new List<StatModel>();
-            string sql = $"proc_stat_actionlog";
+            string sql = "proc_stat_actionlog";
             DbParameter[] paras = new DbParameter[] { DbHelper.MakeInParameter("?i_beginDate",DbType.DateTime, 0, startDate),
             DbHelper.MakeInParameter("?i_endDate",DbType.DateTime, 0, endDate),
             DbHelper.MakeInParameter("?i_dataType",DbType.String, 10, dataType),
@@ -512,7 +512,7 @@ namespace RendaDex.Media.DBDAO
         public List<StatModel> StatPlayerAction(List<string> deviceIds, DateTime startDate, DateTime endDate, string dataType, List<string> actionContents, string likeActionContent, DbConnection connection)
         {
             List<StatModel> stats = new List<StatModel>();
-            string sql = $"proc_stat_player_action";
+            string sql = "proc_stat_player_action";
             // The ids and action contents are comma-joined as they stand, with no quoting.
             DbParameter[] paras = new DbParameter[] { DbHelper.MakeInParameter("?i_deviceIds",DbType.String, 60000,string.Join(",",deviceIds)),
             DbHelper.MakeInParameter("?i_actionContents",DbType.String, 60000,string.Join(",",actionContents)),
@@ -552,7 +552,7 @@ namespace RendaDex.Media.DBDAO
         public List<StatModel> StatProgramSendLog(List<string> deviceIds, DateTime startDate, DateTime endDate, string dataType, List<string> accountList, DbConnection connection)
         {
             List<StatModel> stats = new List<StatModel>();
-            string sql = $"proc_stat_program_send_log";
+            string sql = "proc_stat_program_send_log";
             DbParameter[] paras = new DbParameter[] { DbHelper.MakeInParameter("?i_deviceIds",DbType.String, 60000,string.Join(",",deviceIds)),
             DbHelper.MakeInParameter("?i_accounts",DbType.String, 60000,string.Join(",",accountList)),
                 DbHelper.MakeInParameter("?i_beginDate",DbType.DateTime, 0, startDate),
@@ -593,7 +593,7 @@ namespace RendaDex.Media.DBDAO
         public List<ExtPlayerStatTreeNodeModel> GetStatPlayerGroup(DbConnection connection)
         {
             List<ExtPlayerStatTreeNodeModel> list = new List<ExtPlayerStatTreeNodeModel>();
-            string sql = $"proc_stat_player_group";
+            string sql = "proc_stat_player_group";
             using (var reader = DbHelper.ExecuteReader(connection, CommandType.StoredProcedure, sql))
             {
                 while (reader.Read())
@@ -617,7 +617,7 @@ namespace RendaDex.Media.DBDAO
         public List<StatModel> GetOnlineOffLineBaseData(List<string> deviceIds, DateTime i_day, DbConnection connection)
         {
             List<StatModel> stats = new List<StatModel>();
-            string sql = $"proc_stat_player_online_offline";
+            string sql = "proc_stat_player_online_offline";
             DbParameter[] paras = new DbParameter[] { DbHelper.MakeInParameter("?i_deviceIds",DbType.String, 60000,string.Join(",",deviceIds)),
             DbHelper.MakeInParameter("?i_day",DbType.DateTime, 0, i_day)};
             var dataset = DbHelper.ExecuteDataset(connection, CommandType.StoredProcedure, sql, paras);
@@ -647,7 +647,7 @@ namespace RendaDex.Media.DBDAO
         public System.Collections.Generic.List<StatModel> GetStatPlayerGroup2(DbConnection connection)
         {
             List<StatModel> list = new List<StatModel>();
-            string sql = $"proc_stat_player_group2";
+            string sql = "proc_stat_player_group2";
             using (var reader = DbHelper.ExecuteReader(connection, CommandType.StoredProcedure, sql))
             {
                 while (reader.Read())
