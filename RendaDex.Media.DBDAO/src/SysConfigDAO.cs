@@ -245,8 +245,8 @@ namespace RendaDex.Media.DBDAO
                     // read by name. Reordering the table's columns breaks this check. NULL or
                     // empty maps to DateTime.MinValue (0001-01-01 00:00:00). Otherwise the value
                     // goes through its string form, so parsing follows the current thread culture.
-                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
-                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
+                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : DateTime.MinValue;
+                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : DateTime.MinValue;
                     model.CreateUserId = dr["createUserId"].ToString();
                     model.ModifyUserId = dr["modifyUserId"].ToString();
                 }
@@ -275,8 +275,8 @@ namespace RendaDex.Media.DBDAO
                     model.Name = dr["name"].ToString();
                     model.State = dr["state"].ToString();
                     model.Remark = dr["remark"].ToString();
-                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
-                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
+                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : DateTime.MinValue;
+                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : DateTime.MinValue;
                     model.CreateUserId = dr["createUserId"].ToString();
                     model.ModifyUserId = dr["modifyUserId"].ToString();
                     list.Add(model);
@@ -307,8 +307,8 @@ namespace RendaDex.Media.DBDAO
                     model.Name = dr["name"].ToString();
                     model.State = dr["state"].ToString();
                     model.Remark = dr["remark"].ToString();
-                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
-                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
+                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : DateTime.MinValue;
+                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : DateTime.MinValue;
                     model.CreateUserId = dr["createUserId"].ToString();
                     model.ModifyUserId = dr["modifyUserId"].ToString();
                 }
@@ -338,8 +338,8 @@ namespace RendaDex.Media.DBDAO
                     model.Name = dr["name"].ToString();
                     model.State = dr["state"].ToString();
                     model.Remark = dr["remark"].ToString();
-                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
-                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
+                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : DateTime.MinValue;
+                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : DateTime.MinValue;
                     model.CreateUserId = dr["createUserId"].ToString();
                     model.ModifyUserId = dr["modifyUserId"].ToString();
                     list.Add(model);
@@ -371,8 +371,8 @@ namespace RendaDex.Media.DBDAO
                     model.Name = dr["name"].ToString();
                     model.State = dr["state"].ToString();
                     model.Remark = dr["remark"].ToString();
-                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
-                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
+                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : DateTime.MinValue;
+                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : DateTime.MinValue;
                     model.CreateUserId = dr["createUserId"].ToString();
                     model.ModifyUserId = dr["modifyUserId"].ToString();
                 }
@@ -402,8 +402,8 @@ namespace RendaDex.Media.DBDAO
                     model.Name = dr["name"].ToString();
                     model.State = dr["state"].ToString();
                     model.Remark = dr["remark"].ToString();
-                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
-                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : new DateTime(0001, 1, 1, 0, 0, 0);
+                    model.CreateTime = !dr.IsDBNull(7) && !string.IsNullOrEmpty((dr["createTime"]).ToString()) ? Convert.ToDateTime((dr["createTime"]).ToString()) : DateTime.MinValue;
+                    model.ModifyTime = !dr.IsDBNull(8) && !string.IsNullOrEmpty((dr["modifyTime"]).ToString()) ? Convert.ToDateTime((dr["modifyTime"]).ToString()) : DateTime.MinValue;
                     model.CreateUserId = dr["createUserId"].ToString();
                     model.ModifyUserId = dr["modifyUserId"].ToString();
                     list.Add(model);
