@@ -62,7 +62,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = dataReader["createTime"] == null ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     // Shared fallbacks in these readers: NULL dates become DateTime.MinValue, a
                     // NULL screenstate becomes -1, and NULL text columns become empty strings.
@@ -108,7 +108,7 @@ namespace RendaDex.Media.DBDAO
                     // Empty createTime text falls back to the current time. This reader skips the
                     // hardware and time-setting columns, so those fields keep the model defaults.
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -226,7 +226,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -247,7 +247,7 @@ namespace RendaDex.Media.DBDAO
                     player.bk3 = Convert.IsDBNull(dataReader["bk3"]) ? string.Empty : dataReader["bk3"].ToString();
                 }
             }
-            return player; ;
+            return player;
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -372,7 +372,7 @@ namespace RendaDex.Media.DBDAO
                         retModel.Name = dataReader["name"].ToString();
                         retModel.DeviceId = dataReader["deviceId"].ToString();
                         retModel.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                        retModel.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                        retModel.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                         retModel.Variation = int.Parse(dataReader["variation"].ToString());
                         retModel.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                         retModel.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -457,7 +457,7 @@ namespace RendaDex.Media.DBDAO
                     model.DeviceId = dataReader["deviceId"].ToString();
                     // This mapping does not read createTime, so CreateTime keeps the PlayerModel
                     // default.
-                    model.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    model.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     model.Variation = int.Parse(dataReader["variation"].ToString());
                     model.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     model.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -511,7 +511,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -561,7 +561,7 @@ namespace RendaDex.Media.DBDAO
             // A null groupIds becomes an empty string in FindIDByGroup, so this returns no players
             // rather than throwing.
             List<string> idSet = FindIDByGroup(groupIds, connection);
-            return FindByIDSet(idSet, connection); ;
+            return FindByIDSet(idSet, connection);
         }
 
         /// <summary>
@@ -675,7 +675,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
