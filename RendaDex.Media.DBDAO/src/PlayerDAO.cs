@@ -948,10 +948,10 @@ namespace RendaDex.Media.DBDAO
 
                 // These statements use ?-prefixed names and are handed to DbHelper without
                 // PrepareSql, unlike most queries in this class.
-                string strSql = "update player set state = ?state,variation=?v where deviceId = ?did";
-                string strSql1 = "update player set state = ?state,variation=?v,refreshTime=?refreshTime where deviceId = ?did";
-                string strSql2 = "update player_attribute set value=now() where playerid=(select id from player where deviceId=?did) and name='LastOnlineTime' ";
-                string strSql3 = "insert into player_variation(deviceId,logdate,variation) values(?did,?dt,?v)";
+                string stateSql = "update player set state = ?state,variation=?v where deviceId = ?did";
+                string stateRefreshSql = "update player set state = ?state,variation=?v,refreshTime=?refreshTime where deviceId = ?did";
+                string lastOnlineSql = "update player_attribute set value=now() where playerid=(select id from player where deviceId=?did) and name='LastOnlineTime' ";
+                string variationLogSql = "insert into player_variation(deviceId,logdate,variation) values(?did,?dt,?v)";
                 DbParameter[] paramters = null;
 
                 int ret;
@@ -967,7 +967,7 @@ namespace RendaDex.Media.DBDAO
                   
 			                 };
 
-                    ret = DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql, paramters);
+                    ret = DbHelper.ExecuteNonQuery(connection, CommandType.Text, stateSql, paramters);
                     result = ret > 0;
                 }
                 else
@@ -978,7 +978,7 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,variation),
                      DbHelper.MakeInParameter("?refreshTime",DbType.DateTime,0,onlineTime)
 			                 };
-                    ret = DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql1, paramters);
+                    ret = DbHelper.ExecuteNonQuery(connection, CommandType.Text, stateRefreshSql, paramters);
                     // result reflects only the player update. The log insert and the
                     // LastOnlineTime update below do not change it.
                     result = ret > 0;
@@ -989,7 +989,7 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,variation)
 			                 };
 
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql3, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, variationLogSql, paramters);
                 }
 
                 // State 1 also sets the LastOnlineTime attribute to the database clock, which
@@ -1001,7 +1001,7 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?did",DbType.String,64,did)
                   
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql2, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, lastOnlineSql, paramters);
                 }
             }
             catch
@@ -1018,10 +1018,10 @@ namespace RendaDex.Media.DBDAO
         /// </summary>
         public bool SetState(List<Tuple<string,uint,sbyte, DateTime>> data, DbConnection connection)
         {
-            string strSql = "update player set state = ?state,variation=?v where deviceId = ?did";
-            string strSql1 = "update player set state = ?state,variation=?v,refreshTime=?refreshTime where deviceId = ?did";
-            string strSql2 = "update player_attribute set value=now() where playerid=(select id from player where deviceId=?did) and name='LastOnlineTime' ";
-            string strSql3 = "insert into player_variation(deviceId,logdate,variation) values(?did,?dt,?v)";
+            string stateSql = "update player set state = ?state,variation=?v where deviceId = ?did";
+            string stateRefreshSql = "update player set state = ?state,variation=?v,refreshTime=?refreshTime where deviceId = ?did";
+            string lastOnlineSql = "update player_attribute set value=now() where playerid=(select id from player where deviceId=?did) and name='LastOnlineTime' ";
+            string variationLogSql = "insert into player_variation(deviceId,logdate,variation) values(?did,?dt,?v)";
             DbParameter[] paramters = null;
             
             
@@ -1035,7 +1035,7 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,data[i].Item3)
                   
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, stateSql, paramters);
                 }
                 else
                 {
@@ -1045,14 +1045,14 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,data[i].Item3),
                      DbHelper.MakeInParameter("?refreshTime",DbType.DateTime,0,data[i].Item4)
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql1, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, stateRefreshSql, paramters);
 
                     paramters = new DbParameter[]{
                    DbHelper.MakeInParameter("?did",DbType.String,50,data[i].Item1),
                    DbHelper.MakeInParameter("?dt",DbType.DateTime,4,DateTime.Now),
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,data[i].Item3)
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql3, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, variationLogSql, paramters);
                 }
 
                 if (data[i].Item2 == 1)
@@ -1060,7 +1060,7 @@ namespace RendaDex.Media.DBDAO
                     paramters = new DbParameter[]{
                    DbHelper.MakeInParameter("?did",DbType.String,64,data[i].Item1)                  
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql2, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, lastOnlineSql, paramters);
                 }
             }
             return true;
