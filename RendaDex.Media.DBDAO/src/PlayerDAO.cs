@@ -2130,12 +2130,12 @@ namespace RendaDex.Media.DBDAO
             {
                 // Maps the weekday to 1..7 with Monday as 1 and Sunday as 7. DayOfWeek numbers
                 // Sunday as 0 and Saturday as 6, so Saturday + 1 gives the 7 used for Sunday.
-                int len = (int)(now.DayOfWeek == DayOfWeek.Sunday ? DayOfWeek.Saturday + 1 : now.DayOfWeek);
+                int weekDay = (int)(now.DayOfWeek == DayOfWeek.Sunday ? DayOfWeek.Saturday + 1 : now.DayOfWeek);
                 // MySQL substr counts from 1: characters 1 to 5 of the attribute value are
                 // compared with the minute as "HH:mm", and the text from the 7th character on is
                 // searched for the day digit. Example: a Monday at 08:30 adds " or (substr(VALUE,
                 // 7) LIKE '%1%' and substr(VALUE, 1, 5)='08:30' )".
-                sql_cond += string.Format(" or (substr(VALUE, 7) LIKE '%{0}%' and substr(VALUE, 1, 5)='{1}' )", len, now.ToString("HH:mm"));
+                sql_cond += string.Format(" or (substr(VALUE, 7) LIKE '%{0}%' and substr(VALUE, 1, 5)='{1}' )", weekDay, now.ToString("HH:mm"));
             }
 
             // Every generated clause starts with " or", so "1=2" gives them a false first operand;
