@@ -264,7 +264,7 @@ namespace RendaDex.Media.DBDAO
                 {
                     int index = filterString.IndexOf("and");
 
-                    filterString = filterString.Substring(index + 3); ;
+                    filterString = filterString.Substring(index + 3);
                 }
                 sqlBuilder.Append(filterString.Replace("player_password.",""));
                 sqlBuilder.Append(" and ");

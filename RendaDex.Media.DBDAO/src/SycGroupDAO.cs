@@ -441,7 +441,7 @@ namespace RendaDex.Media.DBDAO
                 deviceIDs.AppendFormat("{0},", parameterName);
                 parameters.Add(DbHelper.MakeInParameter(parameterName, DbType.String, 200, deviceId));
             }
-            deviceIDs.Remove(deviceIDs.Length - 1, 1); ;
+            deviceIDs.Remove(deviceIDs.Length - 1, 1);
             deviceIDs.Append(")");
 
             sql.AppendFormat(" and value in {0}", deviceIDs.ToString());

@@ -109,7 +109,7 @@ namespace RendaDex.Media.DBDAO
             if (m == 1)
               return model.ID;      
             else
-                return string.Empty; ;
+                return string.Empty;
         }
         #endregion
 
