@@ -369,11 +369,11 @@ namespace RendaDex.Media.DBDAO
 								DbHelper.MakeInParameter("@value", DbType.String, fieldlen, value),
 								DbHelper.MakeInParameter("@id", DbType.String, 64, keyValue)
 							};
-            int num = 0;
-            num = DbHelper.ExecuteNonQuery(connection, CommandType.Text, sql, parms);
+            int rows = 0;
+            rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, sql, parms);
             // True only when exactly one row changed. No match and several matches both give
             // false, though several matched rows are still updated.
-            return num == 1;
+            return rows == 1;
         }
         public bool UpdateField(string table, string key, string keyValue, string fieldName, int value, DbConnection connection)
         {
@@ -383,9 +383,9 @@ namespace RendaDex.Media.DBDAO
 								DbHelper.MakeInParameter("@value", DbType.Int32,4, value),
 								DbHelper.MakeInParameter("@id", DbType.String, 64, keyValue)
 							};
-            int num = 0;
-            num = DbHelper.ExecuteNonQuery(connection, CommandType.Text, sql, parms);
-            return num == 1;
+            int rows = 0;
+            rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, sql, parms);
+            return rows == 1;
         }
         public bool UpdateField(string table, string key, string keyValue, string fieldName, DateTime value, DbConnection connection)
         {
@@ -395,9 +395,9 @@ namespace RendaDex.Media.DBDAO
 								DbHelper.MakeInParameter("@value", DbType.DateTime,0,value),
 								DbHelper.MakeInParameter("@id", DbType.String, 64, keyValue)
 							};
-            int num = 0;
-            num = DbHelper.ExecuteNonQuery(connection, CommandType.Text, sql, parms);
-            return num == 1;
+            int rows = 0;
+            rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, sql, parms);
+            return rows == 1;
         }
         #endregion
 

@@ -104,9 +104,9 @@ namespace RendaDex.Media.DBDAO
                  DbHelper.MakeInParameter("@remark",DbType.String,50,model.Remark) 
 			    }; 
             // The insert runs on the caller's connection, and no transaction is started here.
-            int m = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), parameters);              
+            int rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), parameters);              
             // Any affected count other than 1 returns an empty string instead of the ID.
-            if (m == 1)
+            if (rows == 1)
               return model.ID;      
             else
                 return string.Empty;
