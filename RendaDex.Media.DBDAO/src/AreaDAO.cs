@@ -132,24 +132,24 @@ namespace RendaDex.Media.DBDAO
         {
             string ids = string.Join(",", collectedIds);
 
-            string sql1 = @"
+            string collectSql = @"
 UPDATE area 
 SET shouldCollect =
 CASE
 	WHEN FIND_IN_SET( id, @ids) 
 THEN 'y' ELSE 'n' END;
 ";
-            DbParameter[] param1 = new DbParameter[]{
+            DbParameter[] collectParams = new DbParameter[]{
                 DbHelper.MakeInParameter("@ids", DbType.String, ids.Length, ids)
             };
 
             try
             {
                 //把收集的地区设置为收集状态 y
-                if (DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(sql1), param1) > 0)
+                if (DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(collectSql), collectParams) > 0)
                 {
                     //删除未收集城市的天气、当前天气数据
-                    string sql3 = @"
+                    string clearWeatherSql = @"
 DELETE FROM weather WHERE
 	EXISTS ( 
 	    SELECT 1 FROM (
@@ -164,10 +164,10 @@ DELETE FROM currentWeather WHERE
         ) b 
         WHERE currentWeather.cityId = b.url
 	);";
-                    DbParameter[] param3 = new DbParameter[]{
+                    DbParameter[] clearWeatherParams = new DbParameter[]{
                         DbHelper.MakeInParameter("@ids", DbType.String, ids.Length, ids)
                     };
-                   int c=  DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(sql3), param3);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(clearWeatherSql), clearWeatherParams);
                 }
             }
             catch (Exception)
@@ -281,7 +281,7 @@ DELETE FROM currentWeather WHERE
                             Url = area.url,
                             CityX = area.cityX,
                             CityY = area.cityY,
-                            Checked = (area.shouldCollect == "y") ? true : false,
+                            Checked = area.shouldCollect == "y",
                             Level = area.level,
                             Text = area.displayName,
                         };
