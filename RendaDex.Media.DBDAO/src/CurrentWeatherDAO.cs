@@ -148,12 +148,12 @@ namespace RendaDex.Media.DBDAO
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             foreach (var model in models)
             {
-                string count = "select count(*) from currentWeather where cityId=@cid";
-                DbParameter[] p0 = { DbHelper.MakeInParameter("@cid", DbType.String, 64, model.CityId) };
+                string countSql = "select count(*) from currentWeather where cityId=@cid";
+                DbParameter[] countParams = { DbHelper.MakeInParameter("@cid", DbType.String, 64, model.CityId) };
 
                 // All three statement shapes use these same parameter names, so one array serves
                 // whichever is chosen.
-                DbParameter[] p2 ={
+                DbParameter[] parameters ={
 					DbHelper.MakeInParameter("@id", DbType.String,64,model.Id),
 					DbHelper.MakeInParameter("@cid", DbType.String,64,model.CityId),
 					DbHelper.MakeInParameter("@windDirection", DbType.String,20,model.WindDirection),
@@ -164,11 +164,11 @@ namespace RendaDex.Media.DBDAO
 					DbHelper.MakeInParameter("@issueTime", DbType.DateTime,0,model.IssueTime),
 					DbHelper.MakeInParameter("@displayName", DbType.String,64,model.DisplayName)
 			};
-                int count0 = 0;
-                var res = DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(count), p0);
-                // If the count can't be parsed, count0 stays 0 and the insert path is taken.
-                int.TryParse(res.ToString(), out count0);
-                if (count0 == 1)
+                int count = 0;
+                var res = DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(countSql), countParams);
+                // If the count can't be parsed, count stays 0 and the insert path is taken.
+                int.TryParse(res.ToString(), out count);
+                if (count == 1)
                 {
                     // The builder is cleared so each model's statement replaces the previous one
                     // rather than appending to it.
@@ -178,7 +178,7 @@ namespace RendaDex.Media.DBDAO
                     strSql.Append("set id=@id,cityId=@cid,windDirection=@windDirection,windLevel=@windLevel,humidity=@humidity,temperature=@temperature,");
                     strSql.Append("collectTime=@collectTime,issueTime=@issueTime,displayName=@displayName where cityId=@cid");
                 }
-                else if (count0 == 0)
+                else if (count == 0)
                 {
                     strSql.Clear();
                     strSql.Append("insert into currentWeather ");
@@ -199,7 +199,7 @@ namespace RendaDex.Media.DBDAO
                 }
 
 
-                DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), p2);
+                DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(strSql), parameters);
             }
             return true;
         }
