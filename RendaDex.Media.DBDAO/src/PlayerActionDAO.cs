@@ -178,7 +178,6 @@ namespace RendaDex.Media.DBDAO
                 while (rdr.Read())
                 {
                     var model = new PlayerActionModel();
-                    model = new PlayerActionModel();
                     model.Id = rdr["Id"].ToString();
                     model.ResponderId = rdr["ResponderId"].ToString();
                     model.Action = rdr["Action"].ToString();

@@ -101,7 +101,6 @@ namespace RendaDex.Media.DBDAO
                 while (dr.Read())
                 {
                     RoleModel model = new RoleModel();
-                    model = new RoleModel();
                     model.Id = dr["id"].ToString();
                     model.Name = dr["name"].ToString();
                     model.State = dr["state"].ToString();
