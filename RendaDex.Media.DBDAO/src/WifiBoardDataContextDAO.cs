@@ -164,10 +164,10 @@ namespace RendaDex.Media.DBDAO
         /// <returns></returns>
         public WifiBoardDataContext Get(DbConnection conn, long id)
         {
-            string tmp = string.Format("SELECT * FROM wifiboarddatacontext WHERE id={0}",id);
+            string sql = string.Format("SELECT * FROM wifiboarddatacontext WHERE id={0}",id);
 
-            using (DbDataReader dr = DbHelper.ExecuteReader(conn,CommandType.Text, tmp))
-                return (WifiBoardDataContext)FillObject<WifiBoardDataContext>(dr);
+            using (DbDataReader dr = DbHelper.ExecuteReader(conn,CommandType.Text, sql))
+                return FillObject<WifiBoardDataContext>(dr);
         }
 
         /// <summary>
@@ -241,8 +241,7 @@ WHERE
 ";
             // The schema is whatever database the connection currently uses.
             DbParameter schemaP = DbHelper.MakeInParameter("@schema", DbType.String, 255, conn.Database);
-            List<Information_Schema> list = FillCollection<Information_Schema>(conn, CommandType.Text, sql, new DbParameter[] { schemaP });
-            return list;
+            return FillCollection<Information_Schema>(conn, CommandType.Text, sql, new DbParameter[] { schemaP });
         }
 
         public IList<wifiboardviewcomment> GetComment(DbConnection conn, string source)
@@ -256,16 +255,16 @@ WHERE
 
         public void CreateOrReplaceVIEW(DbConnection conn, string sql, string name)
         {
-            string tmp = string.Format("CREATE OR REPLACE VIEW {0} AS {1} WITH CHECK OPTION", name, sql);
+            string createSql = string.Format("CREATE OR REPLACE VIEW {0} AS {1} WITH CHECK OPTION", name, sql);
             DbParameter sqlP= DbHelper.MakeInParameter("@sql", DbType.String, 10000, sql);
             DbParameter nameP = DbHelper.MakeInParameter("@name", DbType.String, 255, name);
-            DbHelper.ExecuteScalar(conn, CommandType.Text, tmp, sqlP, nameP);
+            DbHelper.ExecuteScalar(conn, CommandType.Text, createSql, sqlP, nameP);
         }
 
         public void DropView(DbConnection conn, string name)
         {
-            string tmp = string.Format("DROP VIEW {0}", name);
-            DbHelper.ExecuteNonQuery(conn, CommandType.Text, tmp,DbHelper.MakeInParameter("@name", DbType.String, 255, name));
+            string dropSql = string.Format("DROP VIEW {0}", name);
+            DbHelper.ExecuteNonQuery(conn, CommandType.Text, dropSql,DbHelper.MakeInParameter("@name", DbType.String, 255, name));
         }
         #endregion
     }
