@@ -647,12 +647,12 @@ namespace RendaDex.Media.DBDAO
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select database()");
-            string s = DbHelper.ExecuteScalar(connection, CommandType.Text, strSql.ToString()).ToString();
+            string dbName = DbHelper.ExecuteScalar(connection, CommandType.Text, strSql.ToString()).ToString();
 
             strSql.Clear();
             // The REGEXP is not anchored, so it matches any table whose name contains face_logs_
             // followed by a digit. The plain face_logs name is left out.
-            strSql.AppendFormat("SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA='{0}' and TABLE_NAME REGEXP 'face_logs_[0-9]';", s);
+            strSql.AppendFormat("SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA='{0}' and TABLE_NAME REGEXP 'face_logs_[0-9]';", dbName);
 
 
             using (DbDataReader reader = DbHelper.ExecuteReader(connection, CommandType.Text, strSql.ToString()))
@@ -703,7 +703,7 @@ namespace RendaDex.Media.DBDAO
                 deviceIds[i] = QuoteLiteral(deviceIds[i]);
             }
 
-            string text = "proc_face_stat_ageGroup";
+            string sql = "proc_face_stat_ageGroup";
 
             // Registered as an output parameter because the procedure signature expects it.
             DbParameter total = DbHelper.MakeInParameter("?totalCount", DbType.Int32, 0, 0);
@@ -717,7 +717,7 @@ namespace RendaDex.Media.DBDAO
                 total
 			};
 
-            DataSet result = DbHelper.ExecuteDataset(connection, CommandType.StoredProcedure, text, parameters);
+            DataSet result = DbHelper.ExecuteDataset(connection, CommandType.StoredProcedure, sql, parameters);
             if (result != null && result.Tables.Count > 0)
             {
                 DataTable statTable = result.Tables[0];
@@ -747,7 +747,7 @@ namespace RendaDex.Media.DBDAO
                 deviceIds[i] = QuoteLiteral(deviceIds[i]);
             }
 
-            string text = "proc_face_stat_device";
+            string sql = "proc_face_stat_device";
 
             DbParameter total = DbHelper.MakeInParameter("?totalCount", DbType.Int32, 0, 0);
             total.Direction = ParameterDirection.Output;
@@ -760,7 +760,7 @@ namespace RendaDex.Media.DBDAO
                 total
 			};
 
-            DataSet result = DbHelper.ExecuteDataset(connection, CommandType.StoredProcedure, text, parameters);
+            DataSet result = DbHelper.ExecuteDataset(connection, CommandType.StoredProcedure, sql, parameters);
             if (result != null && result.Tables.Count > 0)
             {
                 DataTable statTable = result.Tables[0];
@@ -790,7 +790,7 @@ namespace RendaDex.Media.DBDAO
                 deviceIds[i] = QuoteLiteral(deviceIds[i]);
             }
 
-            string text = "proc_face_stat_timeGroup";
+            string sql = "proc_face_stat_timeGroup";
 
             DbParameter total = DbHelper.MakeInParameter("?totalCount", DbType.Int32, 0, 0);
             total.Direction = ParameterDirection.Output;
@@ -803,7 +803,7 @@ namespace RendaDex.Media.DBDAO
                 total
 			};
 
-            DataSet result = DbHelper.ExecuteDataset(connection, CommandType.StoredProcedure, text, parameters);
+            DataSet result = DbHelper.ExecuteDataset(connection, CommandType.StoredProcedure, sql, parameters);
             if (result != null && result.Tables.Count > 0)
             {
                 DataTable statTable = result.Tables[0];
@@ -830,7 +830,7 @@ namespace RendaDex.Media.DBDAO
                 deviceIds[i] = QuoteLiteral(deviceIds[i]);
             }
 
-            string text = "proc_face_stat_itemType";
+            string sql = "proc_face_stat_itemType";
 
             DbParameter total = DbHelper.MakeInParameter("?totalCount", DbType.Int32, 0, 0);
             total.Direction = ParameterDirection.Output;
@@ -843,7 +843,7 @@ namespace RendaDex.Media.DBDAO
                 total
 			};
 
-            DataSet result = DbHelper.ExecuteDataset(connection, CommandType.StoredProcedure, text, parameters);
+            DataSet result = DbHelper.ExecuteDataset(connection, CommandType.StoredProcedure, sql, parameters);
             if (result != null && result.Tables.Count > 0)
             {
                 DataTable statTable = result.Tables[0];
