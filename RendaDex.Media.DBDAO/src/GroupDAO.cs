@@ -428,13 +428,13 @@ namespace RendaDex.Media.DBDAO
         /// 根据用户标识读取子分组信息
         /// </summary>
         /// <param name="groups"></param>
-        /// <param name="userIds"></param>
+        /// <param name="parentIds"></param>
         /// <param name="conn"></param>
         /// <returns></returns>
-        public IList<GroupModel> FindChildrenGroupByUserIds(IList<GroupModel> groups, List<String> userIds, DbConnection conn)
+        public IList<GroupModel> FindChildrenGroupByUserIds(IList<GroupModel> groups, List<String> parentIds, DbConnection conn)
         {
             //查询子分组
-            foreach (string userId in userIds)
+            foreach (string parentId in parentIds)
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append("select distinct g.id,g.parentId,g.code,g.name,g.[desc],g.remark  ");
@@ -442,7 +442,7 @@ namespace RendaDex.Media.DBDAO
                 sb.Append("left join group_user_ref as ref on g.id=ref.groupId ");
                 sb.Append("where g.parentId=@parentId");
                 DbParameter[] p ={
-                                DbHelper.MakeInParameter("@parentId",DbType.String,64,userId),
+                                DbHelper.MakeInParameter("@parentId",DbType.String,64,parentId),
                              };
 
                 List<string> pIds = new List<string>();

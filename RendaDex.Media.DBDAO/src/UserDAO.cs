@@ -861,19 +861,19 @@ namespace RendaDex.Media.DBDAO
             return retVal;
         }
 
-        private List<string> FindIdByRole(IList<RoleModel> groups, DbConnection con)
+        private List<string> FindIdByRole(IList<RoleModel> roles, DbConnection con)
         {
             List<string> retVal = new List<string>();
             // This guard is required: with no roles, the Remove below would delete the "(" itself
             // and leave an in clause with no list.
-            if (groups.Count < 1)
+            if (roles.Count < 1)
                 return retVal;
             string selectUserSql = "select UserId from role_user_ref where roleId in";
 
             StringBuilder valueBuilder = new StringBuilder("(");
             List<DbParameter> parmList = new List<DbParameter>();
 
-            foreach (RoleModel role in groups)
+            foreach (RoleModel role in roles)
             {
                 // Placeholders are numbered from the list size, so names run @roleId0, @roleId1
                 // and so on, and no two are ever the same.

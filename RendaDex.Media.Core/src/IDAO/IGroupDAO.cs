@@ -21,7 +21,7 @@ namespace RendaDex.Media.IDAO
         IList<GroupModel> FindGroupByUserId(string userId, DbConnection conn);
         IList<GroupModel> FindGroupByParentId(string parentId, DbConnection conn);
         IList<GroupModel> FindAllGroupByUserIds(IList<GroupModel> groups, List<String> userIds, DbConnection conn);
-        IList<GroupModel> FindChildrenGroupByUserIds(IList<GroupModel> groups, List<String> userIds, DbConnection conn);
+        IList<GroupModel> FindChildrenGroupByUserIds(IList<GroupModel> groups, List<String> parentIds, DbConnection conn);
         List<GroupModel> FindAll(DbConnection conn);
         int GetCount(DbConnection connection);
         GroupModel FindGroupByDeviceId(string deviceId, DbConnection connection);
