@@ -22,8 +22,8 @@ namespace RendaDex.Media.DBDAO
                 {
                     DbHelper.MakeInParameter("?programId", DbType.String, 50, model.ProgramId),
                 };
-            int val = int.Parse(DbHelper.ExecuteScalar(connection, CommandType.Text, sql, countParams).ToString());
-            if (val > 0)
+            int sendCount = int.Parse(DbHelper.ExecuteScalar(connection, CommandType.Text, sql, countParams).ToString());
+            if (sendCount > 0)
             {
                 model.isProgramAlreadySend = "y";
             }
@@ -65,8 +65,8 @@ namespace RendaDex.Media.DBDAO
                 };
 
             //1.添加发送日志信息
-            var sql2 = "insert into program_send_log(id,programId,`name`,deviceId,`type`,sendState,checkState,`len`,beginTime,endTime,sendUserId,checkUserId,uncheckUserId,cancelUserId,sendTime,checkTime,uncheckTime,cancelTime,data,priority,`order`,batch,account,userName,isProgramAlreadySend) values(?id,?programId,?name,?deviceId,?type,?sendState,?checkState,?len,?beginTime,?endTime,?sendUserId,?checkUserId,?uncheckUserId,?cancelUserId,?sendTime,?checkTime,?uncheckTime,?cancelTime,?data,?priority,?order,?batch,?account,?userName,?isProgramAlreadySend)";
-            DbHelper.ExecuteNonQuery(connection, CommandType.Text, sql2, xparams);
+            var logSql = "insert into program_send_log(id,programId,`name`,deviceId,`type`,sendState,checkState,`len`,beginTime,endTime,sendUserId,checkUserId,uncheckUserId,cancelUserId,sendTime,checkTime,uncheckTime,cancelTime,data,priority,`order`,batch,account,userName,isProgramAlreadySend) values(?id,?programId,?name,?deviceId,?type,?sendState,?checkState,?len,?beginTime,?endTime,?sendUserId,?checkUserId,?uncheckUserId,?cancelUserId,?sendTime,?checkTime,?uncheckTime,?cancelTime,?data,?priority,?order,?batch,?account,?userName,?isProgramAlreadySend)";
+            DbHelper.ExecuteNonQuery(connection, CommandType.Text, logSql, xparams);
             //2.添加程序发送计划数据
             return 1 == DbHelper.ExecuteNonQuery(connection, CommandType.Text, SQL_ADD, xparams) ? xid : string.Empty;
         }
@@ -104,11 +104,11 @@ namespace RendaDex.Media.DBDAO
             StringBuilder sqlSbLog = new StringBuilder();
             sqlSb.Append(" insert into program_send ");
             sqlSbLog.Append(" insert into program_send_log ");
-            var progSendLogProps = "(id,programId,`name`,deviceId,type,sendState,checkState,len,beginTime,endTime,sendUserId,checkUserId,uncheckUserId,cancelUserId,sendTime,checkTime,uncheckTime,cancelTime,`data`,priority,`order`,batch)";
-            sqlSb.Append(progSendLogProps);
+            var sendColumns = "(id,programId,`name`,deviceId,type,sendState,checkState,len,beginTime,endTime,sendUserId,checkUserId,uncheckUserId,cancelUserId,sendTime,checkTime,uncheckTime,cancelTime,`data`,priority,`order`,batch)";
+            sqlSb.Append(sendColumns);
 
-            var logSendProps = "(id,programId,`name`,deviceId,type,sendState,checkState,len,beginTime,endTime,sendUserId,checkUserId,uncheckUserId,cancelUserId,sendTime,checkTime,uncheckTime,cancelTime,`data`,priority,`order`,batch,account,userName,isProgramAlreadySend)";
-            sqlSbLog.Append(logSendProps);
+            var sendLogColumns = "(id,programId,`name`,deviceId,type,sendState,checkState,len,beginTime,endTime,sendUserId,checkUserId,uncheckUserId,cancelUserId,sendTime,checkTime,uncheckTime,cancelTime,`data`,priority,`order`,batch,account,userName,isProgramAlreadySend)";
+            sqlSbLog.Append(sendLogColumns);
             var xparams = new List<DbParameter>();
             var sqlArgs = new List<string>();
             var sqlArgsLog = new List<string>();
@@ -668,12 +668,12 @@ namespace RendaDex.Media.DBDAO
             whereSqls.Add(where1);
             string where2 = " priority=0 and (`data` is NULL or LENGTH(trim(`data`))<1) and beginTime <= NOW() ";
             whereSqls.Add(where2);
-            foreach (var mysql in whereSqls)
+            foreach (var whereSql in whereSqls)
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append("select * from program_send where deviceId=@deviceId and sendState=@sendState and checkState=@checkState");
                 sb.Append(" and ");
-                sb.Append(mysql);
+                sb.Append(whereSql);
                 sb.Append(" order by priority desc,sendTime desc limit 1");
 
                 DbParameter[] parameters = {
