@@ -260,8 +260,7 @@ namespace RendaDex.Media.DBDAO
 
             // Counts every player, grouped or not.
             string strSQL = "select count(id) from player";
-            object obj = DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(strSQL));
-            return Convert.ToInt32(obj);
+            return Convert.ToInt32(DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(strSQL)));
         }
 
         /// <summary>

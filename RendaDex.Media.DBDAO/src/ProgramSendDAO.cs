@@ -227,8 +227,7 @@ namespace RendaDex.Media.DBDAO
             {
                 while (dr.Read())
                 {
-                    var s = dr["deviceId"].ToString();
-                    list.Add(s);
+                    list.Add(dr["deviceId"].ToString());
                 }
             }
 
@@ -486,8 +485,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@batch", DbType.String, 50, batch),
                 DbHelper.MakeInParameter("@programId", DbType.String, 50, programId),
             };
-            var o = DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(sql), parameters);
-            return Convert.ToInt32(o);
+            return Convert.ToInt32(DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(sql), parameters));
         }
 
         public int UncheckByIDSet(System.Collections.Generic.List<string> idSet, string userID, DateTime dateTime, DbConnection connection)
@@ -862,8 +860,7 @@ namespace RendaDex.Media.DBDAO
                 DbHelper.MakeInParameter("@deviceId", DbType.String, 64, deviceId),
                                            DbHelper.MakeInParameter("@status", DbType.String, 64, status),
             };
-            var rc = DbHelper.ExecuteNonQuery(conn, CommandType.Text, sb.ToString(), parameters);
-            return rc > -1;
+            return DbHelper.ExecuteNonQuery(conn, CommandType.Text, sb.ToString(), parameters) > -1;
         }
     }
 }

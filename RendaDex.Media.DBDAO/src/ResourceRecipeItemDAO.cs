@@ -483,7 +483,7 @@ namespace RendaDex.Media.DBDAO
             else refreshState = "unchecked";
             // The parent is written even when no item row matched; the result reports only whether
             // item rows changed.
-            bool flag = UpdateParentStateByRid(recipeId, refreshState, connection);
+            UpdateParentStateByRid(recipeId, refreshState, connection);
             return rows > 0;
         }
 
