@@ -163,10 +163,10 @@ namespace RendaDex.Media.DBDAO
             DbParameter[] dbp = new DbParameter[]{
                                                      DbHelper.MakeInParameter("@id", DbType.String, 64, id)
                                                      };
-            object obj = DbHelper.ExecuteScalar(connection, CommandType.Text, sql, dbp);
-            if (obj != null)
+            object adModifyTime = DbHelper.ExecuteScalar(connection, CommandType.Text, sql, dbp);
+            if (adModifyTime != null)
             {
-                return DateTime.Parse(obj.ToString());
+                return DateTime.Parse(adModifyTime.ToString());
             }
             return DateTime.MinValue;
         }

@@ -202,11 +202,11 @@ namespace RendaDex.Media.DBDAO
                 
             };
             }
-            object obj = DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(strSql), p);
+            object count = DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(strSql), p);
             // ExecuteScalar returns count(*) as a boxed integer whose exact type depends on the
             // provider. It is turned into text and parsed rather than cast, and any count above
             // zero means a match.
-            return int.Parse(obj.ToString()) > 0;
+            return int.Parse(count.ToString()) > 0;
         }
 
         /// <summary>

@@ -248,14 +248,14 @@ namespace RendaDex.Media.DBDAO
             return updated;
         }
 
-        private bool SetUpdateBusinessCountN(List<string> ids, int v, DbConnection connection)
+        private bool SetUpdateBusinessCountN(List<string> ids, int businessCount, DbConnection connection)
         {
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("update queue_send set businessCount = @v ");
             sbSql.Append("where FIND_IN_SET(id, @ids) ");
             DbParameter[] dbParams = 
             {
-                DbHelper.MakeInParameter("@v",DbType.Int32,100,v),
+                DbHelper.MakeInParameter("@v",DbType.Int32,100,businessCount),
                 DbHelper.MakeInParameter("@ids",DbType.String,1000,string.Join(",", ids.ToArray()))
             };
             return 0 < DbHelper.ExecuteNonQuery(connection,
