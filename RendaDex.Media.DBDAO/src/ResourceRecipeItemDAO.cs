@@ -74,7 +74,7 @@ namespace RendaDex.Media.DBDAO
             return false;
         }
 
-        public List<ResourceRecipeItemModel> FindByRecipeId(string recipeId, DbConnection connection, string sort = " order by priority asc")
+        public List<ResourceRecipeItemModel> FindByRecipeId(string recipeId, DbConnection connection, string sort = DEFAULT_SORT)
         {
             if (!IsSafeSort(sort)) sort = DEFAULT_SORT;
             string strSql = string.Format("select * from {0}  where recipeId=@rid {1}", TABLE_NAME, sort);
