@@ -48,17 +48,17 @@ namespace RendaDex.Media.DBDAO
             }
             StringBuilder sbSql = new StringBuilder();
             int row = 0;
-            QueueModel exitModel = FindByID(model.Id, connection);
-            if (exitModel != null)
+            QueueModel existModel = FindByID(model.Id, connection);
+            if (existModel != null)
             {
-                exitModel.IsSend = model.IsSend;
-                exitModel.Number = model.Number;
-                exitModel.CreateTime = model.CreateTime;
-                exitModel.Business = model.Business;
-                exitModel.Window = model.Window;
-                exitModel.BusinessCount = model.BusinessCount;
-                exitModel.AllCount = model.AllCount;
-                exitModel.DeivceId = model.DeivceId;
+                existModel.IsSend = model.IsSend;
+                existModel.Number = model.Number;
+                existModel.CreateTime = model.CreateTime;
+                existModel.Business = model.Business;
+                existModel.Window = model.Window;
+                existModel.BusinessCount = model.BusinessCount;
+                existModel.AllCount = model.AllCount;
+                existModel.DeivceId = model.DeivceId;
                 //修改更新
                 sbSql.Append(@"update queue_send set
                                 deviceId=@deviceId, 
@@ -71,15 +71,15 @@ namespace RendaDex.Media.DBDAO
                                 isSend=@isSend");
                 sbSql.Append(" where id = @id");
                 DbParameter[] dbParams =  {
-                    DbHelper.MakeInParameter("@id",DbType.String,64,exitModel.Id),
-                    DbHelper.MakeInParameter("@deviceId",DbType.String,64,exitModel.DeivceId),
-                    DbHelper.MakeInParameter("@number",DbType.String,100,exitModel.Number),
-                    DbHelper.MakeInParameter("@window",DbType.String,20,exitModel.Window),
-                    DbHelper.MakeInParameter("@business",DbType.String,20,exitModel.Business),
-                    DbHelper.MakeInParameter("@createTime",DbType.DateTime,50,exitModel.CreateTime),
-                    DbHelper.MakeInParameter("@businessCount",DbType.Int32,50,exitModel.BusinessCount),
-                    DbHelper.MakeInParameter("@allCount",DbType.Int32,50,exitModel.AllCount),
-                    DbHelper.MakeInParameter("@isSend",DbType.String,1,exitModel.IsSend ? "y" : "n")
+                    DbHelper.MakeInParameter("@id",DbType.String,64,existModel.Id),
+                    DbHelper.MakeInParameter("@deviceId",DbType.String,64,existModel.DeivceId),
+                    DbHelper.MakeInParameter("@number",DbType.String,100,existModel.Number),
+                    DbHelper.MakeInParameter("@window",DbType.String,20,existModel.Window),
+                    DbHelper.MakeInParameter("@business",DbType.String,20,existModel.Business),
+                    DbHelper.MakeInParameter("@createTime",DbType.DateTime,50,existModel.CreateTime),
+                    DbHelper.MakeInParameter("@businessCount",DbType.Int32,50,existModel.BusinessCount),
+                    DbHelper.MakeInParameter("@allCount",DbType.Int32,50,existModel.AllCount),
+                    DbHelper.MakeInParameter("@isSend",DbType.String,1,existModel.IsSend ? "y" : "n")
                     };
                 row = DbHelper.ExecuteNonQuery(connection, CommandType.Text,
                     PrepareSql(sbSql), dbParams);
