@@ -37,11 +37,11 @@ namespace RendaDex.Media.DBDAO
             var paramses = new List<DbParameter>();
             StringBuilder sql = new StringBuilder("DELETE w,dt FROM wifiboard w LEFT JOIN wifiboard2datacontext dt ON w.mac = dt.mac WHERE w.mac IN (");
             int i = 0;
-            foreach (string s in macs)
+            foreach (string mac in macs)
             {
                 string param_name = string.Format("@mac_{0}", i++);
                 sql.AppendFormat("{0},", param_name);
-                paramses.Add(DbHelper.MakeInParameter(param_name, DbType.String, 50, s));
+                paramses.Add(DbHelper.MakeInParameter(param_name, DbType.String, 50, mac));
             }
             sql[sql.Length - 1] = ')';
 
@@ -52,7 +52,7 @@ namespace RendaDex.Media.DBDAO
         {
             total = 0;
             StringBuilder sb = new StringBuilder();
-            string s = string.Empty;
+            string whereClause = string.Empty;
             DbParameter[] macPs = null;
             // Only the first element is tested for emptiness. An empty first mac lists every
             // board.
@@ -61,7 +61,7 @@ namespace RendaDex.Media.DBDAO
                 // All macs go in one comma-joined parameter matched with FIND_IN_SET, so the list
                 // length never changes the SQL text. {"a1","b2"} becomes "a1,b2", and the joined
                 // text is sized for 1000 characters.
-                s = "WHERE FIND_IN_SET(wifiboard.mac, @mac) ";
+                whereClause = "WHERE FIND_IN_SET(wifiboard.mac, @mac) ";
                 macPs = new DbParameter[] { 
                     DbHelper.MakeInParameter("@mac", DbType.String, 1000, string.Join(",", mac ?? new List<string>().ToArray<string>()))
                 };
@@ -70,9 +70,9 @@ namespace RendaDex.Media.DBDAO
             // The first result set counts every match, ignoring paging. The second returns one
             // page, newest id first: start=20, count=10 gives matches 21 to 30.
             sb.AppendFormat("SELECT count(1) FROM wifiboard {0};SELECT * FROM wifiboard {0} ORDER BY id DESC LIMIT {1},{2}",
-                s, start, count);
+                whereClause, start, count);
 
-            List<WifiBoardModel> l = new List<WifiBoardModel>();
+            List<WifiBoardModel> list = new List<WifiBoardModel>();
             using (DbDataReader r = DbHelper.ExecuteReader(conn, CommandType.Text, sb.ToString(), macPs))
             {
                 if (r.HasRows)
@@ -82,11 +82,11 @@ namespace RendaDex.Media.DBDAO
                     // has rows.
                     total = r.GetInt32(0);
                     r.NextResult();
-                    l = FillCollection<WifiBoardModel>(r);
+                    list = FillCollection<WifiBoardModel>(r);
                 }
             }
 
-            return l;
+            return list;
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace RendaDex.Media.DBDAO
             StringBuilder fields = new StringBuilder("(mac,groupid,mode,name,width,height,epdsize,version,model,manufacturer,lastreporttime");
             StringBuilder valuePlaceHolder = new StringBuilder();
             int i = 0;
-            List<DbParameter> l = new List<DbParameter>();
+            List<DbParameter> parameters = new List<DbParameter>();
             var prefix = DbHelper.Provider.ParameterPrefix;
             foreach (WifiBoardModel x in model)
             {
@@ -164,7 +164,7 @@ namespace RendaDex.Media.DBDAO
                     localParams.Add(param_downloadstate);
                 }
                
-                l.AddRange(localParams);
+                parameters.AddRange(localParams);
                                                
                 if (i == 0) fields.Append(')');
                 valuePlaceHolder.Append("),");
@@ -176,7 +176,7 @@ namespace RendaDex.Media.DBDAO
             valuePlaceHolder[valuePlaceHolder.Length - 1] = ' ';
             return DbHelper.ExecuteNonQuery(conn, CommandType.Text,
                 string.Format("{0}{1} VALUES {2}", baseSql, fields.ToString(), valuePlaceHolder.ToString()),
-                l.ToArray());
+                parameters.ToArray());
         }
 
         /// <summary>
