@@ -595,13 +595,12 @@ namespace RendaDex.Media.DBDAO
                                       DbHelper.MakeInParameter("@value",DbType.String,50,key),
                                       DbHelper.MakeInParameter("@registeredcode",DbType.String,50,"registercode")
 			                          };
-            object val = DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(sbSQL), paramters);
-            int result = Convert.ToInt32(val);
+            int result = Convert.ToInt32(DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(sbSQL), paramters));
 
-            int _retVal = 0;
+            int rows = 0;
             // The update changes every registercode row of every player that shares this deviceId.
             if (result > 0)
-                _retVal = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(sbUpdateSQL), paramters);
+                rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(sbUpdateSQL), paramters);
             else
             {
                 string playerIdStr = "select id from player where deviceId=@deviceId";
@@ -614,11 +613,11 @@ namespace RendaDex.Media.DBDAO
                                                    DbHelper.MakeInParameter("@remark",DbType.String,50,""),
                                                    DbHelper.MakeInParameter("@playerId",DbType.String,50,pid)
                                               };
-                _retVal = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(insertBuilder), insertParamters);
+                rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(insertBuilder), insertParamters);
             }
 
 
-            return _retVal;
+            return rows;
         }
         /// <summary>
         /// 功能描述：
@@ -934,16 +933,16 @@ namespace RendaDex.Media.DBDAO
                 // All four fields are read before any statement runs, so a report with fewer than
                 // four '$'-separated fields, or a non-numeric state or variation, throws here and
                 // nothing reaches the database.
-                string[] val = values.Split('$');
-                string did = val[0];
-                int state = Convert.ToInt32(val[1]);
-                int variation = Convert.ToInt32(val[2]);
+                string[] fields = values.Split('$');
+                string did = fields[0];
+                int state = Convert.ToInt32(fields[1]);
+                int variation = Convert.ToInt32(fields[2]);
 
                 DateTime onlineTime = DateTime.Now;
                 // TryParse always assigns its out argument. When the fourth field does not parse,
                 // onlineTime becomes DateTime.MinValue instead of keeping the current time, and
                 // that is the value refreshTime receives below.
-                DateTime.TryParse( val[3],out onlineTime);
+                DateTime.TryParse( fields[3],out onlineTime);
 
                 // These statements use ?-prefixed names and are handed to DbHelper without
                 // PrepareSql, unlike most queries in this class.
