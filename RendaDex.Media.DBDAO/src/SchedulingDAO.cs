@@ -61,7 +61,7 @@ namespace RendaDex.Media.DBDAO
             DbParameter[] parameters = { DbHelper.MakeInParameter("@id", DbType.String, 64, id) };
 
             // True only when exactly one row matched the id; an unknown id gives false.
-            return (1 == DbHelper.ExecuteNonQuery(connection, CommandType.Text, sqlStr, parameters)) ? true : false;
+            return 1 == DbHelper.ExecuteNonQuery(connection, CommandType.Text, sqlStr, parameters);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace RendaDex.Media.DBDAO
             };
 
             // True only when exactly one row was updated.
-            return (1 == DbHelper.ExecuteNonQuery(connection, CommandType.Text, sb.ToString(), parameters)) ? true : false;
+            return 1 == DbHelper.ExecuteNonQuery(connection, CommandType.Text, sb.ToString(), parameters);
         }
 
         /// <summary>

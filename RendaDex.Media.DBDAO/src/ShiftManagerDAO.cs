@@ -128,7 +128,7 @@ namespace RendaDex.Media.DBDAO
 
             DbParameter[] parameters = { DbHelper.MakeInParameter("@id", DbType.String, 200, id) };
 
-            return (1 == DbHelper.ExecuteNonQuery(conn, CommandType.Text, PrepareSql(sqlStr), parameters)) ? true : false;
+            return 1 == DbHelper.ExecuteNonQuery(conn, CommandType.Text, PrepareSql(sqlStr), parameters);
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace RendaDex.Media.DBDAO
                         DbHelper.MakeInParameter("@TerminalName", DbType.String,1,model.TerminalName),
                         DbHelper.MakeInParameter("@Photo", DbType.String,128,model.Photo)};
 
-            return (1 == DbHelper.ExecuteNonQuery(conn, CommandType.Text, PrepareSql(sb), parameters)) ? true : false;
+            return 1 == DbHelper.ExecuteNonQuery(conn, CommandType.Text, PrepareSql(sb), parameters);
         }
     }
 }
