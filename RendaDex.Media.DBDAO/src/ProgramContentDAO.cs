@@ -34,7 +34,7 @@ namespace RendaDex.Media.DBDAO
                 contents.Add(content.Substring(i, length));
             }
 
-            Boolean b = true;
+            Boolean success = true;
             for (int i = 0; i < contents.Count; i++)
             {
                 String id = this.NewID();
@@ -54,12 +54,12 @@ namespace RendaDex.Media.DBDAO
                              DbHelper.MakeInParameter("@remark",DbType.String,50,"")
                          };
                 PrepareSql(strSql);
-                int temp = DbHelper.ExecuteNonQuery(connection, CommandType.Text, this.PrepareSql(strSql), parms);
+                int rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, this.PrepareSql(strSql), parms);
                 // The result is true only if every insert affected exactly one row. After a failed
                 // insert the later chunks are still inserted, and earlier ones remain.
-                b = b && temp==1;
+                success = success && rows==1;
             }
-            return b;
+            return success;
         }
 
         //查询节目内容
