@@ -62,7 +62,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = dataReader["createTime"] == null ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     // Shared fallbacks in these readers: NULL dates become DateTime.MinValue, a
                     // NULL screenstate becomes -1, and NULL text columns become empty strings.
@@ -108,7 +108,7 @@ namespace RendaDex.Media.DBDAO
                     // Empty createTime text falls back to the current time. This reader skips the
                     // hardware and time-setting columns, so those fields keep the model defaults.
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -226,7 +226,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -247,7 +247,7 @@ namespace RendaDex.Media.DBDAO
                     player.bk3 = Convert.IsDBNull(dataReader["bk3"]) ? string.Empty : dataReader["bk3"].ToString();
                 }
             }
-            return player; ;
+            return player;
         }
 
         /// <summary>
@@ -260,8 +260,7 @@ namespace RendaDex.Media.DBDAO
 
             // Counts every player, grouped or not.
             string strSQL = "select count(id) from player";
-            object obj = DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(strSQL));
-            return Convert.ToInt32(obj);
+            return Convert.ToInt32(DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(strSQL)));
         }
 
         /// <summary>
@@ -298,7 +297,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -372,7 +371,7 @@ namespace RendaDex.Media.DBDAO
                         retModel.Name = dataReader["name"].ToString();
                         retModel.DeviceId = dataReader["deviceId"].ToString();
                         retModel.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                        retModel.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                        retModel.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                         retModel.Variation = int.Parse(dataReader["variation"].ToString());
                         retModel.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                         retModel.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -457,7 +456,7 @@ namespace RendaDex.Media.DBDAO
                     model.DeviceId = dataReader["deviceId"].ToString();
                     // This mapping does not read createTime, so CreateTime keeps the PlayerModel
                     // default.
-                    model.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    model.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     model.Variation = int.Parse(dataReader["variation"].ToString());
                     model.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     model.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -511,7 +510,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -561,7 +560,7 @@ namespace RendaDex.Media.DBDAO
             // A null groupIds becomes an empty string in FindIDByGroup, so this returns no players
             // rather than throwing.
             List<string> idSet = FindIDByGroup(groupIds, connection);
-            return FindByIDSet(idSet, connection); ;
+            return FindByIDSet(idSet, connection);
         }
 
         /// <summary>
@@ -596,13 +595,12 @@ namespace RendaDex.Media.DBDAO
                                       DbHelper.MakeInParameter("@value",DbType.String,50,key),
                                       DbHelper.MakeInParameter("@registeredcode",DbType.String,50,"registercode")
 			                          };
-            object val = DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(sbSQL), paramters);
-            int result = Convert.ToInt32(val);
+            int result = Convert.ToInt32(DbHelper.ExecuteScalar(connection, CommandType.Text, PrepareSql(sbSQL), paramters));
 
-            int _retVal = 0;
+            int rows = 0;
             // The update changes every registercode row of every player that shares this deviceId.
             if (result > 0)
-                _retVal = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(sbUpdateSQL), paramters);
+                rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(sbUpdateSQL), paramters);
             else
             {
                 string playerIdStr = "select id from player where deviceId=@deviceId";
@@ -615,11 +613,11 @@ namespace RendaDex.Media.DBDAO
                                                    DbHelper.MakeInParameter("@remark",DbType.String,50,""),
                                                    DbHelper.MakeInParameter("@playerId",DbType.String,50,pid)
                                               };
-                _retVal = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(insertBuilder), insertParamters);
+                rows = DbHelper.ExecuteNonQuery(connection, CommandType.Text, PrepareSql(insertBuilder), insertParamters);
             }
 
 
-            return _retVal;
+            return rows;
         }
         /// <summary>
         /// 功能描述：
@@ -675,7 +673,7 @@ namespace RendaDex.Media.DBDAO
                     player.Name = dataReader["name"].ToString();
                     player.DeviceId = dataReader["deviceId"].ToString();
                     player.CreateTime = "".Equals(dataReader["createTime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dataReader["createTime"].ToString());
-                    player.State = dataReader["state"] == null ? (uint)0 : uint.Parse(dataReader["state"].ToString());
+                    player.State = dataReader["state"] == null ? 0 : uint.Parse(dataReader["state"].ToString());
                     player.Variation = int.Parse(dataReader["variation"].ToString());
                     player.RefreshTime = Convert.IsDBNull(dataReader["refreshTime"]) ? DateTime.MinValue : DateTime.Parse(dataReader["refreshTime"].ToString());
                     player.SDInfo = Convert.IsDBNull(dataReader["sdinfo"]) ? string.Empty : dataReader["sdinfo"].ToString();
@@ -935,23 +933,23 @@ namespace RendaDex.Media.DBDAO
                 // All four fields are read before any statement runs, so a report with fewer than
                 // four '$'-separated fields, or a non-numeric state or variation, throws here and
                 // nothing reaches the database.
-                string[] val = values.Split('$');
-                string did = val[0];
-                int state = Convert.ToInt32(val[1]);
-                int variation = Convert.ToInt32(val[2]);
+                string[] fields = values.Split('$');
+                string did = fields[0];
+                int state = Convert.ToInt32(fields[1]);
+                int variation = Convert.ToInt32(fields[2]);
 
                 DateTime onlineTime = DateTime.Now;
                 // TryParse always assigns its out argument. When the fourth field does not parse,
                 // onlineTime becomes DateTime.MinValue instead of keeping the current time, and
                 // that is the value refreshTime receives below.
-                DateTime.TryParse( val[3],out onlineTime);
+                DateTime.TryParse( fields[3],out onlineTime);
 
                 // These statements use ?-prefixed names and are handed to DbHelper without
                 // PrepareSql, unlike most queries in this class.
-                string strSql = "update player set state = ?state,variation=?v where deviceId = ?did";
-                string strSql1 = "update player set state = ?state,variation=?v,refreshTime=?refreshTime where deviceId = ?did";
-                string strSql2 = "update player_attribute set value=now() where playerid=(select id from player where deviceId=?did) and name='LastOnlineTime' ";
-                string strSql3 = "insert into player_variation(deviceId,logdate,variation) values(?did,?dt,?v)";
+                string stateSql = "update player set state = ?state,variation=?v where deviceId = ?did";
+                string stateRefreshSql = "update player set state = ?state,variation=?v,refreshTime=?refreshTime where deviceId = ?did";
+                string lastOnlineSql = "update player_attribute set value=now() where playerid=(select id from player where deviceId=?did) and name='LastOnlineTime' ";
+                string variationLogSql = "insert into player_variation(deviceId,logdate,variation) values(?did,?dt,?v)";
                 DbParameter[] paramters = null;
 
                 int ret;
@@ -967,7 +965,7 @@ namespace RendaDex.Media.DBDAO
                   
 			                 };
 
-                    ret = DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql, paramters);
+                    ret = DbHelper.ExecuteNonQuery(connection, CommandType.Text, stateSql, paramters);
                     result = ret > 0;
                 }
                 else
@@ -978,7 +976,7 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,variation),
                      DbHelper.MakeInParameter("?refreshTime",DbType.DateTime,0,onlineTime)
 			                 };
-                    ret = DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql1, paramters);
+                    ret = DbHelper.ExecuteNonQuery(connection, CommandType.Text, stateRefreshSql, paramters);
                     // result reflects only the player update. The log insert and the
                     // LastOnlineTime update below do not change it.
                     result = ret > 0;
@@ -989,7 +987,7 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,variation)
 			                 };
 
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql3, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, variationLogSql, paramters);
                 }
 
                 // State 1 also sets the LastOnlineTime attribute to the database clock, which
@@ -1001,7 +999,7 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?did",DbType.String,64,did)
                   
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql2, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, lastOnlineSql, paramters);
                 }
             }
             catch
@@ -1018,10 +1016,10 @@ namespace RendaDex.Media.DBDAO
         /// </summary>
         public bool SetState(List<Tuple<string,uint,sbyte, DateTime>> data, DbConnection connection)
         {
-            string strSql = "update player set state = ?state,variation=?v where deviceId = ?did";
-            string strSql1 = "update player set state = ?state,variation=?v,refreshTime=?refreshTime where deviceId = ?did";
-            string strSql2 = "update player_attribute set value=now() where playerid=(select id from player where deviceId=?did) and name='LastOnlineTime' ";
-            string strSql3 = "insert into player_variation(deviceId,logdate,variation) values(?did,?dt,?v)";
+            string stateSql = "update player set state = ?state,variation=?v where deviceId = ?did";
+            string stateRefreshSql = "update player set state = ?state,variation=?v,refreshTime=?refreshTime where deviceId = ?did";
+            string lastOnlineSql = "update player_attribute set value=now() where playerid=(select id from player where deviceId=?did) and name='LastOnlineTime' ";
+            string variationLogSql = "insert into player_variation(deviceId,logdate,variation) values(?did,?dt,?v)";
             DbParameter[] paramters = null;
             
             
@@ -1035,7 +1033,7 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,data[i].Item3)
                   
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, stateSql, paramters);
                 }
                 else
                 {
@@ -1045,14 +1043,14 @@ namespace RendaDex.Media.DBDAO
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,data[i].Item3),
                      DbHelper.MakeInParameter("?refreshTime",DbType.DateTime,0,data[i].Item4)
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql1, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, stateRefreshSql, paramters);
 
                     paramters = new DbParameter[]{
                    DbHelper.MakeInParameter("?did",DbType.String,50,data[i].Item1),
                    DbHelper.MakeInParameter("?dt",DbType.DateTime,4,DateTime.Now),
                    DbHelper.MakeInParameter("?v",DbType.SByte,1,data[i].Item3)
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql3, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, variationLogSql, paramters);
                 }
 
                 if (data[i].Item2 == 1)
@@ -1060,7 +1058,7 @@ namespace RendaDex.Media.DBDAO
                     paramters = new DbParameter[]{
                    DbHelper.MakeInParameter("?did",DbType.String,64,data[i].Item1)                  
 			                 };
-                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, strSql2, paramters);
+                    DbHelper.ExecuteNonQuery(connection, CommandType.Text, lastOnlineSql, paramters);
                 }
             }
             return true;
@@ -2130,12 +2128,12 @@ namespace RendaDex.Media.DBDAO
             {
                 // Maps the weekday to 1..7 with Monday as 1 and Sunday as 7. DayOfWeek numbers
                 // Sunday as 0 and Saturday as 6, so Saturday + 1 gives the 7 used for Sunday.
-                int len = (int)(now.DayOfWeek == DayOfWeek.Sunday ? DayOfWeek.Saturday + 1 : now.DayOfWeek);
+                int weekDay = (int)(now.DayOfWeek == DayOfWeek.Sunday ? DayOfWeek.Saturday + 1 : now.DayOfWeek);
                 // MySQL substr counts from 1: characters 1 to 5 of the attribute value are
                 // compared with the minute as "HH:mm", and the text from the 7th character on is
                 // searched for the day digit. Example: a Monday at 08:30 adds " or (substr(VALUE,
                 // 7) LIKE '%1%' and substr(VALUE, 1, 5)='08:30' )".
-                sql_cond += string.Format(" or (substr(VALUE, 7) LIKE '%{0}%' and substr(VALUE, 1, 5)='{1}' )", len, now.ToString("HH:mm"));
+                sql_cond += string.Format(" or (substr(VALUE, 7) LIKE '%{0}%' and substr(VALUE, 1, 5)='{1}' )", weekDay, now.ToString("HH:mm"));
             }
 
             // Every generated clause starts with " or", so "1=2" gives them a false first operand;
