@@ -7,6 +7,7 @@ using System.Data;
 using RendaDex.Media.IDAO;
 using RendaDex.Media.Model.File;
 using RendaDex.DBUtility;
+using RendaDex.Media.Model.Order;
 
 namespace RendaDex.Media.DBDAO
 {
